@@ -1,0 +1,12 @@
+using RALREREL;
+using SimpleJson;
+
+/// <summary>
+/// Pairs a product id with its item data.
+/// </summary>
+public class GoingProductCache
+{
+	public int productId;
+
+	public ProductionItemData productData;
+}

@@ -1,0 +1,8 @@
+public enum PlayerModel
+{
+	/// <summary>
+	/// None is 0, the default for an unset field.
+	/// </summary>
+	None,
+	FirendModel,
+}

@@ -1,0 +1,19 @@
+public enum PurchaseProductName
+{
+	/// <summary>
+	/// Implicit values 0 to 12; gold packs are 0 to 5 and diamond packs 6 to 11.
+	/// </summary>
+	NORMAL_GOLD_ZERO,
+	NORMAL_GOLD_ONE,
+	NORMAL_GOLD_TWO,
+	NORMAL_GOLD_THREE,
+	NORMAL_GOLD_FOUR,
+	NORMAL_GOLD_FIVE,
+	NORMAL_DIAMOND_ZERO,
+	NORMAL_DIAMOND_ONE,
+	NORMAL_DIAMOND_TWO,
+	NORMAL_DIAMOND_THREE,
+	NORMAL_DIAMOND_FOUR,
+	NORMAL_DIAMOND_FIVE,
+	ACTIVITY_DIAMOND,
+}

@@ -1,0 +1,25 @@
+public enum PyrObjectEnum
+{
+	/// <summary>
+	/// Each value equals the number in its name, and the leading digit groups the kind: 1xxx, 2xxx,
+	/// 3xxx, 4xxx, 5xxx.
+	/// </summary>
+	NPC_1001 = 1001,
+	EXPORT_1002 = 1002,
+	FIXEDBLOCK_2001 = 2001,
+	FIXEDBLOCK_2002 = 2002,
+	FIXEDBLOCK_2003 = 2003,
+	FIXEDBLOCK_2004 = 2004,
+	FIXEDBLOCK_2005 = 2005,
+	FIXEDBLOCK_2006 = 2006,
+	FIXEDBLOCK_2007 = 2007,
+	FIXEDBLOCK_2008 = 2008,
+	FIXEDBLOCK_2009 = 2009,
+	FIXEDBLOCK_2010 = 2010,
+	FIXEDBLOCK_2011 = 2011,
+	FIXEDBLOCK_2012 = 2012,
+	COVERBLOCK_3001 = 3001,
+	TREASURECHEST_4001 = 4001,
+	SHARD_5001 = 5001,
+	SHARD_5002 = 5002,
+}

@@ -1,0 +1,9 @@
+public enum ServerLoginStatus
+{
+	/// <summary>
+	/// None is 0, the default.
+	/// </summary>
+	None,
+	FaceBookBoth,
+	AccountsLogin,
+}

@@ -1,0 +1,9 @@
+public enum TreasureBoxEnum
+{
+	/// <summary>
+	/// gold is 0, the default.
+	/// </summary>
+	gold,
+	silver,
+	iron,
+}

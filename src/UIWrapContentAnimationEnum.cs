@@ -1,0 +1,8 @@
+public enum UIWrapContentAnimationEnum
+{
+	/// <summary>
+	/// Out is 0, the default.
+	/// </summary>
+	Out,
+	Enter,
+}
