@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using SimpleJson;
 using UnityEngine;
-using Classroom;
 
 public class ActivityinterfaceClass
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Engine.SnapshotSystem;
 using DG.Tweening;
 using System.Collections.Generic;
 using RALREREL;

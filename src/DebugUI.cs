@@ -1,13 +1,10 @@
-using NET.client;
 using protos.game_protobuf;
 using Spine.Unity;
-using SysSocket;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 using DG.Tweening;
 /// <summary>
 /// 测试工具控制

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using DG.Tweening;
-using RootGameModel;
 
 public class FactoryUICtrl : UGUIUIBase, IEventListener
 {

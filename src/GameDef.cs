@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using RalreRel;
-using AppCPI_Events;
-using MiniJSON;
 using RALREREL;
 using DG.Tweening;
 

@@ -12,12 +12,9 @@ public struct TPkgHeader
     [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 2)]
     public char[] Char_Flag;
     public int Int_Cmd;
-    [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 1)]
     public byte Byte_En_Code;
-    [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 1)]
     public byte Byte_Com_Code;
     public int Int_Flow;
-    [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 1)]
     public byte Byte_Extend_Len;
     public TPkgHeader(int _cmd, byte _en_code, byte _com_code, int _flow, byte _extend_len)
     {

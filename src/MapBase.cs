@@ -1,8 +1,6 @@
-using Engine.SnapshotSystem;
 using System.Collections.Generic;
 using UnityEngine;
 using RALREREL;
-using Engine.Utility;
 
 public class MapBase : EventNode
 {

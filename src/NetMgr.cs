@@ -15,14 +15,12 @@ using SimpleJson;
 using System.Text;
 
 using LitJson;
-using APPmiscDef;
 using protos;
 using protos.game_protobuf;
 using RALREREL;
 using PRITANIA;
 using QUABEVEX;
 
-using MyLovePluginSpace;
 
 public class NetMgr : EventNodeThreadSafety, IEventListener {
     public int tunnelID = 2;

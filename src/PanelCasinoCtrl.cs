@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
 using System;
-using ZalnoDex;
 using Spine.Unity;
 using Spine;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using APCProtocol;
 using RALREREL;
 using DG.Tweening;
 using System.Collections.Generic;

@@ -1,9 +1,6 @@
 using System;
 using RALREREL;
-using Google.ProtocolBuffers;
-using com.evlelia.gameServer.message;
 using UnityEngine;
-using Protocol;
 
 //种植的一些数据，与解析数据
 public class PlantingData

@@ -1,11 +1,8 @@
-using Google.ProtocolBuffers;
-using com.evlelia.gameServer.message;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using RALREREL;
 using UnityEngine;
-using Protocol;
 
 public class PlantingfieldModel
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Utils;
-using DataTable;
 
 /// <summary>
 /// Wrap-list cell showing one import trader's product icon and its current warehouse count.

@@ -5,7 +5,6 @@ using DG.Tweening;
 using System.Collections.Generic;
 using System;
 using QUABEVEX;
-using WELVARO;
 using RALREREL;
 using LitJson;
 

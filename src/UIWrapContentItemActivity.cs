@@ -1,7 +1,5 @@
 using UnityEngine;
-using UIWidgets;
 using UnityEngine.UI;
-using YYP;
 
 public class UIWrapContentItemActivity : UIWrapContentItem
 {

@@ -1,4 +1,3 @@
-using Karma.Arena;
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;

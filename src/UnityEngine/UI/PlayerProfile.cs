@@ -1,6 +1,4 @@
 using UnityEngine;
-using GOLib.Tool;
-using GOLib;
 using LitJson;
 using System.Collections.Generic;
 /// <summary>
