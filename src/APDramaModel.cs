@@ -247,7 +247,7 @@ public class APDramaModel : EventNode, IMode, IEventListener
                 {
                     // The scene is not opened over the rate panel; the event is dropped, not
                     // queued.
-                    if (UIMgr.Instance.GetCurrentOpenedUIName() != UIConfig.PanelRateUI)
+                    if (UIMgr.Instance.GetCurrentOpenedUIName() != UIDef.PanelRateUI)
                     {
                         if (TutorialModel.IsTutorialUnlockAndNotComplete(TutorialSection.VisitNPCIsland))
                         {
@@ -255,7 +255,7 @@ public class APDramaModel : EventNode, IMode, IEventListener
                         }
 
                         UIMgr.Instance.PopToHomePage();
-                        UIMgr.Instance.ShowUI(UIConfig.PanelDrama, typeof(PanelDramaCtrl), new NPCStructUI(mBiologicalDic[(int)param1][0], (int)param2));
+                        UIMgr.Instance.ShowUI(UIDef.PanelDramaUI, typeof(PanelDramaCtrl), new NPCStructUI(mBiologicalDic[(int)param1][0], (int)param2));
                     }
 
                 }
@@ -335,7 +335,7 @@ public class APDramaModel : EventNode, IMode, IEventListener
                     mBiologicalDic[friendCurrentNpcId][0] = current;
                     // The panel opens for the story row's character with type 1, which may differ
                     // from friendCurrentNpcId if the table row says so.
-                    UIMgr.Instance.ShowUI(UIConfig.PanelDrama, typeof(PanelDramaCtrl), new NPCStructUI(mBiologicalDic[story.CharacterID][0], 1));
+                    UIMgr.Instance.ShowUI(UIDef.PanelDramaUI, typeof(PanelDramaCtrl), new NPCStructUI(mBiologicalDic[story.CharacterID][0], 1));
 
                     recordDramaInfo(mBiologicalDic[friendCurrentNpcId][0]);
                 }

@@ -337,7 +337,7 @@ public class APFriendModel : EventNode
     /// </summary>
     public void ShowRrfreshFriendListSuccessUI()
     {
-        UIMgr.Instance.ShowUI(UIConfig.InformUI, typeof(InformUICtrl), new int[] { 650, 677, 1 });
+        UIMgr.Instance.ShowUI(UIDef.InformUI, typeof(InformUICtrl), new int[] { 650, 677, 1 });
     }
 
     /// <summary>

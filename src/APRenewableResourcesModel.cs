@@ -23,9 +23,9 @@ public class APRenewableResourcesModel : EventNode, IMode, IEventListener
     {
         PlayerDate.Instance.AttachEventNode(this);
 
-        NetMgr.Instance.AttachEventListener((uint)GameConst.SERVER_RESPONSE.SERVER_RESPONSE_REAP_RES_NOTIFY, this);
-        NetMgr.Instance.AttachEventListener((uint)GameConst.SERVER_RESPONSE.SERVER_RESPONSE_HELP_STATUS_NOTIFY, this);
-        NetMgr.Instance.AttachEventListener((uint)GameConst.SERVER_RESPONSE.SERVER_RESPONSE_HELP_COUNT_NOTIFY, this);
+        NetMgr.Instance.AttachEventListener((int)GameConst.SERVER_RESPONSE.SERVER_RESPONSE_REAP_RES_NOTIFY, this);
+        NetMgr.Instance.AttachEventListener((int)GameConst.SERVER_RESPONSE.SERVER_RESPONSE_HELP_STATUS_NOTIFY, this);
+        NetMgr.Instance.AttachEventListener((int)GameConst.SERVER_RESPONSE.SERVER_RESPONSE_HELP_COUNT_NOTIFY, this);
         // Listens for plot-instance rebuilds (which re-key plots by grid) and for widget
         // confirmations that carry the tutorial keys in PlayerPrefsRenew.
         AttachEventListener(new ushort[] 
@@ -43,9 +43,9 @@ public class APRenewableResourcesModel : EventNode, IMode, IEventListener
             (ushort)Global.REGISTER_EVENT.REFRESH_WIDGET_INFORMATION
         }, this);
 
-        NetMgr.Instance.DetachEventListener((uint)GameConst.SERVER_RESPONSE.SERVER_RESPONSE_REAP_RES_NOTIFY, this);
-        NetMgr.Instance.DetachEventListener((uint)GameConst.SERVER_RESPONSE.SERVER_RESPONSE_HELP_STATUS_NOTIFY, this);
-        NetMgr.Instance.DetachEventListener((uint)GameConst.SERVER_RESPONSE.SERVER_RESPONSE_HELP_COUNT_NOTIFY, this);
+        NetMgr.Instance.DetachEventListener((int)GameConst.SERVER_RESPONSE.SERVER_RESPONSE_REAP_RES_NOTIFY, this);
+        NetMgr.Instance.DetachEventListener((int)GameConst.SERVER_RESPONSE.SERVER_RESPONSE_HELP_STATUS_NOTIFY, this);
+        NetMgr.Instance.DetachEventListener((int)GameConst.SERVER_RESPONSE.SERVER_RESPONSE_HELP_COUNT_NOTIFY, this);
         
         if (PlayerDate.Instance)
             PlayerDate.Instance.DetachEventNode(this);

@@ -758,7 +758,7 @@ public static class AdvancedOrderModel
     {
         // The same plane state maps to farming or fishing building-state events, depending on the
         // current player mode.
-        if (GameData.curPlayerModel == APPlayerModel.Farming)
+        if (GameData.curPlayerModel == PlayerModel.None)
         {
             switch (planeData.PlaneState)
             {

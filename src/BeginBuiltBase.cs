@@ -259,7 +259,7 @@ public class BeginBuiltBase : MonoBehaviour, IPool
         }
         SoundMgr.Instance.PlaySound("builddone");
     }
-    public virtual void BeginBuiltStateDispose(bool isState)
+    public virtual void BeginBuiltStateDispose(bool isState = false)
     {
         if (mSkip==null)
         {

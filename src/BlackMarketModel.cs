@@ -170,7 +170,7 @@ public static class BlackMarketModel
         }
     }
 
-    public static void RequestCompleteNormalOrder(int onlyID, bool isDiamond) {
+    public static void RequestCompleteNormalOrder(int onlyID, bool isDiamond = false) {
         if (!isNetWorking) {
             isNetWorking = true;
             isDiamondCompleteNormalOrder = isDiamond;
@@ -241,7 +241,7 @@ public static class BlackMarketModel
         }
     }
 
-    public static void RequestCompleteLimitOrder(int onlyID, bool isDiamond) {
+    public static void RequestCompleteLimitOrder(int onlyID, bool isDiamond = false) {
         if (!isNetWorking) {
             isNetWorking = true;
 

@@ -11,6 +11,7 @@ public class BuildingManager : EventNode,IEventListener
 {
    
     public static BuildingManager Instance { get; private set; }
+    public const int BUILDINGTYPE = 2;
     private void Awake()
     {
         // Last instance to wake wins; OnDestroy clears it again.

@@ -216,15 +216,15 @@ public class Building_Obstacle : Building_Outline, IEventListener
                 {
                     helpTip.SetActive(true);
                 }
-                RenewableReourceInfo info = TableMgr.Instance.GetRenewableResourceInfoDataByGrid(mBuildingInfo.biologicalId);
+                RenewableResources info = TableMgr.Instance.GetRenewableResourceInfoDataByGrid(mBuildingInfo.biologicalId);
                 mSprite.sprite = ComUtil.GetSpriteForGameFile_AtlasBySpriteName(info.obstaclesId.ToString());
                 break;
             case ObstacleState.Obstacle:
-                RenewableReourceInfo info1 = TableMgr.Instance.GetRenewableResourceInfoDataByGrid(mBuildingInfo.biologicalId);
+                RenewableResources info1 = TableMgr.Instance.GetRenewableResourceInfoDataByGrid(mBuildingInfo.biologicalId);
                 mSprite.sprite = ComUtil.GetSpriteForGameFile_AtlasBySpriteName(info1.obstaclesId.ToString());
                 break;
             case ObstacleState.ClenaUp:
-                RenewableReourceInfo info2 = TableMgr.Instance.GetRenewableResourceInfoDataByGrid(mBuildingInfo.biologicalId);
+                RenewableResources info2 = TableMgr.Instance.GetRenewableResourceInfoDataByGrid(mBuildingInfo.biologicalId);
                 int arm_id = info2.obstaclesId;
                 int exp = TableMgr.Instance.GetObstacleTableInfoByObstaclesId(arm_id).getExp;
                 // The outline is cleared and not restored, because the object goes back to the

@@ -49,7 +49,7 @@ public static class DailyTaskDataModel
     /// 初始化每日任务
     /// </summary>
     /// <param name="obj"></param>
-    public static void InitDailyTask(object obj)                    ///进入游戏时首次初始化，以及切换语言
+    public static void InitDailyTask(object obj = null)                  ///进入游戏时首次初始化，以及切换语言
     {
         // A non-null argument clears cached tasks and hides the main button before refetching;
         // null only fetches.

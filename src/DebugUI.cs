@@ -294,7 +294,7 @@ public class DebugUI : MonoBehaviour, IEventListener
     {
         // Picks task key 0, 1 or 2, because Random.Range excludes the upper bound for ints. It
         // then sets that task's progress by 65.
-        DailyTaskDataModel dataModel = DailyTaskDataModel.TaskDataDic[UnityEngine.Random.Range(0, 3)];
+        DailyTaskData dataModel = DailyTaskDataModel.TaskDataDic[UnityEngine.Random.Range(0, 3)];
         DailyTaskDataModel.ChangeTaskProgress(dataModel.TaskType, 65);
     }
 

@@ -393,7 +393,7 @@ public class FactoryModel
     /// <summary>
     /// Starts a head box that was held back by full output, but only when type is 1.
     /// </summary>
-    public static void GetNetBoxRun(int grid, int type)
+    public static void GetNetBoxRun(int grid, int type = 1)
     {
         if (BuildingDataDict[grid].BoxDataList[0].Status == Factory_grid_status.FACTORY_GRID_STATUS_RUNNING && !BuildingDataDict[grid].BoxDataList[0].IsStart && type == 1)
         {

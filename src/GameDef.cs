@@ -9,6 +9,7 @@ using DG.Tweening;
 /// </summary>
 public static class GameDef
 {
+    public enum GameEvent { LOADING_01 = 110, LOADING_02 = 111, LOADING_03 = 112, INIT_USER = UIEventDefineEnum.ObjInitializeProgress, LANGUAGE_CHANGE = 6310 }
     /// <summary>
     /// Action type 1 means the action is run only on the client, with nothing sent to the server.
     /// </summary>

@@ -23,6 +23,9 @@ using QUABEVEX;
 
 
 public class NetMgr : EventNodeThreadSafety, IEventListener {
+    // Event ids NetAPI sends on NetMgr: the fixed ones equal their listeners' literals, the rest sit past NetManager.max.
+    public enum EventCode { ResourceDataOver = 5006, GetLevelConfig, SetGamblingConfig, GetBuildConfig, GetBioConfig, GetPropConfig, AchiveConfigOver, GetLevelConfigInfo, GetRechargeInfos, AlchemyData_Res, StorageData_Res, GetLivestockProductInfo, OperateOver, UserBaseDataOver,
+        GetTheatreInfo = 5047, GetResponseMessage = 5052, GetWarehouseMessage, GetOtherPlayerInfo, DailyRewardInfo, DailyRewardItemsInfo, GetModifyBaseinfo, GetRepurchaseGoods, YieldRepurchase }
     public int tunnelID = 2;
 
     #region 有关PHP服的Url和端口
@@ -1089,7 +1092,7 @@ public class NetMgr : EventNodeThreadSafety, IEventListener {
     /// <param name="dataValue">数据值</param>
     /// <param name="act">更新方式：更新数据(UPDATE SET)，增加数据值(UPDATE +=)，减少数据值(UPDATE -=)</param>
     /// <param name="callback">回调</param> 
-    public static int SendActImportantData(IMPORTANT_DATA_TYPE dataType, uint dataValue, CLIENT_REQUEST_ACT_TDATA_YPE act, CLIENT_REQUEST_IMPROTANT_DATA_TYPE requestType, CallbackDelegate callback) {
+    public static int SendActImportantData(IMPORTANT_DATA_TYPE dataType, uint dataValue, CLIENT_REQUEST_ACT_TDATA_YPE act, CLIENT_REQUEST_IMPROTANT_DATA_TYPE requestType, CallbackDelegate callback = null) {
         // In debug builds a real recharge is always sent as the test recharge type.
         if (requestType == CLIENT_REQUEST_IMPROTANT_DATA_TYPE.CLIENT_RECHARGE) {
             if (GameData.DebugEnabled) {
@@ -1106,7 +1109,7 @@ public class NetMgr : EventNodeThreadSafety, IEventListener {
         return Instance.Send(339, request, callback);
     }
 
-    public static int SendActImportantDataList(List<Client_request_important_data_info> dataList, CallbackDelegate callback) {
+    public static int SendActImportantDataList(List<Client_request_important_data_info> dataList, CallbackDelegate callback = null) {
         Client_request_important_data request = new Client_request_important_data();
         request.list.AddRange(dataList);
         return Instance.Send(339, request, callback);
@@ -1122,7 +1125,7 @@ public class NetMgr : EventNodeThreadSafety, IEventListener {
     /// <param name="actType">类型（添加或删除）</param>
     /// <param name="callback">回调</param>
     /// <returns> -1：网络连接断开，不能发送消息 </returns>
-    public static int SendActWarehouseData(uint productID, uint productCount, bool canExceedWareHouseLimit, CLIENT_REQUEST_ACT_TDATA_YPE actType, CallbackDelegate callback) {
+    public static int SendActWarehouseData(uint productID, uint productCount, bool canExceedWareHouseLimit, CLIENT_REQUEST_ACT_TDATA_YPE actType, CallbackDelegate callback = null) {
         Client_request_warehouse request = new Client_request_warehouse();
         Client_request_warehouse_info info = new Client_request_warehouse_info();
         info.product_id = productID;
@@ -1280,7 +1283,7 @@ public class NetMgr : EventNodeThreadSafety, IEventListener {
     /// <param name="planeData"></param>
     /// <param name="callback"></param>
     /// <returns></returns>
-    public static int UpdateAdvancedOrderInfo(AdvancedPlaneData planeData, CallbackDelegate callback) {
+    public static int UpdateAdvancedOrderInfo(AdvancedPlaneData planeData, CallbackDelegate callback = null) {
         Highorder_info info = AdvancedPlaneData.ConvertToProtobuffData(planeData);
         return Instance.Send(371, info, callback);
     }

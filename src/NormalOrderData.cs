@@ -6,6 +6,7 @@ using RALREREL;
 /// </summary>
 public enum BlackOrderState
 {
+    NotStart = 0,
     Playing = 1,
     Lock = 2,
     Delete = 3

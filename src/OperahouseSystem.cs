@@ -12,6 +12,7 @@ public class OperahouseSystem : EventNode, IEventListener, IMode
 	public static Action<int, OrderTipEnum, bool> Event_OperahouseLookVideo;
 
 	public int BuffType = -1;
+	public const int pm_MoneyDecorative = 4;
 
 	public float OverTime = -1f;
 

@@ -5,4 +5,5 @@ public enum PLANTDATATYPE
 {
 	PLANET,
 	FISH,
+	PLANT = PLANET,
 }

@@ -1,3 +1,4 @@
+using GameEvent;
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;

@@ -14,6 +14,9 @@ public class PanelInfoUICtrlCtrl : UGUIUIBase,IEventListener
 	/// use for limited order to delete identifier.
 	/// </summary>
 	private const int Delete_LimitOrder_Const = 15;
+	public enum Event_Enum { Panelinfouictrlctrl_ShowLackMaterial = 78, Panelinfouictrlctrl_Show = 80, Panelinfouictrlctrl_ShowWarehouseFull = 81 }
+	private GameState gameStateBeforeOpen;
+	private bool multiTouchEnabledBeforeOpen;
 
 	#region UI控件;
 

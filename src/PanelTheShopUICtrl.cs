@@ -55,6 +55,7 @@ public class PanelTheShopUICtrl : UGUIUIBase, IEventListener
         get { return new List<string>(); }
     }
     private int building_type;
+    public bool isJump;
     private ProductShopItem buildingItem;
     private bool isOpen;
     private bool isBuilding;

@@ -5,4 +5,6 @@ public enum PlayerModel
 	/// </summary>
 	None,
 	FirendModel,
+	// Other names of the own island (None).
+	FarmModel = None, HostModel = None, MyPlayerModel = None, MyselfModel = None, MainPlayer = None, LocalModel = None, FarmingModel = None,
 }

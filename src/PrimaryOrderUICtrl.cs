@@ -342,7 +342,7 @@ public class PrimaryOrderUICtrl : UGUIUIBase, IEventListener
         if (isSucceed)
         {
             PrimaryTaskData taskData = requestCachedData[msgID];
-            GamePlayerModel.ChangePlayerData(APPlayerDaterEnum.diamond, -nextTaskSkipCost, originalPosition: currentTaskItem.nextTaskSkipButton.transform.position);
+            GamePlayerModel.ChangePlayerData(APPlayerDaterEnum.diamond, -nextTaskSkipCost, position: currentTaskItem.nextTaskSkipButton.transform.position);
             TDGAModel.ExpendDiamondConsume(nextTaskSkipCost, ExpendDiamondType.SkipPrimaryTime);
             TimeDelay.DetachTimeDelay(taskData.NextTaskDelay);
             currentTaskItem.TaskData.NextTaskDelay = null;
@@ -695,14 +695,14 @@ public class PrimaryOrderUICtrl : UGUIUIBase, IEventListener
     private void CompeteTask(PrimaryTaskData requestTaskData, PrimaryTaskData newTaskData)
     {
         TDGAModel.UserDefineEvent(SelfEvent.primaryOrder);
-        GamePlayerModel.ChangePlayerData(APPlayerDaterEnum.exp, requestTaskData.RewardEXPCount, originalPosition: rewardEXPText.transform.parent.position);
+        GamePlayerModel.ChangePlayerData(APPlayerDaterEnum.exp, requestTaskData.RewardEXPCount, position: rewardEXPText.transform.parent.position);
         if (currentTaskItem.TaskData.TaskType == RALREREL.TICKET_SUB_TYPE.TICKET_TYPE_NORMAL)
         {
-            GamePlayerModel.ChangePlayerData(APPlayerDaterEnum.gold, requestTaskData.RewardGoldCount, originalPosition: rewardGoldText.transform.parent.position);
+            GamePlayerModel.ChangePlayerData(APPlayerDaterEnum.gold, requestTaskData.RewardGoldCount, position: rewardGoldText.transform.parent.position);
         }
         else
         {
-            GamePlayerModel.ChangePlayerData(APPlayerDaterEnum.activityMonetary, requestTaskData.RewardGoldCount, originalPosition: rewardGoldText.transform.parent.position);
+            GamePlayerModel.ChangePlayerData(APPlayerDaterEnum.activityMonetary, requestTaskData.RewardGoldCount, position: rewardGoldText.transform.parent.position);
         }
         AddNPCFavour(requestTaskData.RewardNPCFavourCount);
 

@@ -1,3 +1,4 @@
+using GameEvent;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -608,10 +609,10 @@ public class APRandomRewardModel : EventNode, IEventListener
 
     public bool HandleEvent(int id, object param1 = null, object param2 = null)
     {
-        switch ((EventEnum)id)
+        switch (id)
         {
             case EventEnum.EDIT_TOWN_ENTER_MAP:
-                if(GameData.curPlayerModel == EditTownModel.UserType.Self)//仅限启动游戏及从编辑模式进入城镇时生效，避免进出好友领地时误用编辑模式的API
+                if(GameData.curPlayerModel == PlayerModel.None)//仅限启动游戏及从编辑模式进入城镇时生效，避免进出好友领地时误用编辑模式的API
                 {
                     RecoverEditorDestoryCount();
                 }

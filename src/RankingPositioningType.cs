@@ -6,4 +6,5 @@ public enum RankingPositioningType
 	None,
 	Position,
 	Show,
+	Outside,
 }

@@ -1,3 +1,4 @@
+using GameEvent;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -687,13 +688,13 @@ public class TerrMap : MapBase, IEventListener
         existInfo.buildingEntity = building;
         int[] indexs = ComUtil.GetBuildingListIdByGridNumberAndDir(existInfo.mData.needGrid, existInfo.mDir, existInfo.mGrid);
 
-        if(GameData.curPlayerModel == PlayerModelEnum.isSelf)
+        if(GameData.curPlayerModel == PlayerModel.None)
         {
             SelfSetBuildingIsHave(indexs);
         }
 
         building.SetBuildingLayer(indexs,existInfo.mGrid);
-        if (GameData.curPlayerModel == PlayerModelEnum.isSelf)
+        if (GameData.curPlayerModel == PlayerModel.None)
         {
             allBuildings.Add(existInfo.mGrid, building);
         }
@@ -733,7 +734,7 @@ public class TerrMap : MapBase, IEventListener
                         SetTipInfo ();
                         if (!UIMgr.Instance.isOpenUI ("PanelGameEditorUI"))
                         {
-                            UIMgr.Instance.ShowUI ("PanelGameEditorUI", typeof (PanelGameEditorUICtrl), GameState.PlaceShopItem, operatingBuilding);
+                            UIMgr.Instance.ShowUI ("PanelGameEditorUI", typeof (PanelGameEditorUICtrl), new object[] { GameState.PlaceShopItem, operatingBuilding });
                         }
                         else
                         {
@@ -1003,7 +1004,7 @@ public class TerrMap : MapBase, IEventListener
                 operatingBuilding = (BuildingBase)param1;
                 operatingBuilding.HideCollider();
                 isColorRun = true;
-                UIMgr.Instance.ShowUI("PanelGameEditorUI", typeof(PanelGameEditorUICtrl), GameState.EditBuilding, operatingBuilding);
+                UIMgr.Instance.ShowUI("PanelGameEditorUI", typeof(PanelGameEditorUICtrl), new object[] { GameState.EditBuilding, operatingBuilding });
                 // The grid and direction at pickup are kept so a cancel or a refused move can put
                 // the building back exactly.
                 originalGrid = operatingBuilding.mGridId;
@@ -1493,7 +1494,7 @@ public class TerrMap : MapBase, IEventListener
     /// </summary>
     public IEnumerator CreateAllBuildings(List<ExistBuildingInfo> allBuildingInfos, bool isInitialize, TimeCallBack callBack = null)
     {
-        if (GameData.curPlayerModel == PlayerModelEnum.isSelf)
+        if (GameData.curPlayerModel == PlayerModel.None)
         {
             allBuildings.Clear();
         }

@@ -23,5 +23,7 @@ public struct TipFlyMessage
 		Theater,
 		Airport,
 		Player,
+		Buff,
+		Warehouse = WareHouse,
 	}
 }

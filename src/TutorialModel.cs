@@ -936,7 +936,7 @@ public static class TutorialModel
             {
                 // Only the first box of the factory is checked. At level 3 or higher, the jump to
                 // the primary order overrides the CollectProduct choice.
-                BuildingData buildingData = FactoryModel.BuildingDataDict[tableData.GridID];
+                FactoryBuildingData buildingData = FactoryModel.BuildingDataDict[tableData.GridID];
                 if (buildingData.BoxDataList[0].Status == Factory_grid_status.FACTORY_GRID_STATUS_IDLE)
                 {
                     currentIndex = Index_CollectProduct;
@@ -950,7 +950,7 @@ public static class TutorialModel
 
             if (currentIndex == Index_CollectProduct)
             {
-                BuildingData buildingData = FactoryModel.BuildingDataDict[tableData.GridID];
+                FactoryBuildingData buildingData = FactoryModel.BuildingDataDict[tableData.GridID];
                 if (buildingData.BoxDataList[0].Status == Factory_grid_status.FACTORY_GRID_STATUS_RUNNING)
                 {
                     currentIndex = Index_SkipProduce;

@@ -16,4 +16,6 @@ public enum TutorialSection
 	RenewResources,
 	VisitNPCIsland,
 	Operahouse,
+	// AccountUICtrl's name for the first section.
+	ConnAndLogin = Limit,
 }

@@ -889,7 +889,7 @@ public class TutorialUICtrl : MonoBehaviour
                 //建筑商店开启
                 TutorialIndicator indicator = indicatorDict[openBuildingShopIndex];
                 bool isInUI = UIMgr.Instance.GetCurrentOpenedUIName() == "PanelInfoFloatUICtrl";
-                if(isInUI && GameData.curPlayerModel == PlayerNormalModel.FARM_MODEL)
+                if(isInUI && GameData.curPlayerModel == PlayerModel.None)
                 {
                     indicator.Show();
                 }
@@ -905,7 +905,7 @@ public class TutorialUICtrl : MonoBehaviour
                 //打开建筑界面
                 TutorialIndicator indicator = indicatorDict[startBuildShopIndex];
                 bool isInUI = UIMgr.Instance.GetCurrentOpenedUIName() == "PanelInfoFloatUICtrl";
-                if (isInUI && GameData.curPlayerModel == PlayerNormalModel.FARM_MODEL)
+                if (isInUI && GameData.curPlayerModel == PlayerModel.None)
                 {
                     // While the building-shop arrow of ExtendPlantField is active, the
                     // build-button arrow stays hidden so only one arrow shows at a time.
@@ -932,7 +932,7 @@ public class TutorialUICtrl : MonoBehaviour
                 IntermediateOrderUICtrl ui = UIMgr.Instance.GetUI<IntermediateOrderUICtrl>("IntermediateOrderUI");
                 
                 if (ui != null && ui.CurrentShip != null && ui.IsActive && ui.CurrentShip.ShipData.ShipID == 0 &&
-                        !ui.IsShipSwitching && !ui.IsBoxMoving && GameData.curPlayerModel == PlayerNormalModel.FARM_MODEL)
+                        !ui.IsShipSwitching && !ui.IsBoxMoving && GameData.curPlayerModel == PlayerModel.None)
                 {
                     bool commitMission = false;
                     // A box that can be completed takes priority. An empty box is only pointed at
@@ -973,7 +973,7 @@ public class TutorialUICtrl : MonoBehaviour
                 // The arrow sits 180 units to the left of the fill button. Its position is
                 // refreshed every frame so it follows the button.
                 indicator.arrow.transform.localPosition += new Vector3(-180, 0, 0);
-                if (GameData.curPlayerModel == PlayerNormalModel.FARM_MODEL)
+                if (GameData.curPlayerModel == PlayerModel.None)
                 {
                     indicator.Show();
                 }
@@ -989,7 +989,7 @@ public class TutorialUICtrl : MonoBehaviour
                 IntermediateOrderUICtrl ui = UIMgr.Instance.GetUI<IntermediateOrderUICtrl>("IntermediateOrderUI");
 
                 if (ui != null && ui.CurrentShip != null && ui.IsActive && ui.CurrentShip.ShipData.ShipID == 0 &&
-                        !ui.IsShipSwitching && !ui.IsBoxMoving && GameData.curPlayerModel == PlayerNormalModel.FARM_MODEL)
+                        !ui.IsShipSwitching && !ui.IsBoxMoving && GameData.curPlayerModel == PlayerModel.None)
                 {
 
                     indicator.Show();
@@ -1007,7 +1007,7 @@ public class TutorialUICtrl : MonoBehaviour
                 IntermediateOrderUICtrl ui = UIMgr.Instance.GetUI<IntermediateOrderUICtrl>("IntermediateOrderUI");
 
                 if (ui != null && ui.boxTip.IsDisplaying && ui.CurrentShip.ShipData.IsCanRequestHelp
-                        && GameData.curPlayerModel == PlayerNormalModel.FARM_MODEL)
+                        && GameData.curPlayerModel == PlayerModel.None)
                 {
                     indicator.Show();
                     indicator.arrow.transform.position = ui.boxTip.requestHelpButton.transform.position;
@@ -1025,7 +1025,7 @@ public class TutorialUICtrl : MonoBehaviour
                 TutorialIndicator indicator = indicatorDict[upgradeWarehouse];
                 WarehouseUICtrl ui = UIMgr.Instance.GetUI<WarehouseUICtrl>("WarehouseUI");
 
-                if (ui != null && ui.IsActive && GameData.curPlayerModel == PlayerNormalModel.FARM_MODEL)
+                if (ui != null && ui.IsActive && GameData.curPlayerModel == PlayerModel.None)
                 {
                     indicator.Show();
                 }
@@ -1040,7 +1040,7 @@ public class TutorialUICtrl : MonoBehaviour
             {
                 TutorialIndicator indicator = indicatorDict[visitNPCIsland];
                 bool isInUI = UIMgr.Instance.GetCurrentOpenedUIName() == "PanelInfoFloatUICtrl";
-                if (isInUI && GameData.curPlayerModel == PlayerNormalModel.FARM_MODEL)
+                if (isInUI && GameData.curPlayerModel == PlayerModel.None)
                 {
                     indicator.Show();
                 }

@@ -8,6 +8,7 @@ public class UIEventManger : EventNode, IEventListener
     public static UIEventManger Instance { get; private set; }
 
     private PanelTheShopUICtrl shopUICtrl;
+    public enum EventType { System_TradeConfirmEvent = 6320, Trade_CompleteOrderSendEvent = 6321 }
 
     public int EventProority
     {

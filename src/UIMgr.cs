@@ -64,7 +64,7 @@ public class UIMgr : EventNode
     /// Hides UIs from the top until uiName is on top, and leaves uiName itself shown. Does nothing
     /// when uiName is not in the stack.
     /// </summary>
-    public void PopUnitlMeetUI(string uiName)
+    public void PopUnitlMeetUI(string uiName, object param = null)
     {
         bool hasFind = false;
         foreach (var item in UIStack)
@@ -79,7 +79,7 @@ public class UIMgr : EventNode
             KeyValuePair<string, UIBase> key = UIStack.Peek();
             while (key.Key != uiName)
             {
-                HideUI(key.Key, null);
+                HideUI(key.Key, param);
                 key = UIStack.Peek();
             }
         }
@@ -164,7 +164,7 @@ public class UIMgr : EventNode
     /// <param name="uiName">User interface name.</param>
     /// <param name="type">Type.</param>
     /// <param name="param">Parameter.</param>
-    public void ShowUI(string uiName, Type type, object param = null)
+    public UIBase ShowUI(string uiName, Type type, object param = null)
     {
         UIBase component = null;
         // The volume change runs on every call, even when nothing is pushed.
@@ -198,10 +198,12 @@ public class UIMgr : EventNode
             // CreateUI caches the new instance and then calls back into ShowUI, which pushes and
             // shows it.
             CreateUI(uiName, type, param);
+            mUIDic.TryGetValue(uiName, out component);
         }
+        return component;
     }
 
-    public T ShowUI<T>(string uiName) where T : UIBase
+    public T ShowUI<T>(string uiName, object param = null) where T : UIBase
     {
         UIBase component = null;
         DecBGMVolume(uiName);
@@ -218,7 +220,7 @@ public class UIMgr : EventNode
                 UIStack.Push(new KeyValuePair<string, UIBase>(uiName, component));
             }
 
-            component.Show(null);
+            component.Show(param);
 
             if (isNewShowUi)
             {
@@ -229,7 +231,7 @@ public class UIMgr : EventNode
         }
         else
         {
-            component = CreateUI<T>(uiName);
+            component = CreateUI<T>(uiName, param);
         }
 
         // Returns null when the cached component is not a T.
@@ -338,7 +340,7 @@ public class UIMgr : EventNode
         }
     }
 
-    private T CreateUI<T>(string uiName) where T : UIBase
+    private T CreateUI<T>(string uiName, object param) where T : UIBase
     {
         UIBase component = null;
         mUIDic.TryGetValue(uiName, out component);
@@ -358,7 +360,7 @@ public class UIMgr : EventNode
             component.CacheTransform.SetParent(UIROOT, false);
             mUIDic[component.UIName] = component;
             component.Create();
-            ShowUI<T>(uiName);
+            ShowUI<T>(uiName, param);
         }
 
         return component as T;

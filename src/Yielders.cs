@@ -29,5 +29,10 @@ public class Yielders
                 return _froSeconds;
         }
 	}
+
+	public static WaitForSeconds GetWaitForSeconds(float seconds)
+	{
+		return new WaitForSeconds(seconds);
+	}
 		
 }

@@ -15,7 +15,7 @@ public struct infoStruct
     public int Id;            //Id
     public Transform Sendtranfrom;//接收Transform
     public int PriceS;            //一整组的价格
-    public infoStruct(List<int> _List, int _Id, Transform _Sendtranfrom, int _PriceS)
+    public infoStruct(List<int> _List, int _Id, Transform _Sendtranfrom, int _PriceS = 0)
     {
         infoList = _List;
         Id = _Id;

@@ -121,7 +121,10 @@ namespace RALREREL
     TERRAIN_TYPE_HAY = 5,
     
     [global::ProtoBuf.ProtoEnum(Name=@"TERRAIN_TYPE_SNOW", Value=6)]
-    TERRAIN_TYPE_SNOW = 6
+    TERRAIN_TYPE_SNOW = 6,
+    
+    [global::ProtoBuf.ProtoEnum(Name=@"LAND", Value=3)]
+    LAND = 3
   }
   
   /// <summary>
@@ -233,7 +236,19 @@ namespace RALREREL
     TICKET_TYPE_NORMAL = 1,
     
     [global::ProtoBuf.ProtoEnum(Name=@"TICKET_TYPE_FESTIVAL", Value=2)]
-    TICKET_TYPE_FESTIVAL = 2
+    TICKET_TYPE_FESTIVAL = 2,
+    
+    [global::ProtoBuf.ProtoEnum(Name=@"TICKET_SUB_TYPE_1", Value=1)]
+    TICKET_SUB_TYPE_1 = 1,
+    
+    [global::ProtoBuf.ProtoEnum(Name=@"TICKET_SUB_TYPE_2", Value=2)]
+    TICKET_SUB_TYPE_2 = 2,
+    
+    [global::ProtoBuf.ProtoEnum(Name=@"TST_NORMAL", Value=1)]
+    TST_NORMAL = 1,
+    
+    [global::ProtoBuf.ProtoEnum(Name=@"TST_CARNIVAL", Value=2)]
+    TST_CARNIVAL = 2
   }
   
   /// <summary>
@@ -314,7 +329,9 @@ namespace RALREREL
     
     Connecting,
     
-    Listening
+    Listening,
+    
+    Unconnected
   }
   
 }

@@ -95,7 +95,10 @@ namespace RALREREL
         CLIENT_CLEAN_OBSTACLE_DIAMOND = 1227,
             
         [global::ProtoBuf.ProtoEnum(Name=@"CLIENT_BLACK_ADD_LIMIT_SITE", Value=1228)]
-        CLIENT_BLACK_ADD_LIMIT_SITE = 1228
+        CLIENT_BLACK_ADD_LIMIT_SITE = 1228,
+            
+        [global::ProtoBuf.ProtoEnum(Name=@"CLIENT_ADVANCED_ITEMS", Value=1210)]
+        CLIENT_ADVANCED_ITEMS = 1210
     }
   
     /// <summary>
@@ -280,7 +283,19 @@ namespace RALREREL
         BUY_GOODS_IN_PORT = 24,
             
         [global::ProtoBuf.ProtoEnum(Name=@"CLICK_ZAN", Value=25)]
-        CLICK_ZAN = 25
+        CLICK_ZAN = 25,
+            
+        [global::ProtoBuf.ProtoEnum(Name=@"TASK_HAVEVEGETABLE_10", Value=10)]
+        TASK_HAVEVEGETABLE_10 = 10,
+            
+        [global::ProtoBuf.ProtoEnum(Name=@"TASK_FINISH_ORDERS_14", Value=14)]
+        TASK_FINISH_ORDERS_14 = 14,
+            
+        [global::ProtoBuf.ProtoEnum(Name=@"TASK_MORE_TIME_FOR_COLLECT_21", Value=21)]
+        TASK_MORE_TIME_FOR_COLLECT_21 = 21,
+            
+        [global::ProtoBuf.ProtoEnum(Name=@"TASK_HOUR_25", Value=25)]
+        TASK_HOUR_25 = 25
     }
   
     /// <summary>
@@ -427,7 +442,13 @@ namespace RALREREL
         GAMBLING_GAME_TYPE_TURN_TABLE = 1,
             
         [global::ProtoBuf.ProtoEnum(Name=@"GAMBLING_GAME_TYPE_SLOT_MACHINE", Value=2)]
-        GAMBLING_GAME_TYPE_SLOT_MACHINE = 2
+        GAMBLING_GAME_TYPE_SLOT_MACHINE = 2,
+            
+        [global::ProtoBuf.ProtoEnum(Name=@"GAMBLING_GAME_TYPE_RUSSIAN_TABLE", Value=1)]
+        GAMBLING_GAME_TYPE_RUSSIAN_TABLE = 1,
+            
+        [global::ProtoBuf.ProtoEnum(Name=@"GAMBLING_GAME_TYPE_INVEST_SLOT", Value=2)]
+        GAMBLING_GAME_TYPE_INVEST_SLOT = 2
     }
   
     /// <summary>

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Device facts.
+/// </summary>
+public static class CommonTools
+{
+    public static string GetDeviceUID()
+    {
+        return SystemInfo.deviceUniqueIdentifier;
+    }
+}

@@ -1,0 +1,7 @@
+namespace PRITANIA
+{
+    [global::ProtoBuf.ProtoContract(Name=@"SHOP_ACTION_SEND_TYPE")]
+    public enum SHOP_ACTION_SEND_TYPE
+    {
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+namespace PRITANIA
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"Server_response_act_plot_animation_ticket")]
+    public partial class Server_response_act_plot_animation_ticket : global::ProtoBuf.IExtensible
+    {
+      private PLOT_ANIMATION_ACT_RETURN_STATUS _status;
+      [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"status", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+      public PLOT_ANIMATION_ACT_RETURN_STATUS status
+      {
+        get { return _status; }
+        set { _status = value; }
+      }
+      private global::ProtoBuf.IExtension extensionObject;
+      global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

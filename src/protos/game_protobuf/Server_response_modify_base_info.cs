@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+namespace protos.game_protobuf
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"Server_response_modify_base_info")]
+    public partial class Server_response_modify_base_info : global::ProtoBuf.IExtensible
+    {
+      private SERVER_RESPONSE_STATUS _status;
+      [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"status", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+      public SERVER_RESPONSE_STATUS status
+      {
+        get { return _status; }
+        set { _status = value; }
+      }
+      private global::ProtoBuf.IExtension extensionObject;
+      global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// The host's part of a scene: creates the objects and manager components the main scene (or the
+/// MiningGame scene) holds, in the order their Awake calls need, the way Unity would load them.
+/// The start program and the tests both build the game through this class.
+/// </summary>
+public static class MainScene
+{
+    /// <summary>
+    /// The managers of the main scene, in the order they must wake (ResMgr before AppMgr, PlayerDate
+    /// before TableMgr, UIMgr before GameSystem starts).
+    /// </summary>
+    static readonly Type[] mainManagers =
+    {
+        typeof(ResMgr), typeof(AppMgr), typeof(SoundMgr), typeof(BGMMgr), typeof(PlayerDate), typeof(TableMgr),
+        typeof(UIMgr), typeof(NetMgr), typeof(EntranceSceneCtrl), typeof(UIEventManger), typeof(BuildingManager),
+        typeof(MapMgr), typeof(TerrMap), typeof(APCallBack), typeof(ThirdPartyPaymentModel), typeof(DebugUI),
+        typeof(ActivityMode), typeof(NotificationMgr), typeof(Uniyt3DSDK), typeof(GameSystem),
+    };
+
+    static readonly Type[] miningManagers =
+    {
+        typeof(ResMgr), typeof(AppMgr), typeof(SoundMgr), typeof(BGMMgr), typeof(TableMgr), typeof(UIMgr),
+        typeof(NetMgr), typeof(EntranceSceneCtrl), typeof(APCallBack), typeof(GameTerrain),
+    };
+
+    public static Transform UIRoot { get; private set; }
+
+    /// <summary>Builds the scene named (the main scene unless "MiningGame") and wakes its objects.</summary>
+    public static void Build(string sceneName = "Main")
+    {
+        Host.Reset();
+        bool mining = sceneName == "MiningGame";
+        SceneManager.ActiveSceneName = sceneName;
+
+        GameObject scene = new GameObject("Scene");
+        scene.SetActive(false);
+        GameObject camera = Child(scene, "Main Camera");
+        camera.AddComponent<Camera>().orthographicSize = 3.5f;
+        GameObject ui = Child(scene, "UIRoot");
+        ui.AddComponent<Canvas>();
+        UIRoot = ui.transform;
+        if (!mining)
+        {
+            Child(scene, "ObjectPool").AddComponent<ObjectPool>().enabled = false;
+            Child(scene, "GameBuilding");
+            Child(scene, "SelectItem");
+            Child(scene, "Game_Water");
+        }
+
+        foreach (Type type in mining ? miningManagers : mainManagers)
+        {
+            Component manager = Child(scene, type.Name).AddComponent(type);
+            if (manager is UIMgr)
+                ((UIMgr)manager).UIROOT = UIRoot;
+            if (manager is MapMgr)
+                ((MapMgr)manager).gameCamera = camera.GetComponent<Camera>();
+        }
+        scene.SetActive(true);
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        GameObject child = new GameObject(name);
+        child.transform.SetParent(parent.transform);
+        return child;
+    }
+
+    /// <summary>The names of the shown UIs, top of the stack first.</summary>
+    public static List<string> OpenUIs()
+    {
+        List<string> names = new List<string>();
+        var stack = typeof(UIMgr).GetField("UIStack", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+            .GetValue(UIMgr.Instance) as Stack<KeyValuePair<string, UIBase>>;
+        foreach (var item in stack)
+            names.Add(item.Key);
+        return names;
+    }
+
+    /// <summary>The screen point of a map grid, for taps and drags on the island.</summary>
+    public static Vector2 GridToScreen(int grid)
+    {
+        return AppMgr.Instance.mainCamera.WorldToScreenPoint(MapBase.GetGridPosById(grid));
+    }
+}

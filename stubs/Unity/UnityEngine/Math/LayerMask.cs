@@ -1,0 +1,25 @@
+// Stand-in for Unity's LayerMask: layer names of the project's layer table (built-in ones preset).
+using System;
+
+namespace UnityEngine
+{
+    public struct LayerMask
+    {
+        /// <summary>The 32 layer names; the host may fill the project's own ones.</summary>
+        public static readonly string[] layerNames = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI",
+            "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
+
+        public int value;
+
+        public static int NameToLayer(string layerName)
+        {
+            if (string.IsNullOrEmpty(layerName)) return -1;
+            return Array.IndexOf(layerNames, layerName);
+        }
+
+        public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? layerNames[layer] : ""; }
+
+        public static implicit operator int(LayerMask mask) { return mask.value; }
+        public static implicit operator LayerMask(int intVal) { LayerMask m; m.value = intVal; return m; }
+    }
+}
