@@ -1,5 +1,5 @@
 // Event ids passed to EventNode.SendEvent/AttachEventListener. A sender and its listeners must use the
-// same number: where the other side of an event uses a literal (5, 7, 8, 41, 43, 45, 47, 57-61, 75,
+// same number: where the other side of an event uses a literal (1-5, 7, 8, 41, 43-45, 47, 57-61, 75,
 // 77-86, 110-112, 143, 5020, 5021) the id equals it; the others take distinct numbers from 6000 up,
 // clear of the literals, NetManager (5001+), UIManager (75-97) and TableDataManager (99-107).
 
@@ -16,15 +16,15 @@ public static class GlobalEvent
     public const ushort ID_PLAY_TOPANIMATION = 6002;
     public const ushort ID_UPDATA_ICONSTATE = 6003;
     public const ushort ID_GET_GAMEDATA = 6004;
-    public const ushort ID_SET_REVENUE = 6005;
+    public const ushort ID_SET_REVENUE = 144;
     public const ushort ID_DECREASE_COMPONET_PLAYERDATA = 6006;
-    public const ushort ID_ADVANCEDORDER_GET_COUNT = 6007;
+    public const ushort ID_ADVANCEDORDER_GET_COUNT = 120;
     public const ushort ID_SET_MAIN_TASKLISTMARK_ICON = 6008;
-    public const ushort ID_PLAY_MAIN_TIP_FLY_ANIMATION = 6009;
-    public const ushort ID_MAINUI_PLAY_OPERAHOUSE_IDLE = 6010;
+    public const ushort ID_PLAY_MAIN_TIP_FLY_ANIMATION = 126;
+    public const ushort ID_MAINUI_PLAY_OPERAHOUSE_IDLE = 145;
     public const ushort ID_IDLE_ACTIVITY = 6011;
-    public const ushort ID_CLOSE_PLANTINGFIELDUI = 6012;
-    public const ushort ID_BACKTOHOME = 6013;
+    public const ushort ID_CLOSE_PLANTINGFIELDUI = 5;
+    public const ushort ID_BACKTOHOME = (ushort)ENUM_ACT_TDATA_TYPE.ATTRIBUTE_NPC_PLOT;
     public const ushort ID_PLAY_BOTTOM_ANIMATION_OUT = 6014;
 }
 
@@ -34,28 +34,28 @@ public static class UIEventDefineEnum
     public const ushort InitializeObjOver = 5021;
     public const ushort ObjInitializeProgress = 6020;
     public const ushort ShopPlaceOneBuildingSucceed = 6021;
-    public const ushort CreatOnePlaceItem = 6022;
+    public const ushort CreatOnePlaceItem = 21;
     public const ushort ChangeTerrian = 6023;
     public const ushort ChangePanel = 6024;
-    public const ushort ShopIsCheckPlace = 6025;
-    public const ushort ShopIsRotate = 6026;
-    public const ushort ShopConfirmPlaceItem = 6027;
-    public const ushort ClearCreatingOneBuilding = 6028;
+    public const ushort ShopIsCheckPlace = EventID.Shop_PlaceItemMapInput;
+    public const ushort ShopIsRotate = EventOrder.Building_Rotation;
+    public const ushort ShopConfirmPlaceItem = EventOrder.SwitchFarmingFieldToPlantField;
+    public const ushort ClearCreatingOneBuilding = EventOrder.SwitchPlantFieldToFarmingField;
     public const ushort EditBulidingMove = 6029;
-    public const ushort EditorOperationMove = 6030;
-    public const ushort EditObjectRotate = 6031;
-    public const ushort EditorMoveBuilding = 6032;
+    public const ushort EditorOperationMove = EventID.HomePageMode_HandleStateSwitch_ShowNowMovableBuilding;
+    public const ushort EditObjectRotate = EventOrder.Building_Edit_Rotation;
+    public const ushort EditorMoveBuilding = EventID.BuildingMode_SetFocusBuilding;
     public const ushort EditorOperationRecycle = 6033;
-    public const ushort designatedPosition = 6034;
-    public const ushort canclePosition = 6035;
+    public const ushort designatedPosition = EventId.EditBuildingOKHandle;
+    public const ushort canclePosition = EventId.EditBuildingOptionCancelHandle;
     public const ushort CheckPlaceBuildingIsCorrect = 6036;
-    public const ushort OprBuildingChanged = 6037;
-    public const ushort HideGameEditor = 6038;
+    public const ushort OprBuildingChanged = EventId.RefreshGameEditorUIState;
+    public const ushort HideGameEditor = EventId.CloseGameEditorUI;
     public const ushort ReturnLoginScene = 6039;
     public const ushort BuildingPosChange = 6040;
     public const ushort CreatOneBuildingIsTip = 6041;
-    public const ushort ChangeCoverTip = 6042;
-    public const ushort OPENGETPOOL = 6043;
+    public const ushort ChangeCoverTip = 80;
+    public const ushort OPENGETPOOL = 92;
 }
 
 /// <summary>Events of the info panel (PanelInfoUICtrlCtrl); numbers of UIManager where the senders use them.</summary>
@@ -75,9 +75,9 @@ public enum EventTypeEnum
     ExitPanelInfo = 6053,
     RefreshPanelInfoButton = 6054,
     FriendDestroyBuilding_Stuff = 6055,
-    FriendDestroyBuilding = 6056,
+    FriendDestroyBuilding = 82,
     ShowGuideGift = 6057,
-    OpenEnoughStuff = 6058,
+    OpenEnoughStuff = 92,
 }
 
 public static class EventTypeEnumExtend
@@ -97,18 +97,18 @@ public static class UIEvent
     public const ushort DiamondNotEnough = 80;
     public const ushort showTextTipsPanel = 86;
     public const ushort HasNetTipErrorNotice = 5043;
-    public const ushort PlayerFriendShow = 6070;
+    public const ushort PlayerFriendShow = GlobalEvent.ID_SET_MAIN_TASKLISTMARK_ICON;
     public const ushort ChangeBuildCamse = 6071;
-    public const ushort showNoticeLabel = 6072;
-    public const ushort GetTextPromptPanel = 6073;
-    public const ushort BuildingPrompUI = 6074;
+    public const ushort showNoticeLabel = 77;
+    public const ushort GetTextPromptPanel = 77;
+    public const ushort BuildingPrompUI = 81;
     public const ushort MAIN_BUTTON_FRIEND = 6075;
-    public const ushort CollectionBuildingClicked = 6076;
-    public const ushort TIPS_PROPLACK = 6077;
-    public const ushort EntranceScenCloseAllUI = 6078;
-    public const ushort RequestTradeMarketTicket = 6079;
+    public const ushort CollectionBuildingClicked = 61;
+    public const ushort TIPS_PROPLACK = 77;
+    public const ushort EntranceScenCloseAllUI = 89;
+    public const ushort RequestTradeMarketTicket = 5042;
     public const ushort WarehouseIsFull = 81;
-    public const ushort Prompt = 6081;
+    public const ushort Prompt = 77;
 }
 
 /// <summary>Map input events of MapMgr and the screens it drives.</summary>
@@ -118,7 +118,7 @@ public static class EventID
     public const ushort MapMgr_SetMapOperationAsDragObject = 6091;
     public const ushort MapMgr_CheckAndPopNewBuilding = 6092;
     public const ushort HomePage_HomePageScreenClicked = 6093;
-    public const ushort CommonClick_HomePage = 6094;
+    public const ushort CommonClick_HomePage = 1;
     public const ushort PlantingRelated_TouchTerrain_HomePage = 6095;
     public const ushort Shop_PlaceItemMapInput = 6096;
     public const ushort BuildingMode_SetFocusBuilding = 6097;
@@ -128,14 +128,14 @@ public static class EventID
     public const ushort UP_DATE_HARVEST_NUMBER = 6101;
     public const ushort Id_Event_Warehouse_Update = 6102;
     public const ushort Id_Event_Mission_PanelDailyMission = 6103;
-    public const ushort ID_SHOW_UPGRADECONDITIONUICTRL = 6104;
+    public const ushort ID_SHOW_UPGRADECONDITIONUICTRL = 81;
 }
 
 /// <summary>Events of the game editor screen.</summary>
 public static class EventId
 {
     public const ushort RefreshGameEditorUIMenu = 6110;
-    public const ushort CloseGameEditorUI = 6111;
+    public const ushort CloseGameEditorUI = 27;
     public const ushort RefreshGameEditorUIState = 6112;
     public const ushort ShowTipHandle = 6113;
     public const ushort close_hand = 6114;
@@ -157,9 +157,9 @@ public enum EventName
     GetRoadLogic = 6131,
     MouseDown = 6132,
     MouseOut = 6133,
-    GetTouch_Over = 6134,
-    GetTouch_Out = 6135,
-    GetTouch_Down = 6136,
+    GetTouch_Over = 3,
+    GetTouch_Out = 2,
+    GetTouch_Down = 4,
 }
 
 /// <summary>Activity and friend screen events.</summary>
@@ -168,9 +168,9 @@ public static class EventDefine
     public const ushort ACTIVITY_DATE_UPDATE = 6140;
     public const ushort ACTIVITY_BUY_DATE_UPDATE = 6141;
     public const ushort eFriend_BackToHome = 6142;
-    public const ushort eFriend_AddFriendComplete = 6143;
-    public const ushort eFriend_AddFriendFresh = 6144;
-    public const ushort ePushification = 6145;
+    public const ushort eFriend_AddFriendComplete = 84;
+    public const ushort eFriend_AddFriendFresh = 83;
+    public const ushort ePushification = 77;
     public const ushort DRefreshBuildTipText = 6146;
     public const ushort DShowUI_Common_Tip_Oil = 6147;
 }
@@ -192,12 +192,12 @@ public static class EventOrder
 public static class EventTypes
 {
     public const ushort ShowItemInfo = 86;
-    public const ushort OnIntermediateBoxFilled = 6160;
-    public const ushort IntermediateSendShipConfirmed = 6161;
-    public const ushort IntermediateShowConfirmPanel = 6162;
+    public const ushort OnIntermediateBoxFilled = 79;
+    public const ushort IntermediateSendShipConfirmed = 84;
+    public const ushort IntermediateShowConfirmPanel = 83;
     public const ushort SkectionOpenEventId = 80;
     public const ushort IntermediatePlayRewardAni = 77;
-    public const ushort IntermediateAskForDiamond = 6165;
+    public const ushort IntermediateAskForDiamond = 78;
     public const ushort WarehouseFullOpenEventId = 81;
 }
 
@@ -206,25 +206,25 @@ public static class UI_EVENTS
 {
     public const ushort ITEM_INFO_ON = 86;
     public const ushort CONDITION_NOT_MATCH = 80;
-    public const ushort UI_EVENTS_SOLD_MONUMENT = 6170;
-    public const ushort UI_EVENTS_PRIMARY_DELETE = 6171;
+    public const ushort UI_EVENTS_SOLD_MONUMENT = 79;
+    public const ushort UI_EVENTS_PRIMARY_DELETE = 84;
     public const ushort SHOW_WAREHOUSENOTENOUGH_MSGBOX = 78;
-    public const ushort UI_EVENTS_DELETE_PRIMARY = 6173;
+    public const ushort UI_EVENTS_DELETE_PRIMARY = 83;
 }
 
 /// <summary>Planting screen requests.</summary>
 public static class EntranceScene_Event
 {
-    public const ushort ReqUIShowPlant = 6180;
-    public const ushort ReqUIShowPlant_IdleToActive = 6181;
-    public const ushort ReqUIShowPlant_MatureToIdle = 6182;
-    public const ushort ReqUIShowPlant_Type = 6183;
-    public const ushort CloseSkipPlantingType = 6184;
+    public const ushort ReqUIShowPlant = 39;
+    public const ushort ReqUIShowPlant_IdleToActive = 44;
+    public const ushort ReqUIShowPlant_MatureToIdle = 44;
+    public const ushort ReqUIShowPlant_Type = 3;
+    public const ushort CloseSkipPlantingType = 5;
 }
 
 public static class BuildEventType
 {
-    public const ushort NotifiyFarmingField_Update = 6190;
+    public const ushort NotifiyFarmingField_Update = 44;
 }
 
 /// <summary>Build finished (7) and completion handled (8), as the other buildings send them.</summary>
@@ -256,20 +256,20 @@ public static class UIEventID
 
 public static class MainUIEvent
 {
-    public const ushort CreateTipFly = 6220;
+    public const ushort CreateTipFly = 126;
     public const ushort CreateDelateLable = 6221;
 }
 
 public static class LackProperEvent
 {
-    public const ushort DeclaredToLack = 6225;
+    public const ushort DeclaredToLack = 81;
 }
 
 public static class GAME_EVENTS
 {
-    public const ushort EVENT_NPC_FAVORITY_CHANGED = 6230;
-    public const ushort EVENT_PLAYER_UPLEVEL = 6231;
-    public const ushort EVENT_ORDER_FINISHED = 6232;
+    public const ushort EVENT_NPC_FAVORITY_CHANGED = (ushort)ENUM_ACT_TDATA_TYPE.ATTRIBUTE_NPC_LINKING;
+    public const ushort EVENT_PLAYER_UPLEVEL = (ushort)ENUM_ACT_TDATA_TYPE.ATTRIBUTE_NPC_PLOT_UNLOCK;
+    public const ushort EVENT_ORDER_FINISHED = (ushort)ENUM_ACT_TDATA_TYPE.ATTRIBUTE_CURRENT_PLOT;
 }
 
 public static class PlayerEvent
@@ -285,17 +285,17 @@ public static class PlayerActionEvent
 
 public static class Event_Tips
 {
-    public const ushort TipsActiveFly = 6240;
+    public const ushort TipsActiveFly = 126;
 }
 
 public static class EventConst
 {
-    public const ushort BACK_ACHIEVE_ICON = 6245;
+    public const ushort BACK_ACHIEVE_ICON = 126;
 }
 
 public static class EntrancePanelEvent
 {
-    public const ushort DECORATE_OPEN_GAME_EDITOR_SENCE = 6250;
+    public const ushort DECORATE_OPEN_GAME_EDITOR_SENCE = 21;
 }
 
 public static class UIEventDefine
@@ -372,7 +372,7 @@ public static class Tutorial_Infos
 {
     public enum Event_Enum
     {
-        Building_Plant_Harvest_Showing = 6280,
+        Building_Plant_Harvest_Showing = 40,
         Building_Plant_Harvest_Opened = 6281,
     }
 }
@@ -397,7 +397,7 @@ public static class BuildingMode
 {
     public enum Event_Enum
     {
-        Building_Type_Not_Show = 6295,
+        Building_Type_Not_Show = 2,
     }
 }
 
@@ -417,9 +417,9 @@ namespace GameEvent
         public const ushort LoginServerResume = 5020;
         public const ushort CREATEBUILDING_SUCCED = UIEventDefineEnum.ShopPlaceOneBuildingSucceed;
         public const ushort ENTERBUILD = 6300;
-        public const ushort OILWELLEXTEND = 6301;
-        public const ushort UPGRADESAFE = 6302;
-        public const ushort BUILDINGCLICK = 6303;
+        public const ushort OILWELLEXTEND = 48;
+        public const ushort UPGRADESAFE = 51;
+        public const ushort BUILDINGCLICK = 45;
         public const ushort EDIT_TOWN_ENTER_MAP = 6304;
         public const ushort EDIT_TOWN_LEAVE_MAP = 6305;
         public const ushort UPDATE_MAINUI_TWEENSTATE = 6306;

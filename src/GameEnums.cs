@@ -290,12 +290,16 @@ public static class BUILD_STATE
     public const int BUILD_STATE_INBUILDING = 4;
 }
 
+/// <summary>
+/// Drama model events on PlayerDate (APDramaModel). The unlock check is the level-up event LevelUpUI
+/// sends (64); the others take numbers clear of the other ids.
+/// </summary>
 public enum ENUM_ACT_TDATA_TYPE
 {
-    ATTRIBUTE_NPC_PLOT,
-    ATTRIBUTE_NPC_PLOT_UNLOCK,
-    ATTRIBUTE_NPC_LINKING,
-    ATTRIBUTE_CURRENT_PLOT,
+    ATTRIBUTE_NPC_PLOT = 6330,
+    ATTRIBUTE_NPC_PLOT_UNLOCK = 64,
+    ATTRIBUTE_NPC_LINKING = 6332,
+    ATTRIBUTE_CURRENT_PLOT = 6333,
 }
 
 public enum ENTER_TRADE_MARKET_MODE
@@ -348,10 +352,11 @@ public enum SpriteAnimatorStateOrLockColor
     None = 2,
 }
 
+/// <summary>Field states sent in the field update (44): TianState numbers, seeding 2 and idle 1.</summary>
 public enum Building_Changestate
 {
-    Planting_state,
-    Harvest_state,
+    Planting_state = 2,
+    Harvest_state = 1,
 }
 
 /// <summary>Record kinds of APRenewableResourcesModel.recordRenewInfo (3, clearing, removes the resource).</summary>
@@ -416,19 +421,21 @@ public enum APConstructionPlanStates
     AlreadyBuilt = 3,
 }
 
+/// <summary>A harvested field goes back to TianState.idle (1).</summary>
 public enum BuildState
 {
-    NONE,
+    NONE = 1,
 }
 
+/// <summary>Id of the upgrade/repair panel's infoStruct (81): 0 warehouse upgrade, 1 building repair.</summary>
 public enum CONDITION_TYPY
 {
-    WAREHOUSE,
+    WAREHOUSE = 0,
 }
 
 public enum TextPrompEnum
 {
-    BuidlingBuildCost,
+    BuidlingBuildCost = 1,
 }
 
 public enum TipDefine
@@ -438,7 +445,7 @@ public enum TipDefine
 
 public enum RenewBuildingInteractionTpye
 {
-    TutorialByFrienHelp,
+    TutorialByFrienHelp = 1,
 }
 
 public enum OperateaeEnum

@@ -60,7 +60,27 @@ public static class MainScene
             if (manager is MapMgr)
                 ((MapMgr)manager).gameCamera = camera.GetComponent<Camera>();
         }
+        Host.MarkPlaceholder(scene);
         scene.SetActive(true);
+    }
+
+    /// <summary>
+    /// Runs the player loop for that many seconds at 30 frames a second of real time, so that the
+    /// servers' replies arrive as they would on a device; stops early once done says so.
+    /// </summary>
+    public static bool Wait(float seconds, Func<bool> done = null)
+    {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        for (int frame = 1; frame <= seconds * 30; frame++)
+        {
+            if (done != null && done())
+                return true;
+            Host.Frame(1f / 30f);
+            int ahead = frame * 1000 / 30 - (int)clock.ElapsedMilliseconds;
+            if (ahead > 0)
+                System.Threading.Thread.Sleep(ahead);
+        }
+        return done == null || done();
     }
 
     static GameObject Child(GameObject parent, string name)

@@ -16,7 +16,7 @@ public static class Program
             if (args[i] == "--scene")
                 sceneName = args[i + 1];
         MainScene.Build(sceneName);
-        Host.Run(1f);
+        MainScene.Wait(1f);
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -32,7 +32,7 @@ public static class Program
             {
                 Console.WriteLine("! " + e.Message);
             }
-            Host.Run(0.2f);
+            MainScene.Wait(0.2f);
         }
         return 0;
     }
@@ -58,7 +58,7 @@ public static class Program
                 Drag(MainScene.GridToScreen(int.Parse(grids[0])), MainScene.GridToScreen(int.Parse(grids[1])));
                 break;
             case "wait":
-                Host.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+                MainScene.Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
                 break;
             case "ui":
                 PrintUI();

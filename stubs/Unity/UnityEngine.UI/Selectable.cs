@@ -39,7 +39,7 @@ namespace UnityEngine.UI
             if (!interactable) return false;
             for (Transform t = transform; t != null; t = t.parent)
             {
-                CanvasGroup g = t.GetComponent<CanvasGroup>();
+                CanvasGroup g = t.gameObject.Existing(typeof(CanvasGroup)) as CanvasGroup;
                 if (g != null && g.enabled && !g.interactable) return false;
             }
             return true;

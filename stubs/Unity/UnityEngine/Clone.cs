@@ -26,7 +26,7 @@ namespace UnityEngine
                 return copy;
             }
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
-            var rootCopy = CreateTree(go, map);
+            var rootCopy = CreateTree(go, map, false);
             rootCopy.name = go.name + "(Clone)";
             foreach (var pair in new List<KeyValuePair<Object, Object>>(map))
                 if (pair.Key is Component src && !(src is Transform)) CopyFields(src, pair.Value, map);
@@ -48,9 +48,10 @@ namespace UnityEngine
             return comp != null ? (Object)map[comp] : rootCopy;
         }
 
-        static GameObject CreateTree(GameObject src, Dictionary<Object, Object> map)
+        static GameObject CreateTree(GameObject src, Dictionary<Object, Object> map, bool placeholder)
         {
-            var copy = new GameObject(src.name, false) { isTemplate = false, layer = src.layer, tag = src.tag };
+            placeholder |= src.placeholder;
+            var copy = new GameObject(src.name, false) { isTemplate = false, placeholder = placeholder, layer = src.layer, tag = src.tag };
             copy.activeSelfValue = src.activeSelfValue;
             map[src] = copy;
             var st = src.transform;
@@ -77,7 +78,7 @@ namespace UnityEngine
             foreach (var child in st.children)
             {
                 if (child.destroyed) continue;
-                var cc = CreateTree(child.gameObject, map);
+                var cc = CreateTree(child.gameObject, map, placeholder);
                 cc.transform.parentValue = ct;
                 ct.children.Add(cc.transform);
             }
@@ -191,12 +192,7 @@ namespace UnityEngine
                 GameObject go = null;
                 foreach (var child in owner.transform.children)
                     if (!child.destroyed && string.Equals(child.gameObject.name, fieldName, StringComparison.OrdinalIgnoreCase)) { go = child.gameObject; break; }
-                if (go == null)
-                {
-                    go = new GameObject(fieldName, false) { isTemplate = false };
-                    go.transform.parentValue = owner.transform;
-                    owner.transform.children.Add(go.transform);
-                }
+                if (go == null) go = owner.transform.AddBlank(fieldName).gameObject;
                 if (ft == typeof(GameObject)) return go;
                 if (typeof(Transform).IsAssignableFrom(ft)) return go.transform;
                 var existing = go.GetComponent(ft);

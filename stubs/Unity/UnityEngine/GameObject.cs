@@ -10,6 +10,8 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfValue = true;
         internal bool isTemplate;
+        // Its structure comes from an unwritten prefab or scene: missing parts are made blank on demand.
+        internal bool placeholder;
         Transform transformValue;
 
         public GameObject() : this("New Game Object") { }
@@ -91,14 +93,24 @@ namespace UnityEngine
         {
             foreach (var c in components)
                 if (!c.destroyed && c is T t) return t;
-            return default(T);
+            return OnDemand(typeof(T)) is T d ? d : default(T);
         }
 
-        public Component GetComponent(Type type)
+        public Component GetComponent(Type type) { return Existing(type) ?? OnDemand(type); }
+
+        internal Component Existing(Type type)
         {
             foreach (var c in components)
                 if (!c.destroyed && type.IsInstanceOfType(c)) return c;
             return null;
+        }
+
+        // A placeholder lacks the engine components its unwritten prefab would carry: one is added blank when asked
+        // for. Game components (and abstract engine types) stay absent.
+        Component OnDemand(Type type)
+        {
+            if (!placeholder || destroyed || type.IsAbstract || !typeof(Component).IsAssignableFrom(type) || type.Assembly != typeof(Component).Assembly) return null;
+            return AddComponent(type);
         }
 
         public T[] GetComponents<T>()
@@ -115,7 +127,7 @@ namespace UnityEngine
         {
             var all = new List<T>();
             Collect(this, includeInactive, all, true);
-            return all.Count > 0 ? all[0] : default(T);
+            return all.Count > 0 ? all[0] : OnDemand(typeof(T)) is T d ? d : default(T);
         }
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
@@ -132,8 +144,7 @@ namespace UnityEngine
             for (var t = transformValue; t != null; t = t.parentValue)
             {
                 if (!t.gameObject.activeInHierarchy) continue;
-                var c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
+                if (t.gameObject.Existing(typeof(T)) is T c) return c;
             }
             return default(T);
         }

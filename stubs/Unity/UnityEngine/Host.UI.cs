@@ -87,7 +87,8 @@ namespace UnityEngine
         {
             GameObject go = FindPath(path);
             if (go == null || !go.activeInHierarchy) return false;
-            InputField field = go.GetComponent<InputField>() ?? go.GetComponentInChildren<InputField>();
+            InputField[] fields = go.GetComponentsInChildren<InputField>();
+            InputField field = fields.Length > 0 ? fields[0] : null;
             if (field == null || !field.IsActive() || !field.IsInteractable()) return false;
             EventSystem.current.SetSelectedGameObject(field.gameObject);
             field.Type(text);

@@ -155,7 +155,7 @@ namespace UnityEngine
                 foreach (var root in roots.ToArray())
                     if (!root.destroyed && root.name == parts[0])
                     {
-                        var t = parts.Length > 1 ? root.transform.Find(parts[1]) : root.transform;
+                        var t = parts.Length > 1 ? root.transform.Find(parts[1], false) : root.transform;
                         if (t != null) return t.gameObject;
                     }
                 return null;
@@ -163,6 +163,13 @@ namespace UnityEngine
             foreach (var go in AllSceneObjects())
                 if (go.name == path) return go;
             return null;
+        }
+
+        // Marks an object and its children as placeholders (built by the host for an unwritten scene or prefab).
+        public static void MarkPlaceholder(GameObject go)
+        {
+            go.placeholder = true;
+            foreach (var child in go.transform.children) MarkPlaceholder(child.gameObject);
         }
 
         // Sends OnApplicationPause / OnApplicationFocus / OnApplicationQuit to the live behaviours.

@@ -121,7 +121,7 @@ namespace UnityEngine
             {
                 using (var doc = JsonDocument.Parse(File.ReadAllText(file)))
                 {
-                    var go = new GameObject(name, false);
+                    var go = new GameObject(name, false) { placeholder = true };
                     Build(go, doc.RootElement);
                     return go;
                 }
@@ -137,7 +137,7 @@ namespace UnityEngine
                 foreach (var c in list.EnumerateArray())
                 {
                     JsonElement n;
-                    var child = new GameObject(c.TryGetProperty("name", out n) ? n.GetString() : "GameObject", false) { isTemplate = false };
+                    var child = new GameObject(c.TryGetProperty("name", out n) ? n.GetString() : "GameObject", false) { isTemplate = false, placeholder = true };
                     child.transform.parentValue = go.transform;
                     go.transform.children.Add(child.transform);
                     Build(child, c);
@@ -170,11 +170,11 @@ namespace UnityEngine
         // A blank object of the asked type, named after the path's last segment.
         static Object Blank(Type type, string name)
         {
-            if (type == typeof(Object) || type == typeof(GameObject)) return new GameObject(name, false);
+            if (type == typeof(Object) || type == typeof(GameObject)) return new GameObject(name, false) { placeholder = true };
             if (type.IsAbstract || type.ContainsGenericParameters) return null;
             if (typeof(Component).IsAssignableFrom(type))
             {
-                var go = new GameObject(name, false);
+                var go = new GameObject(name, false) { placeholder = true };
                 return go.AddComponent(type);
             }
             Object o = typeof(ScriptableObject).IsAssignableFrom(type) ? ScriptableObject.CreateInstance(type) : (Object)Activator.CreateInstance(type, true);

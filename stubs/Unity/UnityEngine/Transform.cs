@@ -45,7 +45,11 @@ namespace UnityEngine
 
         public int childCount { get { return children.Count; } }
 
-        public Transform GetChild(int index) { return children[index]; }
+        public Transform GetChild(int index)
+        {
+            while (gameObject.placeholder && index >= children.Count) AddBlank("GameObject");
+            return children[index];
+        }
 
         public void SetParent(Transform p) { SetParent(p, true); }
 
@@ -71,8 +75,10 @@ namespace UnityEngine
             Host.ActivityChanged(gameObject, wasLive);
         }
 
-        // Child by name, or by path "a/b/c" below this transform.
-        public Transform Find(string n)
+        // Child by name, or by path "a/b/c" below this transform; below a placeholder the missing parts are made blank.
+        public Transform Find(string n) { return Find(n, true); }
+
+        internal Transform Find(string n, bool create)
         {
             var t = this;
             foreach (var part in n.Split('/'))
@@ -81,6 +87,7 @@ namespace UnityEngine
                 Transform found = null;
                 foreach (var c in t.children)
                     if (c.gameObject.name == part) { found = c; break; }
+                if (found == null && create && t.gameObject.placeholder) found = t.AddBlank(part);
                 if (found == null) return null;
                 t = found;
             }
@@ -88,6 +95,15 @@ namespace UnityEngine
         }
 
         public Transform FindChild(string n) { return Find(n); }
+
+        // A blank, active child standing for a part of a placeholder's unwritten prefab or scene.
+        internal Transform AddBlank(string n)
+        {
+            var go = new GameObject(n, false) { isTemplate = false, placeholder = true };
+            go.transform.parentValue = this;
+            children.Add(go.transform);
+            return go.transform;
+        }
 
         public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentValue) if (t == p) return true; return false; }
 

@@ -1,0 +1,589 @@
+// Stand-in for the game's socket server: login, the initial pushes, time and heartbeat, and a success reply to every request, keeping per user what the client sent.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using PRITANIA;
+using protos.game_protobuf;
+using QUABEVEX;
+using RALREREL;
+
+public class GameServer
+{
+    readonly int port;
+    readonly UserStore users;
+    readonly ServerSettings settings;
+    readonly Tables tables;
+    readonly object gate = new object();
+
+    public GameServer(int port, UserStore users, ServerSettings settings, Tables tables)
+    {
+        this.port = port;
+        this.users = users;
+        this.settings = settings;
+        this.tables = tables;
+    }
+
+    public void Start()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, port);
+        listener.Start();
+        Thread accept = new Thread(() =>
+        {
+            while (true)
+            {
+                TcpClient client = listener.AcceptTcpClient();
+                Thread session = new Thread(() => Serve(client));
+                session.IsBackground = true;
+                session.Start();
+            }
+        });
+        accept.IsBackground = true;
+        accept.Start();
+    }
+
+    class Session
+    {
+        public NetworkStream Stream;
+        public User User;
+        public string Peer;
+    }
+
+    void Serve(TcpClient client)
+    {
+        Session session = new Session();
+        session.Stream = client.GetStream();
+        session.Peer = client.Client.RemoteEndPoint.ToString();
+        Program.Log("game " + session.Peer + " connected");
+        try
+        {
+            int cmd, flow;
+            byte[] payload;
+            while (Wire.Read(session.Stream, out cmd, out flow, out payload))
+            {
+                lock (gate)
+                {
+                    Handle(session, cmd, flow, payload);
+                }
+            }
+        }
+        catch (Exception e)
+        {
+            Program.Log("game " + session.Peer + " error: " + e.Message);
+        }
+        Program.Log("game " + session.Peer + " closed");
+        client.Close();
+    }
+
+    void Send(Session session, int cmd, int flow, object message)
+    {
+        // null: header only; a byte array: that raw payload (empty gives the 4-byte zero length).
+        byte[] payload = message == null ? null : message as byte[] ?? Messages.Write(message);
+        byte[] packet = Wire.Packet(cmd, flow, payload);
+        session.Stream.Write(packet, 0, packet.Length);
+    }
+
+    void Handle(Session session, int cmd, int flow, byte[] payload)
+    {
+        string who = session.User == null ? "-" : session.User.Id.ToString();
+        if (cmd == 4369)
+        {
+            Program.Log("game user " + who + " cmd 4369 -> 4370 flow " + flow);
+            Send(session, 4370, flow, DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString());
+            return;
+        }
+        if (cmd == 4386)
+        {
+            Program.Log("game user " + who + " cmd 4386 -> 8721 flow " + flow);
+            Send(session, 8721, flow, null);
+            return;
+        }
+        if (cmd == 1)
+        {
+            Login(session, flow, (Login_request)Messages.ReadRequest(cmd, payload));
+            return;
+        }
+
+        object request = cmd == 513 ? Encoding.UTF8.GetString(payload) : Messages.ReadRequest(cmd, payload);
+        int replyCmd = cmd + 1;
+        object reply = Messages.NewReply(replyCmd);
+        if (!(reply is string))
+        {
+            reply = Messages.FillFromRequest(request, reply);
+        }
+        if (session.User != null)
+        {
+            reply = Apply(session.User, cmd, request, reply);
+            Messages.Complete(reply);
+            users.Save();
+        }
+        Program.Log("game user " + who + " cmd " + cmd + " -> " + replyCmd + " flow " + flow + " " + (reply == null ? "(empty)" : reply.GetType().Name));
+        // A command the client has no reply case for still gets its reply number, as an empty message.
+        Send(session, replyCmd, flow, reply ?? (object)new byte[0]);
+    }
+
+    void Login(Session session, int flow, Login_request request)
+    {
+        string key = request.facilities;
+        if (request.platform == Platform_ID.PLATFORM_ACCOUNT)
+        {
+            key = "account:" + request.user_id;
+        }
+        else if (request.platform == Platform_ID.PLATFORM_FACEBOOK)
+        {
+            key = "facebook:" + request.facilities;
+        }
+        Login_reply reply = new Login_reply();
+        User user = users.Find(key);
+        if (user == null)
+        {
+            user = users.Create(key);
+            reply.status = Login_Status.LOGIN_CREATE_USER;
+        }
+        else
+        {
+            reply.status = Login_Status.LOGIN_SUCCESS;
+        }
+        reply.user_id = user.Id;
+        session.User = user;
+        Program.Log("game login " + request.platform + " '" + request.facilities + "' -> user " + user.Id + " " + reply.status + " flow " + flow);
+        Send(session, 2, flow, reply);
+
+        // The initial data the client waits for, in one cmd 32 container: the config tables, then
+        // the player and the island.
+        List<KeyValuePair<int, byte[]>> pushes = new List<KeyValuePair<int, byte[]>>();
+        int[] configs = { 4, 6, 8, 10, 12, 14, 16, 34, 36, 38, 40 };
+        foreach (int cmd in configs)
+        {
+            object config = Messages.NewReply(cmd);
+            if (cmd == 4)
+            {
+                foreach (LevelRow row in settings.levels)
+                {
+                    Level_with_exp level = new Level_with_exp();
+                    level.level = row.level;
+                    level.exp = row.exp;
+                    level.need_exp = row.need_exp;
+                    level.money = row.money;
+                    level.diamond = row.diamond;
+                    ((Level_config)config).conf.Add(level);
+                }
+            }
+            tables.Fill(cmd, config);
+            Messages.Complete(config);
+            pushes.Add(new KeyValuePair<int, byte[]>(cmd, Messages.Write(config)));
+        }
+        pushes.Add(new KeyValuePair<int, byte[]>(82, Messages.Write(user.Info)));
+        pushes.Add(new KeyValuePair<int, byte[]>(256, Messages.Write(user.Island)));
+        byte[] packet = Wire.Container(0, pushes);
+        session.Stream.Write(packet, 0, packet.Length);
+        Program.Log("game user " + user.Id + " pushed 4..40, 82, 256 in cmd 32");
+    }
+
+    uint LevelOf(User user)
+    {
+        uint level = 1;
+        foreach (LevelRow row in settings.levels)
+        {
+            if (user.Info.money.exp >= row.exp)
+            {
+                level = row.level + 1;
+            }
+        }
+        return level;
+    }
+
+    /// <summary>Keeps what the request changes in the user's state and fills the reply from it.</summary>
+    object Apply(User user, int cmd, object request, object reply)
+    {
+        Game_data island = user.Island;
+        switch (cmd)
+        {
+            case 287:
+                foreach (Client_request_build_info info in ((Client_request_build)request).list)
+                {
+                    uint seconds = tables.BuildSeconds(info.building_id, Island.Count(island, info.building_id) + 1);
+                    Island.Add(island, info.type, info.grid, info.building_id, (Building_direction)(int)info.direction, seconds);
+                }
+                break;
+            case 289:
+                {
+                    Client_request_finish_building finish = (Client_request_finish_building)request;
+                    object building = Island.Find(island, finish.grid);
+                    if (building != null)
+                    {
+                        Island.SetStatusNamed(building, "FINISH", "IDLE");
+                    }
+                }
+                break;
+            case 273:
+                foreach (Move_building_postion move in ((Client_request_move_building)request).move_list)
+                {
+                    object building = Island.Find(island, move.grid);
+                    if (building == null)
+                    {
+                        continue;
+                    }
+                    if (move.new_grid != 0)
+                    {
+                        Island.Set(building, "grid", move.new_grid);
+                    }
+                    if (move.direction != Building_direction.DIRECTION_NULL)
+                    {
+                        Island.Set(building, "direction", move.direction);
+                    }
+                }
+                break;
+            case 379:
+                {
+                    Client_request_recyle recyle = (Client_request_recyle)request;
+                    int kind = Island.Remove(island, recyle.grid);
+                    if (kind >= 0)
+                    {
+                        user.StoredKinds[recyle.recyle_id] = kind;
+                    }
+                    Recyle_info stored = island.recyle_info.Find(r => r.recyle_id == recyle.recyle_id);
+                    if (stored == null)
+                    {
+                        stored = new Recyle_info();
+                        stored.recyle_id = recyle.recyle_id;
+                        island.recyle_info.Add(stored);
+                    }
+                    stored.recyle_num++;
+                }
+                break;
+            case 381:
+                {
+                    Client_request_build_recyle_dec place = (Client_request_build_recyle_dec)request;
+                    int kind;
+                    if (!user.StoredKinds.TryGetValue(place.id, out kind))
+                    {
+                        kind = (int)CLIENT_REQUEST_TYPE.CLIENT_REQUEST_TYPE_DECORATE;
+                    }
+                    Island.Add(island, (CLIENT_REQUEST_TYPE)kind, place.grid, place.id, place.direction, 0);
+                    Recyle_info stored = island.recyle_info.Find(r => r.recyle_id == place.id);
+                    if (stored != null && --stored.recyle_num == 0)
+                    {
+                        island.recyle_info.Remove(stored);
+                    }
+                }
+                break;
+            case 275:
+            case 409:
+                {
+                    IList fields = cmd == 275 ? (IList)island.plant : island.fisher;
+                    IList list = cmd == 275 ? (IList)((Client_request_plant)request).list : ((Client_request_fisher)request).list;
+                    foreach (object info in list)
+                    {
+                        uint grid = (uint)Island.Get(info, "grid");
+                        foreach (object field in fields)
+                        {
+                            if ((uint)Island.Get(field, "grid") != grid)
+                            {
+                                continue;
+                            }
+                            if ((Client_request_cmd)Island.Get(info, "cmd") == Client_request_cmd.CLINET_REQUEST_CMD_HARVEST)
+                            {
+                                Island.SetStatusNamed(field, "IDLE");
+                                Island.Set(field, "product_id", 0u);
+                                Island.Set(field, "time", 0u);
+                            }
+                            else
+                            {
+                                ulong time = Convert.ToUInt64(Island.Get(info, "time") ?? 0ul);
+                                Island.SetStatusNamed(field, "PLANTING");
+                                Island.Set(field, "product_id", Island.Get(info, "product_id") ?? 0u);
+                                Island.Set(field, "time", time != 0 ? time : Island.Now());
+                            }
+                        }
+                    }
+                }
+                break;
+            case 283:
+                foreach (Client_request_extend_info info in ((Client_request_extend)request).list)
+                {
+                    if (info.type == CLIENT_REQUEST_TYPE.CLIENT_REQUEST_TYPE_LAND)
+                    {
+                        // First request: the plot starts building; the next one (time up or diamonds): built.
+                        Game_data_extend_plant plot = island.extend_plant.Find(p => p.grid == info.grid);
+                        if (plot == null)
+                        {
+                            plot = new Game_data_extend_plant();
+                            plot.grid = info.grid;
+                            plot.status = Factory_status.FACTORY_STATUS_BUILDING;
+                            island.extend_plant.Add(plot);
+                            plot.time = Island.Now() + tables.ExtensionSeconds(island.extend_plant.Count);
+                        }
+                        else if (plot.status == Factory_status.FACTORY_STATUS_BUILDING)
+                        {
+                            plot.status = Factory_status.FACTORY_STATUS_WAITTING;
+                        }
+                    }
+                    else
+                    {
+                        // One more animal, production box or drill level.
+                        object building = info.type == CLIENT_REQUEST_TYPE.CLIENT_REQUEST_TYPE_DRILL ? island.drill : Island.Find(island, info.grid);
+                        if (building != null && Island.Get(building, "count") != null)
+                        {
+                            Island.Set(building, "count", Convert.ToUInt32(Island.Get(building, "count")) + 1);
+                        }
+                    }
+                }
+                break;
+            case 361:
+                {
+                    Game_data_extend_plant plot = island.extend_plant.Find(p => p.grid == ((Client_request_finish_extend)request).grid);
+                    if (plot != null)
+                    {
+                        plot.status = Factory_status.FACTORY_STATUS_IDLE;
+                    }
+                }
+                break;
+            case 393:
+                foreach (Client_request_terrain terrain in ((Client_request_terrain_info)request).terrain_list)
+                {
+                    Game_data_terrain_info kept = island.terrain.Find(t => t.grid == terrain.grid);
+                    if (kept == null)
+                    {
+                        kept = new Game_data_terrain_info();
+                        kept.grid = terrain.grid;
+                        island.terrain.Add(kept);
+                    }
+                    kept.terrain_type = terrain.terrain_type;
+                    kept.unlock_type = terrain.unlock_type;
+                }
+                break;
+            case 337:
+                foreach (Client_request_warehouse_info info in ((Client_request_warehouse)request).list)
+                {
+                    AddItem(island.warehouse, info.product_id,
+                        info.type == CLIENT_REQUEST_ACT_TDATA_YPE.CLIENT_REQUEST_ACT_TDATA_YPE_ADD ? (long)info.count : -(long)info.count);
+                }
+                break;
+            case 341:
+                {
+                    Client_request_upgrade_warehouse upgrade = (Client_request_upgrade_warehouse)request;
+                    foreach (Warehouse_info info in upgrade.pro_list)
+                    {
+                        AddItem(island.warehouse, info.product_id, -(long)info.product_count);
+                    }
+                    island.warehouse.capacity = upgrade.new_capacity;
+                }
+                break;
+            case 339:
+                foreach (Client_request_important_data_info info in ((Client_request_important_data)request).list)
+                {
+                    long change = info.act == CLIENT_REQUEST_ACT_TDATA_YPE.CLIENT_REQUEST_ACT_TDATA_YPE_ADD ? (long)info.data_value : -(long)info.data_value;
+                    User_money_info money = user.Info.money;
+                    switch (info.data_type)
+                    {
+                        case IMPORTANT_DATA_TYPE.IMPORTANT_DATA_TYPE_MONEY:
+                            money.money = Add(money.money, change);
+                            break;
+                        case IMPORTANT_DATA_TYPE.IMPORTANT_DATA_TYPE_DIAMOND:
+                            money.diamond = Add(money.diamond, change);
+                            break;
+                        case IMPORTANT_DATA_TYPE.IMPORTANT_DATA_TYPE_EXP:
+                            money.exp = Add(money.exp, change);
+                            break;
+                        case IMPORTANT_DATA_TYPE.IMPORTANT_DATA_TYPE_FLOURISH:
+                            money.flourish = Add(money.flourish, change);
+                            break;
+                        case IMPORTANT_DATA_TYPE.IMPORTANT_DATA_TYPE_FRIEND_POINT:
+                            money.friend_score = Add(money.friend_score, change);
+                            break;
+                        case IMPORTANT_DATA_TYPE.IMPORTANT_DATA_TYPE_FAVOR:
+                            user.Info.@base.people_linking = Add(user.Info.@base.people_linking, change);
+                            break;
+                    }
+                }
+                break;
+            case 513:
+                island.guidance_info = (string)request;
+                break;
+            case 1793:
+                {
+                    Clinet_request_modify_base_info modify = (Clinet_request_modify_base_info)request;
+                    user.Info.@base.name = modify.name ?? "";
+                    user.Info.@base.icon_index = modify.icon_index;
+                    user.Info.@base.facebook_url = modify.url ?? "";
+                    user.Stall.name = user.Info.@base.name;
+                    user.Stall.icon_index = modify.icon_index;
+                }
+                break;
+            case 385:
+                return user.Info;
+            case 387:
+                return island.achivement;
+            case 305:
+                return user.Tickets;
+            case 307:
+                {
+                    Client_request_act_primary_ticket act = (Client_request_act_primary_ticket)request;
+                    user.Tickets.primary_ticket_list.RemoveAll(t => t.position == act.position);
+                    if (act.act_type == TICKET_ACT_TYPE.TICKET_ACT_TYPE_CREATE)
+                    {
+                        Primary_ticket_info ticket = new Primary_ticket_info();
+                        ticket.position = act.position;
+                        ticket.number = act.number;
+                        ticket.ticket_type = act.ticket_type;
+                        ticket.time = act.time;
+                        user.Tickets.primary_ticket_list.Add(ticket);
+                    }
+                }
+                break;
+            case 369:
+            case 371:
+                {
+                    Highorder_info order = (Highorder_info)request;
+                    user.Tickets.high_ticket_list.RemoveAll(h => h.order_id == order.order_id);
+                    user.Tickets.high_ticket_list.Add(order);
+                }
+                break;
+            case 1025:
+                {
+                    Friend_request_info friend = (Friend_request_info)request;
+                    User other = users.Get(friend.user_id);
+                    if (other != null && other != user)
+                    {
+                        if (friend.type == FRIEND_REQUEST_TYPE.FRIEND_REQUEST_TYPE_ADD && !user.Friends.Contains(other.Id))
+                        {
+                            user.Friends.Add(other.Id);
+                            other.Friends.Add(user.Id);
+                        }
+                        else if (friend.type == FRIEND_REQUEST_TYPE.FRIEND_REQUEST_TYPE_DELETE)
+                        {
+                            user.Friends.Remove(other.Id);
+                            other.Friends.Remove(user.Id);
+                        }
+                    }
+                }
+                break;
+            case 1027:
+                {
+                    Friend_request_info friend = (Friend_request_info)request;
+                    User other = users.Get(friend.user_id);
+                    Friend_data data = (Friend_data)reply;
+                    data.user_id = friend.user_id;
+                    if (other != null)
+                    {
+                        data.game_data = Messages.Copy(other.Island);
+                        data.ticket_info = Messages.Copy(other.Tickets);
+                        data.achivement = Messages.Copy(other.Island.achivement);
+                        data.user_info = Messages.Copy(other.Info);
+                    }
+                }
+                break;
+            case 1035:
+                {
+                    // The friend's trees, for the help (watering) job.
+                    User other = users.Get(((Client_request_friend_help_data)request).dest_user_id);
+                    if (other != null)
+                    {
+                        foreach (Game_data_reproducible tree in other.Island.reproducible)
+                        {
+                            ((Friend_help_data)reply).reproducible.Add(Messages.Copy(tree));
+                        }
+                    }
+                }
+                break;
+            case 1029:
+                {
+                    Friends_module_info info = (Friends_module_info)reply;
+                    foreach (User other in users.All)
+                    {
+                        if (other == user)
+                        {
+                            continue;
+                        }
+                        Friends_module_items_info item = new Friends_module_items_info();
+                        item.user_id = other.Id;
+                        item.facebook_id = "";
+                        item.icon_link = other.Info.@base.facebook_url ?? "";
+                        item.level = LevelOf(other);
+                        item.name = other.Info.@base.name ?? "";
+                        item.flourish = other.Info.money.flourish;
+                        if (user.Friends.Contains(other.Id))
+                        {
+                            info.friends_module_items_list.Add(item);
+                        }
+                        else
+                        {
+                            info.recommend_list.Add(item);
+                        }
+                    }
+                    info.friend_count = (uint)info.friends_module_items_list.Count;
+                }
+                break;
+            case 1537:
+                {
+                    Client_request_act_trademarket_ticket act = (Client_request_act_trademarket_ticket)request;
+                    User_trademarket_ticket_info slot = users.StallSlot(user, act.position);
+                    if (act.act_type == TRADEMARKET_ACT_SEND_TYPE.TRADEMARKET_ACT_ADD_PRODUCT)
+                    {
+                        slot.status = COMMODITY_STATUS.COMMODITY_STATUS_SELLING;
+                        slot.product_id = act.product_id;
+                        slot.product_count = act.product_count;
+                        slot.price = act.price;
+                        slot.time = Island.Now();
+                    }
+                    else if (act.act_type != TRADEMARKET_ACT_SEND_TYPE.TRADEMARKET_ACT_ADD_SHELF)
+                    {
+                        User_trademarket_ticket_info empty = new User_trademarket_ticket_info();
+                        empty.position = slot.position;
+                        empty.status = COMMODITY_STATUS.COMMODITY_STATUS_IDLE;
+                        Messages.Complete(empty);
+                        user.Stall.list[user.Stall.list.IndexOf(slot)] = empty;
+                    }
+                }
+                break;
+            case 1539:
+                return user.Stall;
+            case 1543:
+                {
+                    User other = users.Get(((Client_request_other_user_trademarket_ticket)request).user_id);
+                    return other == null ? reply : other.Stall;
+                }
+            case 1541:
+                {
+                    Client_request_buy_product buy = (Client_request_buy_product)request;
+                    User other = users.Get(buy.user_id);
+                    if (other != null)
+                    {
+                        User_trademarket_ticket_info slot = users.StallSlot(other, buy.trademarket_postion);
+                        slot.status = COMMODITY_STATUS.COMMODITY_STATUS_SELLED;
+                        slot.buyer_name = user.Info.@base.name ?? "";
+                        slot.buyer_icon = user.Info.@base.icon_index;
+                        slot.buyer_facebook_id = "";
+                        slot.buyer_user_id = user.Id;
+                    }
+                }
+                break;
+        }
+        return reply;
+    }
+
+    static uint Add(uint value, long change)
+    {
+        return (uint)Math.Max(0, Math.Min(uint.MaxValue, value + change));
+    }
+
+    static void AddItem(Warehouse_data warehouse, uint productId, long change)
+    {
+        Warehouse_info item = warehouse.pro_list.Find(i => i.product_id == productId);
+        if (item == null)
+        {
+            item = new Warehouse_info();
+            item.product_id = productId;
+            warehouse.pro_list.Add(item);
+        }
+        item.product_count = Add(item.product_count, change);
+        if (item.product_count == 0)
+        {
+            warehouse.pro_list.Remove(item);
+        }
+    }
+}

@@ -1,0 +1,172 @@
+// Stand-in for the game server's config tables (pushes 4..40): rows taken at run time from the tables the client ships (src/Resources/<name>.asset.json).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+using protos.game_protobuf;
+
+public class Tables
+{
+    readonly string dir;
+
+    public Tables(string dir)
+    {
+        this.dir = dir;
+    }
+
+    /// <summary>The folder src/Resources above the program, or the given one.</summary>
+    public static string FindDir(string given)
+    {
+        if (!string.IsNullOrEmpty(given))
+        {
+            return given;
+        }
+        for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+        {
+            string candidate = Path.Combine(d.FullName, "src", "Resources");
+            if (Directory.Exists(candidate))
+            {
+                return candidate;
+            }
+        }
+        return "";
+    }
+
+    /// <summary>The rows of a shipped table, or none when it is not there.</summary>
+    List<JsonElement> Rows(string table)
+    {
+        List<JsonElement> rows = new List<JsonElement>();
+        string path = Path.Combine(dir, table + ".asset.json");
+        if (!File.Exists(path))
+        {
+            return rows;
+        }
+        JsonElement root = JsonDocument.Parse(File.ReadAllText(path)).RootElement;
+        foreach (JsonProperty p in root.EnumerateObject())
+        {
+            if (p.Value.ValueKind == JsonValueKind.Array)
+            {
+                rows.AddRange(p.Value.EnumerateArray());
+                break;
+            }
+        }
+        return rows;
+    }
+
+    static uint U(JsonElement row, string name)
+    {
+        JsonElement v;
+        return row.TryGetProperty(name, out v) && v.ValueKind == JsonValueKind.Number ? (uint)Math.Max(0, v.GetInt64()) : 0u;
+    }
+
+    static List<uint> Us(JsonElement row, string name)
+    {
+        List<uint> list = new List<uint>();
+        JsonElement v;
+        if (row.TryGetProperty(name, out v) && v.ValueKind == JsonValueKind.Array)
+        {
+            foreach (JsonElement e in v.EnumerateArray())
+            {
+                list.Add((uint)Math.Max(0, e.GetInt64()));
+            }
+        }
+        return list;
+    }
+
+    /// <summary>
+    /// The build time of a building from its table row (comTime), taken the way the client takes
+    /// it: one entry for all, or the entry of the copy count (1 = first copy).
+    /// </summary>
+    public uint BuildSeconds(uint buildingId, int count)
+    {
+        foreach (JsonElement row in Rows("buildinginfoSerialize"))
+        {
+            if (U(row, "buildingId") != buildingId)
+            {
+                continue;
+            }
+            List<uint> times = Us(row, "comTime");
+            if (times.Count == 0)
+            {
+                return 0;
+            }
+            return times.Count == 1 ? times[0] : times[Math.Max(0, Math.Min(count, times.Count) - 1)];
+        }
+        return 0;
+    }
+
+    /// <summary>The time of the n-th land extension (TerrainExtensionTable row of that index).</summary>
+    public uint ExtensionSeconds(int index)
+    {
+        foreach (JsonElement row in Rows("TerrainExtensionTableSerialize"))
+        {
+            if (U(row, "index") == index)
+            {
+                return U(row, "time");
+            }
+        }
+        return 0;
+    }
+
+    /// <summary>
+    /// Fills a config push with the shipped rows where the client overwrites a table field by
+    /// field (products, the drill). The other configs stay empty, which leaves the client's rows
+    /// as they are.
+    /// </summary>
+    public void Fill(int cmd, object config)
+    {
+        if (cmd == 10)
+        {
+            Product_conf conf = (Product_conf)config;
+            foreach (JsonElement row in Rows("productinfoSerialize"))
+            {
+                Product_info info = new Product_info();
+                info.id = U(row, "productId");
+                info.level = U(row, "UnLevel");
+                info.count = U(row, "outPut");
+                info.time = U(row, "putTime");
+                info.exp = U(row, "putExt");
+                List<uint> raw = Us(row, "oneId");
+                for (int i = 0; i + 1 < raw.Count; i += 2)
+                {
+                    Product_raw_info item = new Product_raw_info();
+                    item.raw_id = raw[i];
+                    item.raw_count = raw[i + 1];
+                    info.raw_conf.Add(item);
+                }
+                info.base_money = U(row, "baseGold");
+                info.base_money_min = U(row, "baseGoldMin");
+                info.base_money_max = U(row, "baseGoldMax");
+                info.recycle_money = U(row, "recycleGold");
+                info.recycle_diamond = U(row, "diamondPrices");
+                info.stacking_limit = U(row, "stackingLimit");
+                info.friend_point = U(row, "friendship");
+                conf.conf.Add(info);
+            }
+        }
+        else if (cmd == 8)
+        {
+            Biological_conf conf = (Biological_conf)config;
+            foreach (JsonElement row in Rows("biologicalinfoSerialize"))
+            {
+                if (U(row, "biogocalId") != 80015)
+                {
+                    continue;
+                }
+                conf.dirll = new Dirll_info();
+                conf.dirll.time = U(row, "eatTime");
+                conf.dirll.need_money.AddRange(Us(row, "expandGold"));
+                List<uint> gold = Us(row, "dirllLevelGold");
+                List<uint> effect = Us(row, "dirllLevelEffect");
+                for (int i = 0; i < gold.Count && i < effect.Count; i++)
+                {
+                    Dirll_upgrade_info step = new Dirll_upgrade_info();
+                    step.money = gold[i];
+                    step.reduce_time = effect[i];
+                    conf.dirll.upgrade_conf.Add(step);
+                }
+                break;
+            }
+        }
+    }
+}

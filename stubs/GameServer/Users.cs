@@ -1,0 +1,260 @@
+// Stand-in for the game server's player store: per user the profile, island, orders, friends and trade stall, in memory (optionally saved to a JSON file).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+using protos.game_protobuf;
+using QUABEVEX;
+using RALREREL;
+
+public class LevelRow
+{
+    public uint level { get; set; }
+    public uint exp { get; set; }
+    public uint need_exp { get; set; }
+    public uint money { get; set; }
+    public uint diamond { get; set; }
+}
+
+public class StallRow
+{
+    public uint position { get; set; }
+    public uint product_id { get; set; }
+    public uint product_count { get; set; }
+    public uint price { get; set; }
+}
+
+public class UserSettings
+{
+    public string device { get; set; } = "";
+    public string name { get; set; } = "";
+    public uint icon_index { get; set; }
+    public uint level { get; set; } = 1;
+    public uint money { get; set; }
+    public uint diamond { get; set; }
+    public List<StallRow> stall { get; set; } = new List<StallRow>();
+}
+
+public class ServerSettings
+{
+    public UserSettings newUser { get; set; } = new UserSettings();
+    public UserSettings secondUser { get; set; } = new UserSettings();
+    public bool newUserHasSecondAsFriend { get; set; } = true;
+    public uint warehouseCapacity { get; set; } = 50;
+    public uint stallPositions { get; set; } = 4;
+    public List<LevelRow> levels { get; set; } = new List<LevelRow>();
+
+    public static ServerSettings Load(string path)
+    {
+        return JsonSerializer.Deserialize<ServerSettings>(File.ReadAllText(path));
+    }
+
+    /// <summary>The exp at which a level starts, from the level rows (each row's exp ends its level).</summary>
+    public uint ExpOfLevel(uint level)
+    {
+        uint exp = 0;
+        foreach (LevelRow row in levels)
+        {
+            if (row.level < level)
+            {
+                exp = row.exp;
+            }
+        }
+        return exp;
+    }
+}
+
+public class User
+{
+    public uint Id;
+    public string Key;
+    public User_info Info;
+    public Game_data Island;
+    public Ticket_info Tickets;
+    public User_trademarket_ticket_data Stall;
+    public List<uint> Friends = new List<uint>();
+    // Building kinds (CLIENT_REQUEST_TYPE) of buildings put into storage, by building id.
+    public Dictionary<uint, int> StoredKinds = new Dictionary<uint, int>();
+}
+
+public class UserStore
+{
+    readonly ServerSettings settings;
+    readonly string path;
+    readonly Dictionary<uint, User> users = new Dictionary<uint, User>();
+    uint nextId = 1001;
+
+    public UserStore(ServerSettings settings, string path)
+    {
+        this.settings = settings;
+        this.path = path;
+        if (!string.IsNullOrEmpty(path) && File.Exists(path))
+        {
+            Load();
+        }
+        if (Find(settings.secondUser.device) == null)
+        {
+            Create(settings.secondUser.device, settings.secondUser);
+        }
+    }
+
+    public User SecondUser
+    {
+        get { return Find(settings.secondUser.device); }
+    }
+
+    public IEnumerable<User> All
+    {
+        get { return users.Values; }
+    }
+
+    public User Get(uint id)
+    {
+        User user;
+        users.TryGetValue(id, out user);
+        return user;
+    }
+
+    public User Find(string key)
+    {
+        foreach (User user in users.Values)
+        {
+            if (user.Key == key)
+            {
+                return user;
+            }
+        }
+        return null;
+    }
+
+    public User Create(string key)
+    {
+        User user = Create(key, settings.newUser);
+        User second = SecondUser;
+        if (settings.newUserHasSecondAsFriend && second != null)
+        {
+            user.Friends.Add(second.Id);
+            second.Friends.Add(user.Id);
+        }
+        Save();
+        return user;
+    }
+
+    User Create(string key, UserSettings start)
+    {
+        User user = new User();
+        user.Id = nextId++;
+        user.Key = key;
+        user.Info = new User_info();
+        user.Info.money = new User_money_info();
+        user.Info.money.money = start.money;
+        user.Info.money.diamond = start.diamond;
+        user.Info.money.exp = settings.ExpOfLevel(start.level);
+        user.Info.@base = new User_base_info();
+        user.Info.@base.name = start.name;
+        user.Info.@base.icon_index = start.icon_index;
+        user.Info.@base.facebook_url = "";
+        user.Island = new Game_data();
+        // The town hall reads the achievement list at every login, so the island always has one.
+        user.Island.achivement = new TownHall_achievement_info();
+        Messages.Complete(user.Island);
+        user.Island.warehouse.capacity = settings.warehouseCapacity;
+        user.Tickets = new Ticket_info();
+        user.Stall = new User_trademarket_ticket_data();
+        user.Stall.name = start.name;
+        user.Stall.icon_index = start.icon_index;
+        for (uint position = 1; position <= settings.stallPositions; position++)
+        {
+            User_trademarket_ticket_info slot = new User_trademarket_ticket_info();
+            slot.position = position;
+            slot.status = COMMODITY_STATUS.COMMODITY_STATUS_IDLE;
+            user.Stall.list.Add(slot);
+        }
+        foreach (StallRow row in start.stall)
+        {
+            User_trademarket_ticket_info slot = StallSlot(user, row.position);
+            slot.status = COMMODITY_STATUS.COMMODITY_STATUS_SELLING;
+            slot.product_id = row.product_id;
+            slot.product_count = row.product_count;
+            slot.price = row.price;
+            slot.time = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        }
+        users.Add(user.Id, user);
+        return user;
+    }
+
+    public User_trademarket_ticket_info StallSlot(User user, uint position)
+    {
+        foreach (User_trademarket_ticket_info slot in user.Stall.list)
+        {
+            if (slot.position == position)
+            {
+                return slot;
+            }
+        }
+        User_trademarket_ticket_info added = new User_trademarket_ticket_info();
+        added.position = position;
+        added.status = COMMODITY_STATUS.COMMODITY_STATUS_IDLE;
+        user.Stall.list.Add(added);
+        return added;
+    }
+
+    class SavedUser
+    {
+        public uint id { get; set; }
+        public string key { get; set; }
+        public string info { get; set; }
+        public string island { get; set; }
+        public string tickets { get; set; }
+        public string stall { get; set; }
+        public List<uint> friends { get; set; }
+        public Dictionary<uint, int> stored { get; set; }
+    }
+
+    public void Save()
+    {
+        if (string.IsNullOrEmpty(path))
+        {
+            return;
+        }
+        List<SavedUser> saved = new List<SavedUser>();
+        foreach (User user in users.Values)
+        {
+            saved.Add(new SavedUser
+            {
+                id = user.Id,
+                key = user.Key,
+                info = Convert.ToBase64String(Messages.Write(user.Info)),
+                island = Convert.ToBase64String(Messages.Write(user.Island)),
+                tickets = Convert.ToBase64String(Messages.Write(user.Tickets)),
+                stall = Convert.ToBase64String(Messages.Write(user.Stall)),
+                friends = user.Friends,
+                stored = user.StoredKinds,
+            });
+        }
+        File.WriteAllText(path, JsonSerializer.Serialize(saved));
+    }
+
+    void Load()
+    {
+        foreach (SavedUser saved in JsonSerializer.Deserialize<List<SavedUser>>(File.ReadAllText(path)))
+        {
+            User user = new User();
+            user.Id = saved.id;
+            user.Key = saved.key;
+            user.Info = Read<User_info>(saved.info);
+            user.Island = Read<Game_data>(saved.island);
+            user.Tickets = Read<Ticket_info>(saved.tickets);
+            user.Stall = Read<User_trademarket_ticket_data>(saved.stall);
+            user.Friends = saved.friends;
+            user.StoredKinds = saved.stored;
+            users[user.Id] = user;
+            nextId = Math.Max(nextId, user.Id + 1);
+        }
+    }
+
+    static T Read<T>(string base64)
+    {
+        return (T)ProtoBuf.Serializer.NonGeneric.Deserialize(typeof(T), new MemoryStream(Convert.FromBase64String(base64)));
+    }
+}
