@@ -20,6 +20,14 @@ public class AccountUICtrl : MonoBehaviour
     }
     public void InitData()
     {
+        gameLoginSystemGameObject.InitData(false);
+        gameLoginSystemGameObject.Event_SaveAccountButtonClick += SaveAccountButtonClick;
+        gameLoginSystemGameObject.Event_CloseSaveAccountButtonClick += CloseSaveAccountButtonClick;
+        gameLoginSystemGameObject.Event_SwichAccountButtonClick += OpenUI;
+        GamePlayerModel.UserData.Delegate_LevelChanged += LevelChanged;
+        TutorialModel.Event_TutorialComplete += TutorialComplete;
+        UIMgr.Instance.Event_UIHide += HideUI;
+        LevelChanged(GamePlayerModel.UserData.Level);
     }
 
     void QuitGame()
@@ -66,7 +74,7 @@ public class AccountUICtrl : MonoBehaviour
 
     void TutorialComplete(TutorialSection obj)
     {
-        if (obj == TutorialSection.ConnAndLogin)
+        if (obj == TutorialSection.Limit)
         {
             LevelChanged(GamePlayerModel.UserData.Level);
         }

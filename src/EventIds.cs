@@ -1,7 +1,8 @@
 // Event ids passed to EventNode.SendEvent/AttachEventListener. A sender and its listeners must use the
-// same number: where the other side of an event uses a literal (1-5, 7, 8, 41, 43-45, 47, 57-61, 75,
-// 77-86, 110-112, 143, 5020, 5021) the id equals it; the others take distinct numbers from 6000 up,
-// clear of the literals, NetManager (5001+), UIManager (75-97) and TableDataManager (99-107).
+// same number: where the other side of an event uses a literal or another name (the buildings' 1-61,
+// UIManager's 75-92, 110-126, 143-145, NetManager's 5020-5043) the id equals it; the others take
+// distinct numbers from 6000 up, clear of the literals, NetManager (5001+), UIManager (75-97) and
+// TableDataManager (99-107).
 
 /// <summary>Building and main-UI events.</summary>
 public static class GlobalEvent
@@ -12,7 +13,7 @@ public static class GlobalEvent
     public const ushort FunctionBuilding = 143;
     public const ushort OilObServation = 41;
     public const ushort BuildingAllowsChange = 6000;
-    public const ushort ID_HIDE_TOPANIMATION = 6001;
+    public const ushort ID_HIDE_TOPANIMATION = 125;
     public const ushort ID_PLAY_TOPANIMATION = 6002;
     public const ushort ID_UPDATA_ICONSTATE = 6003;
     public const ushort ID_GET_GAMEDATA = 6004;
@@ -265,6 +266,7 @@ public static class LackProperEvent
     public const ushort DeclaredToLack = 81;
 }
 
+/// <summary>Order screen news for the drama model (APDramaModel's ENUM_ACT_TDATA_TYPE).</summary>
 public static class GAME_EVENTS
 {
     public const ushort EVENT_NPC_FAVORITY_CHANGED = (ushort)ENUM_ACT_TDATA_TYPE.ATTRIBUTE_NPC_LINKING;

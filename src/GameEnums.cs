@@ -20,8 +20,9 @@ public enum InitialBuildingState
 
 /// <summary>
 /// Building kinds. Farm, Factory, Decoration and Opera are the shop's table buildingType codes
-/// (PanelTheShopModel: Farming_Type 1, Factory_Type 2, Decorate_Type 5, Special_Type 6); the
-/// Build_* members are uiType codes; the Building_* members are the BuildingBase subclass kinds.
+/// (PanelTheShopModel: Farming_Type 1, Factory_Type 2, Decorate_Type 5, Special_Type 6), as is
+/// Build_REWARD; the other Build_* members are uiType codes; the Building_* members are the
+/// BuildingBase subclass kinds.
 /// </summary>
 public enum BuildingType
 {
@@ -33,9 +34,9 @@ public enum BuildingType
     Opera = 6,
     Build_REWARD = 7,
     Build_FARTERING = 1,
-    Build_LABORATORY = 11,
-    Build_DECORATION = 9,
-    Build_Gree = 10,
+    Build_Gree = 2,
+    Build_LABORATORY = 4,
+    Build_DECORATION = 6,
     Building_Road = 101,
     Building_Fence,
     Building_Factory,
@@ -61,38 +62,41 @@ public enum BuildingType
     Tian,
 }
 
-/// <summary>uiType codes of the building table that pick the facility a building runs.</summary>
+/// <summary>
+/// uiType codes of the building table that pick the facility a building runs (NetMgr sends 1 as plant,
+/// 2 reproducible, 3 livestock, 4 factory, 18 drill; 0 roads, 5 fences and 6 decorations are decorate).
+/// </summary>
 public enum FacilityType
 {
     Crop = 1,
     Fruit = 2,
     Animal = 3,
     Factory = 4,
-    Oil = 5,
-    Crafting = 6,
-    Temp = 7,
-    HarvestMachine = 8,
+    Crafting = 7,
+    Temp = 8,
+    HarvestMachine = 9,
+    Oil = 18,
 }
 
-/// <summary>uiType codes that open no menu of their own.</summary>
+/// <summary>uiType codes of roads (0) and fences (5), which open no menu and do not bounce on a tap.</summary>
 public enum CommonUiType
 {
-    CommonUiType_ClickForUI = 12,
-    CommonUiType_NoForUI = 13,
+    CommonUiType_NoForUI = 0,
+    CommonUiType_ClickForUI = 5,
 }
 
-/// <summary>uiType codes with the edit menu.</summary>
+/// <summary>uiType codes the editor offers no rotation for: roads and fences are never mirrored (TerrMap).</summary>
 public enum EvraRixMenuUI
 {
-    PlantMenuUI = 1,
-    DecMenuUI = 9,
+    PlantMenuUI = 0,
+    DecMenuUI = 5,
 }
 
-/// <summary>uiType codes that keep the building shape when placed.</summary>
+/// <summary>uiType codes that skip the squash effect on a tap: reproducible resources (2) and stores.</summary>
 public enum BuildingUITYPE
 {
-    Resource = 14,
-    BuildingStore = 15,
+    Resource = 2,
+    BuildingStore = 19,
 }
 
 public enum GameState
@@ -591,8 +595,8 @@ public static class BaseGridItemInfo
 {
     public static class TerrainType
     {
-        public const int Terrain_Lock = 0;
-        public const int Terrain_Unlock = 1;
+        public const int Terrain_Lock = (int)RALREREL.TERRAIN_TYPE.TERRAUN_TYPE_SEA;
+        public const int Terrain_Unlock = (int)RALREREL.TERRAIN_TYPE.TERRAIN_TYPE_BEACH;
     }
 
     public static class TerrainAttribute

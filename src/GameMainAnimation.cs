@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public class GameMainAnimation : MonoBehaviour
 {
-    public enum AnimatorChild { BottomButton, TopButton, Mainuitopgold, Mainuitopwarehouse, Storymissions, Activity, OperahouseBuff }
+    public enum AnimatorChild { TopButton = 0, BottomButton = 1, Mainuitopgold = 2, Mainuitopwarehouse = 2, Storymissions = 3, Activity = 4, OperahouseBuff = 9 }
     public const float BUTTON_HIDE_Y_POS = -150;        // 按钮隐藏的Y坐标
 
     public const int MAX_ANIMATOR_MOUNT = 11;           // 动画控件节点的总数量

@@ -122,6 +122,12 @@ public class LoadingUI : UGUIUIBase, IEventListener
         // IsGameLogin runs when the server list arrives; that stops the dot animation and starts
         // the login.
         NetMgr.Event_ShowServerList += IsGameLogin;
+        // The login page's buttons reach this screen's handlers through its GameLoginSystem.
+        GameLoginSystem gameLoginSystem = GetComponentInChildren<GameLoginSystem>(true);
+        gameLoginSystem.Event_FaceBookLoginButtonClick += FacebookLoginButtontClick;
+        gameLoginSystem.Event_AccountLoginButtonClick += AccountLoginButtontClick;
+        gameLoginSystem.Event_StartGameButtonClick += StartGameButtontClick;
+        gameLoginSystem.InitData(true);
     }
 
 

@@ -74,6 +74,14 @@ public static class MathUtilLite
     }
 
     /// <summary>
+    /// The numbers as text, one after the other (e.g. the four corner types of a terrain key).
+    /// </summary>
+    public static string GetStringAdd(int[] items)
+    {
+        return string.Concat(items);
+    }
+
+    /// <summary>
     /// How much a exceeds b.
     /// </summary>
     public static int NumberCompare(int a, int b)

@@ -16,6 +16,4 @@ public enum TutorialSection
 	RenewResources,
 	VisitNPCIsland,
 	Operahouse,
-	// AccountUICtrl's name for the first section.
-	ConnAndLogin = Limit,
 }

@@ -68,7 +68,7 @@ public abstract class UIBase : EventNode
         {
             for (int i = 0; i < names.Count; i++)
             {
-                Transform child = FindChild(CacheTransform, names[i]);
+                Transform child = FindChild(CacheTransform, names[i]) ?? CacheTransform.Find(names[i]);
                 if (child == null)
                 {
                     Log.Warning(string.Format("UI {0} has no child named {1}", UIName, names[i]));

@@ -8,7 +8,7 @@ public class UIEventManger : EventNode, IEventListener
     public static UIEventManger Instance { get; private set; }
 
     private PanelTheShopUICtrl shopUICtrl;
-    public enum EventType { System_TradeConfirmEvent = 6320, Trade_CompleteOrderSendEvent = 6321 }
+    public enum EventType { Trade_CompleteOrderSendEvent = 79, System_TradeConfirmEvent = 84 }
 
     public int EventProority
     {

@@ -46,6 +46,11 @@ public static class MainScene
         UIRoot = ui.transform;
         if (!mining)
         {
+            Child(ui, "AccountUI").AddComponent<AccountUICtrl>();
+            Child(ui, "TutorialUI").AddComponent<TutorialUICtrl>();
+        }
+        if (!mining)
+        {
             Child(scene, "ObjectPool").AddComponent<ObjectPool>().enabled = false;
             Child(scene, "GameBuilding");
             Child(scene, "SelectItem");

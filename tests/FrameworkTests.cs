@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -35,7 +36,6 @@ public class FrameworkTests
     [Fact]
     public void EventsReachListenersByPriorityAndStopAtTheFirstThatHandlesThem()
     {
-        Host.Reset();
         List<string> log = new List<string>();
         EventNode node = new GameObject("node").AddComponent<EventNode>();
         EventNode child = new GameObject("child").AddComponent<EventNode>();
@@ -58,7 +58,6 @@ public class FrameworkTests
     [Fact]
     public void DelaysFireAfterTheirTimeLoopUntilDetachedAndNotAfterDetaching()
     {
-        Host.Reset();
         List<object> fired = new List<object>();
         TimeDelayData once = TimeDelay.Delay(1f, o => fired.Add(o), "once");
         TimeDelayData loop = TimeDelay.Delay(0.5f, o => fired.Add(o), "loop", true);
@@ -83,12 +82,11 @@ public class FrameworkTests
     [Fact]
     public void ProfileValuesAreStoredEncryptedAndReadBack()
     {
-        Host.Reset();
-        Host.PrefsFolder = Directory.CreateTempSubdirectory().FullName;
+        GameSession.Start();
         PlayerProfile.SaveUserPasswrod("secret@1");
 
         Assert.Equal("secret@1", PlayerProfile.LoadUserPasswrod());
         Assert.False(PlayerPrefs.HasKey("KeyCurUserPasswrod"));
-        Assert.DoesNotContain("secret", File.ReadAllText(Directory.GetFiles(Host.PrefsFolder)[0]));
+        Assert.DoesNotContain("secret", string.Concat(Directory.GetFiles(Host.PrefsFolder).Select(File.ReadAllText)));
     }
 }

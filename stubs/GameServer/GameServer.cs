@@ -149,6 +149,17 @@ public class GameServer
         }
         reply.user_id = user.Id;
         session.User = user;
+        // The town hall wants one achievement item for every row of the achievement table.
+        foreach (uint id in tables.AchievementIds())
+        {
+            if (!user.Island.achivement.townhall_achievement_items_list.Exists(a => a.achievement_type == id))
+            {
+                Townhall_achievement_items_info item = new Townhall_achievement_items_info();
+                item.achievement_type = id;
+                user.Island.achivement.townhall_achievement_items_list.Add(item);
+            }
+        }
+        users.Save();
         Program.Log("game login " + request.platform + " '" + request.facilities + "' -> user " + user.Id + " " + reply.status + " flow " + flow);
         Send(session, 2, flow, reply);
 
@@ -418,8 +429,40 @@ public class GameServer
                 return user.Info;
             case 387:
                 return island.achivement;
+            case 389:
+                foreach (Townhall_achievement_items_info info in ((Townhall_achievement_request_info)request).list)
+                {
+                    List<Townhall_achievement_items_info> items = island.achivement.townhall_achievement_items_list;
+                    int at = items.FindIndex(a => a.achievement_type == info.achievement_type);
+                    if (at >= 0)
+                    {
+                        items[at] = info;
+                    }
+                    else
+                    {
+                        items.Add(info);
+                    }
+                }
+                break;
             case 305:
                 return user.Tickets;
+            case 345:
+                {
+                    Client_request_act_plot_animation_ticket plot = (Client_request_act_plot_animation_ticket)request;
+                    Plot_animation_items_info plots = user.Tickets.plot_ticket_list;
+                    if (plot.max_plot != 0)
+                    {
+                        plots.max_plot = plot.max_plot;
+                    }
+                    Plot_animation_npc_info npc = plots.plot_animation_list.Find(n => n.npc_id == plot.npc_id);
+                    if (npc != null)
+                    {
+                        npc.npc_index = plot.npc_plot;
+                        npc.npc_linking = plot.npc_linkvalue;
+                        npc.npc_level = plot.npc_level;
+                    }
+                }
+                break;
             case 307:
                 {
                     Client_request_act_primary_ticket act = (Client_request_act_primary_ticket)request;
@@ -502,7 +545,8 @@ public class GameServer
                         Friends_module_items_info item = new Friends_module_items_info();
                         item.user_id = other.Id;
                         item.facebook_id = "";
-                        item.icon_link = other.Info.@base.facebook_url ?? "";
+                        // The client reads icon_link as the profile picture number.
+                        item.icon_link = other.Info.@base.icon_index.ToString();
                         item.level = LevelOf(other);
                         item.name = other.Info.@base.name ?? "";
                         item.flourish = other.Info.money.flourish;
@@ -516,6 +560,28 @@ public class GameServer
                         }
                     }
                     info.friend_count = (uint)info.friends_module_items_list.Count;
+                }
+                break;
+            case 2055:
+                {
+                    // The players ranked by daily-task score, prosperity and likes.
+                    Server_Response_LeadersBoards boards = (Server_Response_LeadersBoards)reply;
+                    boards.all_list = new All_Leaderboards();
+                    boards.all_list.task_score = Ranking(user, u => u.Info.money.task_score);
+                    boards.all_list.flourish = Ranking(user, u => u.Info.money.flourish);
+                    boards.all_list.thumbs_up = Ranking(user, u => u.Info.money.app_count);
+                    switch (((Clinet_Request_Leaderboards)request).type)
+                    {
+                        case GET_LEADERBOARDS_TYPE.GET_LEADERBOARDS_TYPE_TASK_SCORE:
+                            boards.response_list = boards.all_list.task_score;
+                            break;
+                        case GET_LEADERBOARDS_TYPE.GET_LEADERBOARDS_TYPE_FLOURISH:
+                            boards.response_list = boards.all_list.flourish;
+                            break;
+                        default:
+                            boards.response_list = boards.all_list.thumbs_up;
+                            break;
+                    }
                 }
                 break;
             case 1537:
@@ -564,6 +630,39 @@ public class GameServer
                 break;
         }
         return reply;
+    }
+
+    /// <summary>All players by a score, highest first: the top 10, the user's rank (from 0) and the players just before and after.</summary>
+    Leaderboards_Info Ranking(User user, Func<User, uint> score)
+    {
+        List<User> all = new List<User>(users.All);
+        all.Sort((a, b) => score(b).CompareTo(score(a)));
+        Leaderboards_Info info = new Leaderboards_Info();
+        info.top_10_list = new Top10_Leaderboards_Info();
+        int rank = all.IndexOf(user);
+        info.rank = (uint)Math.Max(0, rank);
+        for (int i = 0; i < all.Count; i++)
+        {
+            Single_Leaderboards_Info entry = new Single_Leaderboards_Info();
+            entry.user_id = all[i].Id;
+            entry.score = score(all[i]);
+            entry.name = all[i].Info.@base.name ?? "";
+            entry.url = all[i].Info.@base.facebook_url ?? "";
+            entry.icon_index = all[i].Info.@base.icon_index;
+            if (i < 10)
+            {
+                info.top_10_list.list.Add(entry);
+            }
+            if (i == rank - 1)
+            {
+                info.before.Add(Messages.Copy(entry));
+            }
+            else if (i == rank + 1)
+            {
+                info.after.Add(Messages.Copy(entry));
+            }
+        }
+        return info;
     }
 
     static uint Add(uint value, long change)

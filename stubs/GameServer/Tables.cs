@@ -73,6 +73,22 @@ public class Tables
         return list;
     }
 
+    static uint At(List<uint> list, int i)
+    {
+        return i < list.Count ? list[i] : 0u;
+    }
+
+    /// <summary>The achievement ids (index) of the shipped achievement table.</summary>
+    public List<uint> AchievementIds()
+    {
+        List<uint> ids = new List<uint>();
+        foreach (JsonElement row in Rows("AchievementSerialize"))
+        {
+            ids.Add(U(row, "index"));
+        }
+        return ids;
+    }
+
     /// <summary>
     /// The build time of a building from its table row (comTime), taken the way the client takes
     /// it: one entry for all, or the entry of the copy count (1 = first copy).
@@ -110,8 +126,8 @@ public class Tables
 
     /// <summary>
     /// Fills a config push with the shipped rows where the client overwrites a table field by
-    /// field (products, the drill). The other configs stay empty, which leaves the client's rows
-    /// as they are.
+    /// field (products, the drill, fields and fishing spots). The other configs stay empty, which
+    /// leaves the client's rows as they are.
     /// </summary>
     public void Fill(int cmd, object config)
     {
@@ -142,6 +158,47 @@ public class Tables
                 info.stacking_limit = U(row, "stackingLimit");
                 info.friend_point = U(row, "friendship");
                 conf.conf.Add(info);
+            }
+        }
+        else if (cmd == 6)
+        {
+            // The client rebuilds the field (10001) and fishing spot (10007) rows from these lists
+            // whatever they hold, so they carry one entry per copy of the shipped row.
+            Building_conf conf = (Building_conf)config;
+            foreach (JsonElement row in Rows("buildinginfoSerialize"))
+            {
+                uint id = U(row, "buildingId");
+                if (id == 10001)
+                {
+                    List<uint> prosperity = Us(row, "prosperity");
+                    List<uint> exp = Us(row, "curExp");
+                    for (int i = 0; i < prosperity.Count; i++)
+                    {
+                        Plant_info info = new Plant_info();
+                        info.index = (uint)i + 1;
+                        info.need_pro = prosperity[i];
+                        info.reward_exp = At(exp, i);
+                        conf.plant.Add(info);
+                    }
+                }
+                else if (id == 10007)
+                {
+                    List<uint> level = Us(row, "level");
+                    List<uint> gold = Us(row, "gold");
+                    List<uint> curGold = Us(row, "curGold");
+                    List<uint> exp = Us(row, "curExp");
+                    List<uint> pro = Us(row, "curProsperity");
+                    for (int i = 0; i < level.Count; i++)
+                    {
+                        Fisher_info info = new Fisher_info();
+                        info.level = level[i];
+                        info.money = At(gold, i);
+                        info.reward_master_money = At(curGold, i);
+                        info.reward_exp = At(exp, i);
+                        info.reward_pro = At(pro, i);
+                        conf.fisher.Add(info);
+                    }
+                }
             }
         }
         else if (cmd == 8)

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
+using PRITANIA;
 using protos.game_protobuf;
 using QUABEVEX;
 using RALREREL;
@@ -24,6 +25,18 @@ public class StallRow
     public uint price { get; set; }
 }
 
+public class IslandRow
+{
+    // The building's kind: the CLIENT_REQUEST_TYPE name without its prefix (PLANT, SPECIAL, ...).
+    public string kind { get; set; } = "";
+    public uint id { get; set; }
+    public uint grid { get; set; }
+    // The status number of the kind's status enum; 0 leaves the finished or idle one.
+    public uint status { get; set; }
+    // Animals or production boxes (livestock, factory).
+    public uint count { get; set; }
+}
+
 public class UserSettings
 {
     public string device { get; set; } = "";
@@ -33,6 +46,7 @@ public class UserSettings
     public uint money { get; set; }
     public uint diamond { get; set; }
     public List<StallRow> stall { get; set; } = new List<StallRow>();
+    public List<IslandRow> island { get; set; } = new List<IslandRow>();
 }
 
 public class ServerSettings
@@ -43,6 +57,8 @@ public class ServerSettings
     public uint warehouseCapacity { get; set; } = 50;
     public uint stallPositions { get; set; } = 4;
     public List<LevelRow> levels { get; set; } = new List<LevelRow>();
+    // The story characters a player's plot list holds (APDramaModel looks them up by id).
+    public List<uint> npcs { get; set; } = new List<uint>();
 
     public static ServerSettings Load(string path)
     {
@@ -159,7 +175,29 @@ public class UserStore
         user.Island.achivement = new TownHall_achievement_info();
         Messages.Complete(user.Island);
         user.Island.warehouse.capacity = settings.warehouseCapacity;
+        foreach (IslandRow row in start.island)
+        {
+            CLIENT_REQUEST_TYPE kind = (CLIENT_REQUEST_TYPE)Enum.Parse(typeof(CLIENT_REQUEST_TYPE), "CLIENT_REQUEST_TYPE_" + row.kind);
+            object building = Island.Add(user.Island, kind, row.grid, row.id, Building_direction.DIRECTION_NORTH, 0);
+            if (row.status != 0)
+            {
+                Island.Set(building, "status", row.status);
+            }
+            if (row.count != 0)
+            {
+                Island.Set(building, "count", row.count);
+            }
+            Island.Set(building, "only_id", (uint)Math.Max(0, Island.Count(user.Island, row.id) - 1));
+        }
         user.Tickets = new Ticket_info();
+        // The story starts with no scene watched (max_plot 0) and every character at 0.
+        user.Tickets.plot_ticket_list = new Plot_animation_items_info();
+        foreach (uint npc in settings.npcs)
+        {
+            Plot_animation_npc_info info = new Plot_animation_npc_info();
+            info.npc_id = npc;
+            user.Tickets.plot_ticket_list.plot_animation_list.Add(info);
+        }
         user.Stall = new User_trademarket_ticket_data();
         user.Stall.name = start.name;
         user.Stall.icon_index = start.icon_index;

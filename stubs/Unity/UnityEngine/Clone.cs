@@ -12,6 +12,19 @@ namespace UnityEngine
     {
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
+        // Creates a component as the engine does; a script whose only constructors take arguments gets the one with
+        // the fewest, called with default values, so its field initialisers and base(...) call still run.
+        public static object Construct(Type type)
+        {
+            if (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                return Activator.CreateInstance(type, true);
+            ConstructorInfo best = null;
+            foreach (var ctor in type.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                if (best == null || ctor.GetParameters().Length < best.GetParameters().Length) best = ctor;
+            var args = Array.ConvertAll(best.GetParameters(), p => p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null);
+            return best.Invoke(args);
+        }
+
         public static Object Clone(Object original, Transform parent)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
@@ -70,7 +83,7 @@ namespace UnityEngine
             foreach (var c in src.components)
             {
                 if (c is Transform || c.destroyed) continue;
-                var cc = (Component)Activator.CreateInstance(c.GetType(), true);
+                var cc = (Component)Construct(c.GetType());
                 if (c is Behaviour b) ((Behaviour)cc).enabledValue = b.enabledValue;
                 copy.AttachRaw(cc);
                 map[c] = cc;
@@ -171,9 +184,18 @@ namespace UnityEngine
             for (var t = target.GetType(); t != null && t != stop && t != typeof(Object) && t != typeof(object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!IsSerialized(f) || f.IsInitOnly || f.GetValue(target) != null) continue;
+                    if (!IsSerialized(f) || f.IsInitOnly) continue;
                     var ft = f.FieldType;
-                    object v = null;
+                    object v = f.GetValue(target);
+                    if (v is IList given && (ft.IsArray || ft.IsGenericType))
+                    {
+                        // Slots the script sized itself (new GameObject[3]) are filled as the inspector would.
+                        var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
+                        for (int i = 0; i < given.Count; i++)
+                            if (given[i] == null && typeof(Object).IsAssignableFrom(et)) given[i] = Blank(et, f.Name + i, comp, depth);
+                        continue;
+                    }
+                    if (v != null) continue;
                     if (ft.IsArray && ft.GetArrayRank() == 1) v = Array.CreateInstance(ft.GetElementType(), 0);
                     else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) v = Activator.CreateInstance(ft);
                     else if (typeof(Object).IsAssignableFrom(ft)) v = Blank(ft, f.Name, comp, depth);
@@ -182,22 +204,43 @@ namespace UnityEngine
                 }
         }
 
+        // Gives a component's array or list field that many blank elements: the size a prefab description names
+        // ({"type": "X", "sizes": {"field": n}}), since only the unwritten prefab knows it.
+        public static void Size(Component comp, string fieldName, int count)
+        {
+            var f = comp.GetType().GetField(fieldName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (f == null) { Debug.LogError("Resources: no field " + fieldName + " on " + comp.GetType().Name); return; }
+            var ft = f.FieldType;
+            var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
+            var list = ft.IsArray ? (IList)Array.CreateInstance(et, count) : (IList)Activator.CreateInstance(ft);
+            for (int i = 0; i < count; i++)
+            {
+                var item = typeof(Object).IsAssignableFrom(et) ? Blank(et, fieldName + i, comp, 0) : (et.IsValueType ? Activator.CreateInstance(et) : null);
+                if (ft.IsArray) list[i] = item; else list.Add(item);
+            }
+            f.SetValue(comp, list);
+        }
+
         static object Blank(Type ft, string fieldName, Component owner, int depth)
         {
             if (ft.IsAbstract || ft.ContainsGenericParameters) return null;
             if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
             {
                 if (owner == null || depth >= DepthLimit) return null;
+                // A game script field most likely meant the script of that type on the same object.
+                if (ft.Assembly != typeof(Object).Assembly && owner.gameObject.Existing(ft) != null) return owner.gameObject.Existing(ft);
                 // A child already named after the field (e.g. from a prefab description) is the one meant.
                 GameObject go = null;
                 foreach (var child in owner.transform.children)
                     if (!child.destroyed && string.Equals(child.gameObject.name, fieldName, StringComparison.OrdinalIgnoreCase)) { go = child.gameObject; break; }
-                if (go == null) go = owner.transform.AddBlank(fieldName).gameObject;
+                // Else it goes in a blank group of its own, as inspector-wired parts sit inside the screen's layout, so a
+                // script that reaches the part's parent does not get the owner itself.
+                if (go == null) go = owner.transform.AddBlank(fieldName).AddBlank(fieldName).gameObject;
                 if (ft == typeof(GameObject)) return go;
                 if (typeof(Transform).IsAssignableFrom(ft)) return go.transform;
                 var existing = go.GetComponent(ft);
                 if (existing != null) return existing;
-                var c = (Component)Activator.CreateInstance(ft, true);
+                var c = (Component)Cloner.Construct(ft);
                 go.AttachRaw(c);
                 Fill(c, depth + 1);
                 Host.Added(c);

@@ -82,7 +82,7 @@ namespace UnityEngine
         public Component AddComponent(Type componentType)
         {
             if (typeof(Transform).IsAssignableFrom(componentType)) return transformValue;
-            var c = (Component)Activator.CreateInstance(componentType, true);
+            var c = (Component)Cloner.Construct(componentType);
             AttachRaw(c);
             Placeholders.Fill(c, 0);
             Host.Added(c);

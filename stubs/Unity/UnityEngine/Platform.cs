@@ -127,13 +127,11 @@ namespace UnityEngine
         {
             get
             {
+                string device = Environment.GetEnvironmentVariable("UNITY_DEVICE_ID");
+                if (!string.IsNullOrEmpty(device)) return device;
                 if (id != null) return id;
-                id = Environment.GetEnvironmentVariable("UNITY_DEVICE_ID");
-                if (string.IsNullOrEmpty(id))
-                {
-                    try { id = File.ReadAllText("/etc/machine-id").Trim(); } catch (IOException) { } catch (UnauthorizedAccessException) { }
-                    if (string.IsNullOrEmpty(id)) id = Environment.MachineName;
-                }
+                try { id = File.ReadAllText("/etc/machine-id").Trim(); } catch (IOException) { } catch (UnauthorizedAccessException) { }
+                if (string.IsNullOrEmpty(id)) id = Environment.MachineName;
                 return id;
             }
         }

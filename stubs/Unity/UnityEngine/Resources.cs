@@ -133,6 +133,8 @@ namespace UnityEngine
         static void Build(GameObject go, JsonElement e)
         {
             JsonElement list;
+            if (e.TryGetProperty("layer", out list)) go.layer = list.GetInt32();
+            if (e.TryGetProperty("active", out list)) go.activeSelfValue = list.GetBoolean();
             if (e.TryGetProperty("children", out list))
                 foreach (var c in list.EnumerateArray())
                 {
@@ -145,9 +147,22 @@ namespace UnityEngine
             if (e.TryGetProperty("components", out list))
                 foreach (var c in list.EnumerateArray())
                 {
-                    var t = FindType(c.GetString());
-                    if (t != null) go.AddComponent(t);
-                    else Debug.LogError("Resources: no component type " + c.GetString());
+                    JsonElement sizes;
+                    string typeName = c.ValueKind == JsonValueKind.String ? c.GetString() : c.GetProperty("type").GetString();
+                    var t = FindType(typeName);
+                    if (t == null) { Debug.LogError("Resources: no component type " + typeName); continue; }
+                    var added = go.AddComponent(t);
+                    if (c.ValueKind == JsonValueKind.Object && c.TryGetProperty("sizes", out sizes))
+                        foreach (var size in sizes.EnumerateObject()) Placeholders.Size(added, size.Name, size.Value.GetInt32());
+                }
+            // The described children keep their order after the blank parts the components' fields added.
+            if (e.TryGetProperty("children", out list))
+                foreach (var c in list.EnumerateArray())
+                {
+                    JsonElement n;
+                    var child = go.transform.children.Find(t => t.gameObject.name == (c.TryGetProperty("name", out n) ? n.GetString() : "GameObject"));
+                    go.transform.children.Remove(child);
+                    go.transform.children.Add(child);
                 }
         }
 

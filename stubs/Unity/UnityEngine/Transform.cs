@@ -47,7 +47,7 @@ namespace UnityEngine
 
         public Transform GetChild(int index)
         {
-            while (gameObject.placeholder && index >= children.Count) AddBlank("GameObject");
+            while (gameObject.placeholder && index >= children.Count) AddPart("GameObject");
             return children[index];
         }
 
@@ -87,7 +87,7 @@ namespace UnityEngine
                 Transform found = null;
                 foreach (var c in t.children)
                     if (c.gameObject.name == part) { found = c; break; }
-                if (found == null && create && t.gameObject.placeholder) found = t.AddBlank(part);
+                if (found == null && create && t.gameObject.placeholder) found = t.AddPart(part);
                 if (found == null) return null;
                 t = found;
             }
@@ -97,6 +97,22 @@ namespace UnityEngine
         public Transform FindChild(string n) { return Find(n); }
 
         // A blank, active child standing for a part of a placeholder's unwritten prefab or scene.
+        // A part of a placeholder's unwritten structure; under a Canvas it is a blank UI element, with the image,
+        // text and button a screen's script may look for on it.
+        Transform AddPart(string n)
+        {
+            var part = AddBlank(n);
+            for (var t = this; t != null; t = t.parentValue)
+                if (t.gameObject.Existing(typeof(Canvas)) != null)
+                {
+                    part.gameObject.AddComponent(typeof(UI.Image));
+                    part.gameObject.AddComponent(typeof(UI.Text));
+                    part.gameObject.AddComponent(typeof(UI.Button));
+                    break;
+                }
+            return part;
+        }
+
         internal Transform AddBlank(string n)
         {
             var go = new GameObject(n, false) { isTemplate = false, placeholder = true };

@@ -7,7 +7,7 @@ namespace UnityEngine
     {
         /// <summary>The 32 layer names; the host may fill the project's own ones.</summary>
         public static readonly string[] layerNames = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI",
-            "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
+            "", "", "BuiltObject", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
 
         public int value;
 

@@ -1,0 +1,84 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+
+/// <summary>
+/// The game as the tests play it: started once for the whole test run the way the start program
+/// starts it (MainScene), against the game server and web API stand-ins, which run in this process
+/// on free ports of this machine. A game keeps static state the way an app does, so a second start
+/// means a new process: Restart runs the start program itself.
+/// </summary>
+public static class GameSession
+{
+    static readonly string root = Directory.CreateTempSubdirectory("game-tests").FullName;
+    public static UserStore Users { get; private set; }
+    public static string Device { get; private set; }
+    public static int StartingGold { get; private set; }
+
+    /// <summary>Starts the game once, as a new player, and waits until the main screen is up.</summary>
+    public static void Start()
+    {
+        if (Device != null)
+        {
+            UIMgr.Instance.PopToHomePage();
+            MainScene.Wait(0.5f);
+            return;
+        }
+        int gamePort = FreePort(), webPort = FreePort();
+        ServerSettings settings = ServerSettings.Load(Path.Combine(AppContext.BaseDirectory, "settings.json"));
+        Users = new UserStore(settings, "");
+        new GameServer(gamePort, Users, settings, new Tables(Tables.FindDir(""))).Start();
+        new WebApi(webPort, gamePort).Start();
+        Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + webPort);
+        Environment.SetEnvironmentVariable("UNITY_DATA_DIR", Path.Combine(root, "data"));
+        Device = NewDevice();
+        Environment.SetEnvironmentVariable("UNITY_DEVICE_ID", Device);
+        Host.PrefsFolder = Directory.CreateDirectory(Path.Combine(root, Device)).FullName;
+        MainScene.Build();
+        if (!MainScene.Wait(60, () => UIMgr.Instance.isOpenUI("PanelMainUI")))
+            throw new Exception("the main screen did not open");
+        StartingGold = GamePlayerModel.UserData.Gold;
+    }
+
+    /// <summary>
+    /// Runs the start program on the device named with the commands given, against this run's
+    /// servers, and returns what it printed.
+    /// </summary>
+    public static string Run(string device, params string[] commands)
+    {
+        Start();
+        ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Start.dll"))
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+        };
+        start.Environment["UNITY_DEVICE_ID"] = device;
+        start.Environment["UNITY_PREFS_DIR"] = Directory.CreateDirectory(Path.Combine(root, device)).FullName;
+        using (Process process = Process.Start(start))
+        {
+            process.StandardInput.WriteLine(string.Join("\n", commands));
+            process.StandardInput.Close();
+            string output = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
+            return output;
+        }
+    }
+
+    /// <summary>A device id no earlier start has used, so its first login creates a new player.</summary>
+    public static string NewDevice()
+    {
+        return "test-device-" + Guid.NewGuid().ToString("N");
+    }
+
+    static int FreePort()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
+}
