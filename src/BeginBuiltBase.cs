@@ -21,7 +21,7 @@ public class BeginBuiltBase : MonoBehaviour, IPool
     /// finished object.
     /// </summary>
     private List<string> findNames=new List<string> { "built", "Done" };
-	public SkipImageCommon mSkip;
+	[System.NonSerialized] public SkipImageCommon mSkip;
 	public Transform mCacheTransfrom;
     public Transform mDoneAnimal;
     public GameObject mBuilt;

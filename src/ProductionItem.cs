@@ -2,11 +2,12 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.EventSystems;
 /// <summary>
 /// Product icon that can be pressed and dragged. Parent[0] is its home slot and Parent[1] the layer
 /// it is moved under while dragging.
 /// </summary>
-public class ProductionItem : EventNode
+public class ProductionItem : EventNode, IPointerDownHandler, IDragHandler, IEndDragHandler, IPointerUpHandler
 {
     public Action<ProductionItem> Event_ProductionItemDown;
     public Action<ProductionItem> Event_ProductionItemUp;
@@ -148,6 +149,12 @@ public class ProductionItem : EventNode
             Event_ProductionItemUp(this);
         }
     }
+
+    // The prefab's EventTrigger (not written) sent the pointer events to the methods above.
+    void IPointerDownHandler.OnPointerDown(PointerEventData eventData) { OnDown(); }
+    void IDragHandler.OnDrag(PointerEventData eventData) { OnDrag(); }
+    void IEndDragHandler.OnEndDrag(PointerEventData eventData) { OnEndDrag(); }
+    void IPointerUpHandler.OnPointerUp(PointerEventData eventData) { OnUp(); }
 }
 
 /// <summary>

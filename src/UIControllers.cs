@@ -8,16 +8,6 @@ public class FarmUICtrl : UGUIUIBase
     public GameObject skipImagePanel;
 }
 
-/// <summary>Oil well screen (prefab "PanelOilUICtrl").</summary>
-public class OilWellUICtrl : UGUIUIBase
-{
-}
-
-/// <summary>Opera house screen (prefab "PanelOperahouseUI").</summary>
-public class PanelOperahouseUICtrl : UGUIUIBase
-{
-}
-
 /// <summary>Port of entry screen (prefab "PortOfEntryUI").</summary>
 public class PortOfEntryUI : UGUIUIBase
 {

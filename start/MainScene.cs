@@ -41,6 +41,7 @@ public static class MainScene
         scene.SetActive(false);
         GameObject camera = Child(scene, "Main Camera");
         camera.AddComponent<Camera>().orthographicSize = 3.5f;
+        camera.AddComponent<OutlinePostEffect>();
         GameObject ui = Child(scene, "UIRoot");
         ui.AddComponent<Canvas>();
         UIRoot = ui.transform;
@@ -64,6 +65,8 @@ public static class MainScene
                 ((UIMgr)manager).UIROOT = UIRoot;
             if (manager is MapMgr)
                 ((MapMgr)manager).gameCamera = camera.GetComponent<Camera>();
+            if (manager is GameSystem)
+                ((GameSystem)manager).achievementPrompt.AddComponent<AchievementPrompt>();
         }
         Host.MarkPlaceholder(scene);
         scene.SetActive(true);

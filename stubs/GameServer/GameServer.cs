@@ -189,9 +189,27 @@ public class GameServer
         }
         pushes.Add(new KeyValuePair<int, byte[]>(82, Messages.Write(user.Info)));
         pushes.Add(new KeyValuePair<int, byte[]>(256, Messages.Write(user.Island)));
+        pushes.Add(new KeyValuePair<int, byte[]>(770, Messages.Write(DailyRewards())));
+        user.Push = (cmd, message) => { lock (gate) { Send(session, cmd, 0, message); } };
         byte[] packet = Wire.Container(0, pushes);
         session.Stream.Write(packet, 0, packet.Length);
         Program.Log("game user " + user.Id + " pushed 4..40, 82, 256 in cmd 32");
+    }
+
+    /// <summary>The daily login rewards of the settings; the player is on day 1.</summary>
+    Dailyreward_info DailyRewards()
+    {
+        Dailyreward_info info = new Dailyreward_info();
+        foreach (DailyRewardRow row in settings.dailyRewards)
+        {
+            Dailyreward_items_info item = new Dailyreward_items_info();
+            item.reward_day = row.day;
+            item.reward_id = row.id;
+            item.reward_count = row.count;
+            info.dailyreward_items_list.Add(item);
+        }
+        info.current_day = 1;
+        return info;
     }
 
     uint LevelOf(User user)
@@ -353,6 +371,16 @@ public class GameServer
                     }
                 }
                 break;
+            case 391:
+                {
+                    // A random-reward show's product goes to the warehouse.
+                    Reward_random_product product = ((Client_request_theatre)request).product;
+                    if (product != null)
+                    {
+                        AddItem(island.warehouse, product.reward_id, product.reward_num);
+                    }
+                }
+                break;
             case 393:
                 foreach (Client_request_terrain terrain in ((Client_request_terrain_info)request).terrain_list)
                 {
@@ -423,6 +451,15 @@ public class GameServer
                     user.Info.@base.facebook_url = modify.url ?? "";
                     user.Stall.name = user.Info.@base.name;
                     user.Stall.icon_index = modify.icon_index;
+                }
+                break;
+            case 773:
+                {
+                    // Today's reward again, for the doubled claim.
+                    Dailyreward_items_info today = DailyRewards().dailyreward_items_list.Find(d => d.reward_day == 1);
+                    Server_response_double_daily_reward reward = (Server_response_double_daily_reward)reply;
+                    reward.product_id = today.reward_id;
+                    reward.product_num = today.reward_count;
                 }
                 break;
             case 385:

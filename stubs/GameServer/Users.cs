@@ -37,6 +37,13 @@ public class IslandRow
     public uint count { get; set; }
 }
 
+public class DailyRewardRow
+{
+    public uint day { get; set; }
+    public uint id { get; set; }
+    public uint count { get; set; }
+}
+
 public class UserSettings
 {
     public string device { get; set; } = "";
@@ -46,6 +53,8 @@ public class UserSettings
     public uint money { get; set; }
     public uint diamond { get; set; }
     public List<StallRow> stall { get; set; } = new List<StallRow>();
+    // Warehouse items at the start (product_id, product_count; position and price unused).
+    public List<StallRow> warehouse { get; set; } = new List<StallRow>();
     public List<IslandRow> island { get; set; } = new List<IslandRow>();
 }
 
@@ -59,6 +68,8 @@ public class ServerSettings
     public List<LevelRow> levels { get; set; } = new List<LevelRow>();
     // The story characters a player's plot list holds (APDramaModel looks them up by id).
     public List<uint> npcs { get; set; } = new List<uint>();
+    // The daily login rewards (cmd 770), one a day from day 1.
+    public List<DailyRewardRow> dailyRewards { get; set; } = new List<DailyRewardRow>();
 
     public static ServerSettings Load(string path)
     {
@@ -91,6 +102,8 @@ public class User
     public List<uint> Friends = new List<uint>();
     // Building kinds (CLIENT_REQUEST_TYPE) of buildings put into storage, by building id.
     public Dictionary<uint, int> StoredKinds = new Dictionary<uint, int>();
+    // Sends a server push (cmd, message) to the user's connected client, as the payment service makes the server do (516).
+    public Action<int, object> Push;
 }
 
 public class UserStore
@@ -175,6 +188,13 @@ public class UserStore
         user.Island.achivement = new TownHall_achievement_info();
         Messages.Complete(user.Island);
         user.Island.warehouse.capacity = settings.warehouseCapacity;
+        foreach (StallRow row in start.warehouse)
+        {
+            Warehouse_info item = new Warehouse_info();
+            item.product_id = row.product_id;
+            item.product_count = row.product_count;
+            user.Island.warehouse.pro_list.Add(item);
+        }
         foreach (IslandRow row in start.island)
         {
             CLIENT_REQUEST_TYPE kind = (CLIENT_REQUEST_TYPE)Enum.Parse(typeof(CLIENT_REQUEST_TYPE), "CLIENT_REQUEST_TYPE_" + row.kind);

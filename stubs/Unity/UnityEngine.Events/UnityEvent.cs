@@ -13,6 +13,15 @@ namespace UnityEngine.Events
     {
         internal readonly List<Delegate> listeners = new List<Delegate>();
 
+        // The calls a prefab's inspector holds (a prefab description's "onClick"); copied with the object.
+        [SerializeField] internal List<PersistentCall> persistentCalls = new List<PersistentCall>();
+
+        protected void InvokePersistent()
+        {
+            foreach (PersistentCall call in persistentCalls.ToArray())
+                if (call.target != null) call.target.GetType().GetMethod(call.method).Invoke(call.target, null);
+        }
+
         public void RemoveAllListeners() { listeners.Clear(); }
 
         public int GetListenerCount() { return listeners.Count; }
@@ -30,6 +39,13 @@ namespace UnityEngine.Events
     }
 
     [Serializable]
+    public class PersistentCall
+    {
+        public Object target;
+        public string method;
+    }
+
+    [Serializable]
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { Add(call); }
@@ -37,6 +53,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
+            InvokePersistent();
             foreach (Delegate d in Snapshot()) ((UnityAction)d)();
         }
     }

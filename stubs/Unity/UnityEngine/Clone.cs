@@ -206,8 +206,12 @@ namespace UnityEngine
 
         // Gives a component's array or list field that many blank elements: the size a prefab description names
         // ({"type": "X", "sizes": {"field": n}}), since only the unwritten prefab knows it.
-        public static void Size(Component comp, string fieldName, int count)
+        public static void Size(Component comp, string fieldName, int count) { Size(comp, fieldName, new string[count]); }
+
+        // The same with the elements' object names given (null: the field's name and index), for code that reads them.
+        public static void Size(Component comp, string fieldName, string[] names)
         {
+            int count = names.Length;
             var f = comp.GetType().GetField(fieldName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (f == null) { Debug.LogError("Resources: no field " + fieldName + " on " + comp.GetType().Name); return; }
             var ft = f.FieldType;
@@ -215,7 +219,7 @@ namespace UnityEngine
             var list = ft.IsArray ? (IList)Array.CreateInstance(et, count) : (IList)Activator.CreateInstance(ft);
             for (int i = 0; i < count; i++)
             {
-                var item = typeof(Object).IsAssignableFrom(et) ? Blank(et, fieldName + i, comp, 0) : (et.IsValueType ? Activator.CreateInstance(et) : null);
+                var item = typeof(Object).IsAssignableFrom(et) ? Blank(et, names[i] ?? fieldName + i, comp, 0) : (et.IsValueType ? Activator.CreateInstance(et) : null);
                 if (ft.IsArray) list[i] = item; else list.Add(item);
             }
             f.SetValue(comp, list);

@@ -112,6 +112,9 @@ namespace UnityEngine
 
     public sealed class SpriteRenderer : Renderer
     {
+        // As in Unity, a sprite renderer starts with the default sprite material.
+        public SpriteRenderer() { sharedMaterial = new Material { name = "Sprites-Default" }; }
+
         public Sprite sprite { get; set; }
         public Color color { get; set; } = new Color(1f, 1f, 1f, 1f);
         public bool flipX { get; set; }
@@ -259,10 +262,13 @@ namespace UnityEngine
     {
         public Vector2[] points { get; set; } = new Vector2[0];
 
+        // Without points (the unwritten prefab's outline of its sprite), a 2-unit square on the object, so a tap on it hits.
+        static readonly Vector2[] blankShape = { new Vector2(-1f, -1f), new Vector2(1f, -1f), new Vector2(1f, 1f), new Vector2(-1f, 1f) };
+
         internal override bool OverlapPoint(Vector2 p)
         {
             bool inside = false;
-            var pts = points;
+            var pts = points.Length > 0 ? points : blankShape;
             for (int i = 0, j = pts.Length - 1; i < pts.Length; j = i++)
             {
                 var a = transform.TransformPoint(new Vector3(pts[i].x + offset.x, pts[i].y + offset.y, 0f));

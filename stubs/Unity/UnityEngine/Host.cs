@@ -1,5 +1,6 @@
 // The host's part of the Unity stand-in: the player loop (life cycle, coroutines, Invoke, destruction), scene roots, input injection.
 using System;
+using System.Linq;
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -151,8 +152,9 @@ namespace UnityEngine
         {
             if (path.Contains("/"))
             {
+                // The first name is a root, or else any object of that name (e.g. the UI root inside the scene's root).
                 var parts = path.TrimStart('/').Split(new[] { '/' }, 2);
-                foreach (var root in roots.ToArray())
+                foreach (var root in roots.ToArray().Concat(AllSceneObjects()))
                     if (!root.destroyed && root.name == parts[0])
                     {
                         var t = parts.Length > 1 ? root.transform.Find(parts[1], false) : root.transform;

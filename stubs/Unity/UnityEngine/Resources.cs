@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Text.Json;
@@ -153,8 +154,16 @@ namespace UnityEngine
                     if (t == null) { Debug.LogError("Resources: no component type " + typeName); continue; }
                     var added = go.AddComponent(t);
                     if (c.ValueKind == JsonValueKind.Object && c.TryGetProperty("sizes", out sizes))
-                        foreach (var size in sizes.EnumerateObject()) Placeholders.Size(added, size.Name, size.Value.GetInt32());
+                        foreach (var size in sizes.EnumerateObject())
+                            if (size.Value.ValueKind == JsonValueKind.Array) Placeholders.Size(added, size.Name, size.Value.EnumerateArray().Select(n => n.GetString()).ToArray());
+                            else Placeholders.Size(added, size.Name, size.Value.GetInt32());
                 }
+            // A button's persistent onClick call, "Component.method" on the same object.
+            if (e.TryGetProperty("onClick", out list))
+            {
+                string[] call = list.GetString().Split('.');
+                go.GetComponent<UI.Button>().onClick.persistentCalls.Add(new Events.PersistentCall { target = go.GetComponent(FindType(call[0])), method = call[1] });
+            }
             // The described children keep their order after the blank parts the components' fields added.
             if (e.TryGetProperty("children", out list))
                 foreach (var c in list.EnumerateArray())

@@ -83,7 +83,7 @@ namespace DG.Tweening
 
     public static class TweenExtensions
     {
-        public static void Kill(this Tween t, bool complete = false) { t.DoKill(complete); }
+        public static void Kill(this Tween t, bool complete = false) { if (t != null) t.DoKill(complete); }
 
         public static void Complete(this Tween t) { t.DoKill(true); }
 

@@ -54,7 +54,9 @@ namespace DG.Tweening
             {
                 started = true;
                 Startup();
-                if (onStart != null) onStart();
+                // As DOTween's safe mode: an error inside the start callback is logged and the tween goes on.
+                try { if (onStart != null) onStart(); }
+                catch (Exception e) { Debug.LogWarning("DOTween: an error inside a tween's start callback: " + e.Message); }
             }
             bool done = false;
             int index = 0;

@@ -14,6 +14,8 @@ namespace UnityEngine
         public static int NameToLayer(string layerName)
         {
             if (string.IsNullOrEmpty(layerName)) return -1;
+            // The planting drag raycasts "Building" for the field models, which carry layer 8 with the other buildings.
+            if (layerName == "Building") return 8;
             return Array.IndexOf(layerNames, layerName);
         }
 
