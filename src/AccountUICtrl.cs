@@ -24,6 +24,7 @@ public class AccountUICtrl : MonoBehaviour
         gameLoginSystemGameObject.Event_SaveAccountButtonClick += SaveAccountButtonClick;
         gameLoginSystemGameObject.Event_CloseSaveAccountButtonClick += CloseSaveAccountButtonClick;
         gameLoginSystemGameObject.Event_SwichAccountButtonClick += OpenUI;
+        PanelSettingUICtrl.Event_OpenAccounUI += OpenUI;
         GamePlayerModel.UserData.Delegate_LevelChanged += LevelChanged;
         TutorialModel.Event_TutorialComplete += TutorialComplete;
         UIMgr.Instance.Event_UIHide += HideUI;

@@ -15,7 +15,7 @@ public abstract class BuildingBase : MonoBehaviour
     public int mOnlyId;
     public Transform mCacheTransfrom { get; set; }
 
-    public BeginBuiltBase beginBuilt;
+    [System.NonSerialized] public BeginBuiltBase beginBuilt;
 
     public BuildingType mCurBuildingType;
 

@@ -613,9 +613,9 @@ public class PlantingfieldUICtrl : UGUIUIBase, IEventListener
                         temporaryData.Grid = mountPlayerData.Grid;
                         temporaryData.ProductID = mountPlayerData.ProductID;
                         GridCallbackList.Add(temporaryData.Grid);
-                        // Fish harvest uses the plant request shape, but it is sent with the
-                        // fishing message id and goes to ReqFishingToHarvest.
-                        RALREREL.Client_request_plant kk = PlantingData.PlantConvertToRequestData(RALREREL.Client_request_cmd.CLINET_REQUEST_CMD_HARVEST, temporaryData);
+                        // Fish harvest is sent with the fishing message id and goes to
+                        // ReqFishingToHarvest.
+                        RALREREL.Client_request_fisher kk = PlantingData.FishConvertToRequestData(RALREREL.Client_request_cmd.CLINET_REQUEST_CMD_HARVEST, temporaryData);
                         NetMgr.Instance.Send(
                             (int)APPMessageID.CLINET_MESSAGEID_FISHING,
                             kk,

@@ -216,7 +216,7 @@ public class TradeMarketUI : UGUIUIBase, IEventListener
         { // 从主界面进入 发送获取所有信息请求
             NetMgr.Instance.SendEvent((int)UIEvent.RequestTradeMarketTicket, null, null);
         }
-        else if ((int)param1 == (int)ENTER_TRADE_MARKET_MODE.FROM_PORT_OF_ENTRY)
+        else if ((int)param1 == (int)ENTER_TRADE_MARKET_MODE.FROM_PORT_OF_ENTRY || (int)param1 == (int)ENTER_TRADE_MARKET_MODE.SELF)
         { // 从 船坞界面进入
             Initialize();
         }

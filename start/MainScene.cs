@@ -25,7 +25,7 @@ public static class MainScene
     static readonly Type[] miningManagers =
     {
         typeof(ResMgr), typeof(AppMgr), typeof(SoundMgr), typeof(BGMMgr), typeof(TableMgr), typeof(UIMgr),
-        typeof(NetMgr), typeof(EntranceSceneCtrl), typeof(APCallBack), typeof(GameTerrain),
+        typeof(NetMgr), typeof(EntranceSceneCtrl), typeof(APCallBack),
     };
 
     public static Transform UIRoot { get; private set; }
@@ -50,6 +50,18 @@ public static class MainScene
             Child(ui, "AccountUI").AddComponent<AccountUICtrl>();
             Child(ui, "TutorialUI").AddComponent<TutorialUICtrl>();
         }
+        if (mining)
+        {
+            // The mining screen, with the pyramid (its selfTerrain): 19 x 12 blocks of 55 px fill
+            // the 1045 x 660 background.
+            GameTerrain terrain = Child(ui, "MiningGameUI").AddComponent<MiningGameUICtrl>().selfTerrain;
+            terrain.hAndW = new Vector2(19, 12);
+            terrain.blockHAndW = new Vector2(55, 55);
+            // The NPC's looks, one a PyrPlayer.
+            terrain.npc.BothSpin = new Spine.Unity.SkeletonGraphic[Enum.GetValues(typeof(PyrPlayer)).Length];
+            for (int i = 0; i < terrain.npc.BothSpin.Length; i++)
+                terrain.npc.BothSpin[i] = Child(terrain.npc.gameObject, "BothSpin" + i).AddComponent<Spine.Unity.SkeletonGraphic>();
+        }
         if (!mining)
         {
             Child(scene, "ObjectPool").AddComponent<ObjectPool>().enabled = false;
@@ -65,8 +77,17 @@ public static class MainScene
                 ((UIMgr)manager).UIROOT = UIRoot;
             if (manager is MapMgr)
                 ((MapMgr)manager).gameCamera = camera.GetComponent<Camera>();
+            if (manager is TableMgr && mining)
+            {
+                // The mining scene's TableMgr holds the two pyramid tables (it loads none there).
+                ((TableMgr)manager).mPyramidLevelSerialize = Resources.Load<PyramidLevelSerialize>("PyramidLevelSerialize");
+                ((TableMgr)manager).mPyramidObjectSerialize = Resources.Load<PyramidObjectSerialize>("PyramidObjectSerialize");
+            }
             if (manager is GameSystem)
-                ((GameSystem)manager).achievementPrompt.AddComponent<AchievementPrompt>();
+            {
+                AchievementPrompt prompt = ((GameSystem)manager).achievementPrompt.AddComponent<AchievementPrompt>();
+                prompt.bgButton.gameObject.AddComponent<AchievementPromptDrag>();
+            }
         }
         Host.MarkPlaceholder(scene);
         scene.SetActive(true);

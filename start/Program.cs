@@ -45,7 +45,11 @@ public static class Program
                 Say(Host.Click(words[1]) ? "clicked " + words[1] : "no button " + words[1]);
                 break;
             case "pointer":
-                Say(Host.Pointer(words[1], words[2]) ? words[2] + " on " + words[1] : "no object " + words[1]);
+                // "pointer PATH drag GRID" drags the pointer over that map grid, "pointer PATH drag DX DY" by that much.
+                string[] kind = words[2].Split(' ');
+                Vector2 delta = kind.Length > 2 ? new Vector2(float.Parse(kind[1], CultureInfo.InvariantCulture), float.Parse(kind[2], CultureInfo.InvariantCulture))
+                    : kind.Length > 1 ? MainScene.GridToScreen(int.Parse(kind[1])) - Host.PointerPosition : Vector2.zero;
+                Say(Host.Pointer(words[1], kind[0], delta) ? words[2] + " on " + words[1] : "no object " + words[1]);
                 break;
             case "type":
                 Say(Host.Type(words[1], words.Length > 2 ? words[2] : "") ? "typed into " + words[1] : "no field " + words[1]);
@@ -66,7 +70,7 @@ public static class Program
             case "quit":
                 return false;
             default:
-                Say("commands: click PATH | pointer PATH KIND | type PATH TEXT | tap GRID | drag GRID GRID | wait SECONDS | ui | quit");
+                Say("commands: click PATH | pointer PATH KIND | pointer PATH drag GRID | pointer PATH drag DX DY | type PATH TEXT | tap GRID | drag GRID GRID | wait SECONDS | ui | quit");
                 break;
         }
         return true;

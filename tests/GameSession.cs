@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
@@ -17,6 +19,7 @@ public static class GameSession
     public static UserStore Users { get; private set; }
     public static string Device { get; private set; }
     public static int StartingGold { get; private set; }
+    public static List<string> StartingTexts { get; private set; }
 
     /// <summary>Starts the game once, as a new player, and waits until the main screen is up.</summary>
     public static void Start()
@@ -41,6 +44,7 @@ public static class GameSession
         if (!MainScene.Wait(60, () => UIMgr.Instance.isOpenUI("PanelMainUI")))
             throw new Exception("the main screen did not open");
         StartingGold = GamePlayerModel.UserData.Gold;
+        StartingTexts = Host.VisibleTexts(UIMgr.Instance.GetUI("PanelMainUI").gameObject).ToList();
     }
 
     /// <summary>
@@ -48,6 +52,11 @@ public static class GameSession
     /// servers, and returns what it printed.
     /// </summary>
     public static string Run(string device, params string[] commands)
+    {
+        return Run(device, new Dictionary<string, string>(), commands);
+    }
+
+    public static string Run(string device, Dictionary<string, string> environment, params string[] commands)
     {
         Start();
         ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Start.dll"))
@@ -57,6 +66,8 @@ public static class GameSession
         };
         start.Environment["UNITY_DEVICE_ID"] = device;
         start.Environment["UNITY_PREFS_DIR"] = Directory.CreateDirectory(Path.Combine(root, device)).FullName;
+        foreach (var setting in environment)
+            start.Environment[setting.Key] = setting.Value;
         using (Process process = Process.Start(start))
         {
             process.StandardInput.WriteLine(string.Join("\n", commands));

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -11,9 +13,8 @@ public class LoginTests
         GameSession.Start();
 
         Assert.Equal(500, GameSession.StartingGold);
-        var texts = Host.VisibleTexts(UIMgr.Instance.GetUI("PanelMainUI").gameObject).ToList();
-        Assert.Contains(GamePlayerModel.UserData.Gold.ToString(), texts);
-        Assert.Contains(GamePlayerModel.UserData.Diamond.ToString(), texts);
+        Assert.Contains("500", GameSession.StartingTexts);
+        Assert.Contains("20", GameSession.StartingTexts);
         Assert.False(UIMgr.Instance.isOpenUI("LoadingUI"));
     }
 
@@ -33,5 +34,59 @@ public class LoginTests
         Assert.Contains("[PanelMainUI]", second);
         Assert.Contains("gold 777,", second);
         Assert.Equal(players, GameSession.Users.All.Count());
+    }
+
+    [Fact]
+    public void ALostConnectionIsReportedAndTheReconnectButtonLogsBackIn()
+    {
+        GameSession.Start();
+        NetClient client = (NetClient)typeof(NetMgr).GetField("client", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(NetMgr.Instance);
+
+        client.Close("connection lost");
+
+        Assert.True(MainScene.Wait(5, () => UIMgr.Instance.isOpenUI("ReconnectUI")));
+        Assert.True(Host.Click("UIRoot/ReconnectUI/reconnectButton/reconnectButton"));
+        Assert.True(MainScene.Wait(30, () => NetMgr.Instance.IsReLoginSucceed && !UIMgr.Instance.isOpenUI("LoadingUI") && !UIMgr.Instance.isOpenUI("ReconnectUI")));
+        Assert.True(UIMgr.Instance.isOpenUI("PanelMainUI"));
+    }
+
+    [Fact]
+    public void TheLoginPagesFacebookButtonSignsInWithTheAccountTheDeviceGives()
+    {
+        GameSession.Start();
+        string facebookId = "facebook-" + GameSession.NewDevice();
+
+        string output = GameSession.Run(GameSession.NewDevice(), new Dictionary<string, string> { { "FACEBOOK_USER_ID", facebookId }, { "FACEBOOK_USER_NAME", "Tester" } },
+            "click UIRoot/LoadingUI/GameLoginSystem/facebookLoginButton/facebookLoginButton", "wait 20", "ui", "quit");
+
+        Assert.Contains("[PanelMainUI]", output);
+        Assert.Single(GameSession.Users.All, u => u.Key.Contains(facebookId));
+    }
+
+    [Fact]
+    public void SaveAndQuitReturnsToTheLoginPageAndLogsTheSamePlayerInAgain()
+    {
+        GameSession.Start();
+        uint userId = PlayerDate.USER_ID;
+
+        Assert.True(Host.Click("UIRoot/AccountUI/gameLoginSystemGameObject/gameLoginSystemGameObject/saveAccountLogOutButton/saveAccountLogOutButton"));
+
+        Assert.True(UIMgr.Instance.isOpenUI("LoadingUI"));
+        Assert.True(MainScene.Wait(30, () => UIMgr.Instance.isOpenUI("PanelMainUI") && !UIMgr.Instance.isOpenUI("LoadingUI")));
+        Assert.Equal(userId, PlayerDate.USER_ID);
+    }
+
+    [Fact]
+    public void TheLoginPagesAccountLoginSendsTheTypedAccount()
+    {
+        GameSession.Start();
+        string page = "UIRoot/LoadingUI/GameLoginSystem/";
+
+        string output = GameSession.Run(GameSession.NewDevice(), "type " + page + "userIDInputField/userIDInputField 4242", "type " + page + "userPassInputField/userPassInputField secret",
+            "click " + page + "accountLoginButton/accountLoginButton", "wait 20", "ui", "quit");
+
+        Assert.Contains("[PanelMainUI]", output);
+        Assert.Contains("PLATFORM_ACCOUNT", output);
+        Assert.Single(GameSession.Users.All, u => u.Key == "account:4242");
     }
 }

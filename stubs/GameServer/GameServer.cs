@@ -212,6 +212,31 @@ public class GameServer
         return info;
     }
 
+    /// <summary>The user's daily tasks, made from the settings on first use.</summary>
+    Daily_task DailyTasks(User user)
+    {
+        if (user.DailyTasks == null)
+        {
+            user.DailyTasks = new Daily_task();
+            foreach (DailyTaskRow row in settings.dailyTasks)
+            {
+                Daily_task_info task = new Daily_task_info();
+                task.task_id = row.task_id;
+                task.need_count = row.need_count;
+                task.reward_score = row.reward_score;
+                foreach (DailyRewardRow reward in row.rewards)
+                {
+                    Item_info item = new Item_info();
+                    item.id = reward.id;
+                    item.count = reward.count;
+                    task.reward_list.Add(item);
+                }
+                user.DailyTasks.task_list.Add(task);
+            }
+        }
+        return user.DailyTasks;
+    }
+
     uint LevelOf(User user)
     {
         uint level = 1;
@@ -331,6 +356,36 @@ public class GameServer
                     }
                 }
                 break;
+            case 277:
+                foreach (Client_request_livestock_pro_info info in ((Client_request_livestock_pro)request).list)
+                {
+                    Game_data_livestock_info pen = island.livestock.Find(p => p.grid == info.grid);
+                    Game_data_livestock_pro_info animal = pen == null ? null : pen.grid_list.Find(a => a.only_id == info.only_id);
+                    if (animal != null)
+                    {
+                        bool feed = info.cmd != Client_request_cmd.CLINET_REQUEST_CMD_HARVEST;
+                        animal.status = feed ? Biological_status.BIOLOGICAL_STATUS_RUNNING : Biological_status.BIOLOGICAL_STATUS_IDLE;
+                        animal.time = feed ? info.time : 0;
+                    }
+                }
+                break;
+            case 285:
+                // Diamonds finish a growing crop or a feeding animal.
+                foreach (Client_request_use_diamond_info info in ((Client_request_use_diamond)request).list)
+                {
+                    Game_data_livestock_info pen = island.livestock.Find(p => p.grid == info.grid);
+                    Game_data_livestock_pro_info animal = pen == null ? null : pen.grid_list.Find(a => a.only_id == info.only_id);
+                    if (info.type == CLIENT_REQUEST_TYPE.CLIENT_REQUEST_TYPE_LIVESTOCK && animal != null)
+                    {
+                        animal.status = Biological_status.BIOLOGICAL_STATUS_REAP;
+                    }
+                    object field = island.plant.Find(p => p.grid == info.grid) ?? (object)island.fisher.Find(f => f.grid == info.grid);
+                    if (info.type != CLIENT_REQUEST_TYPE.CLIENT_REQUEST_TYPE_LIVESTOCK && field != null)
+                    {
+                        Island.SetStatusNamed(field, "RIPE");
+                    }
+                }
+                break;
             case 283:
                 foreach (Client_request_extend_info info in ((Client_request_extend)request).list)
                 {
@@ -358,7 +413,23 @@ public class GameServer
                         if (building != null && Island.Get(building, "count") != null)
                         {
                             Island.Set(building, "count", Convert.ToUInt32(Island.Get(building, "count")) + 1);
+                            Island.AddBoxes(building);
                         }
+                    }
+                }
+                break;
+            case 279:
+                foreach (Client_request_process_factory_pro_info info in ((Client_request_process_factory_pro)request).list)
+                {
+                    // The product goes into the box the client chose; the head of the queue (index 0) runs.
+                    Game_data_factory_info factory = island.factory.Find(f => f.grid == info.grid);
+                    Game_data_factory_pro_info box = factory == null ? null : factory.grid_list.Find(b => b.only_id == info.only_id);
+                    if (box != null)
+                    {
+                        box.product_id = info.product_id;
+                        box.index = info.index;
+                        box.time = Island.Now() + (ulong)info.time;
+                        box.status = info.index == 0 ? Factory_grid_status.FACTORY_GRID_STATUS_RUNNING : Factory_grid_status.FACTORY_GRID_STATUS_WAITING;
                     }
                 }
                 break;
@@ -462,6 +533,37 @@ public class GameServer
                     reward.product_num = today.reward_count;
                 }
                 break;
+            case 2049:
+                ((Server_response_daily_task_info)reply).info = DailyTasks(user);
+                break;
+            case 2051:
+                {
+                    // Progress adds the count sent; a reward request marks the task claimed, and the last one pays the box.
+                    Client_request_act_daily_task act = (Client_request_act_daily_task)request;
+                    Daily_task tasks = DailyTasks(user);
+                    Daily_task_info task = tasks.task_list.Find(t => t.task_id == act.task_id);
+                    if (task != null && act.type == DAILY_TASK_REQUEST_TYPE.UPDATE_TASK_INFO)
+                    {
+                        task.current_count += act.change_count;
+                    }
+                    else if (task != null && act.type == DAILY_TASK_REQUEST_TYPE.REQUEST_TASK_REWARD)
+                    {
+                        task.complete = true;
+                        if (tasks.task_list.TrueForAll(t => t.complete))
+                        {
+                            tasks.finally_reward = true;
+                            tasks.finish_all_task_day_count++;
+                            foreach (DailyRewardRow row in settings.dailyTaskBox)
+                            {
+                                Item_info item = new Item_info();
+                                item.id = row.id;
+                                item.count = row.count;
+                                ((Server_response_act_daily_task)reply).reward_list.Add(item);
+                            }
+                        }
+                    }
+                }
+                break;
             case 385:
                 return user.Info;
             case 387:
@@ -504,15 +606,16 @@ public class GameServer
                 {
                     Client_request_act_primary_ticket act = (Client_request_act_primary_ticket)request;
                     user.Tickets.primary_ticket_list.RemoveAll(t => t.position == act.position);
-                    if (act.act_type == TICKET_ACT_TYPE.TICKET_ACT_TYPE_CREATE)
-                    {
-                        Primary_ticket_info ticket = new Primary_ticket_info();
-                        ticket.position = act.position;
-                        ticket.number = act.number;
-                        ticket.ticket_type = act.ticket_type;
-                        ticket.time = act.time;
-                        user.Tickets.primary_ticket_list.Add(ticket);
-                    }
+                    // Create and finish leave the order named (a finished story order leaves its slot empty);
+                    // delete leaves the slot waiting until now + the seconds sent.
+                    bool delete = act.act_type == TICKET_ACT_TYPE.TICKET_ACT_TYPE_DELETE;
+                    Primary_ticket_info ticket = new Primary_ticket_info();
+                    ticket.position = act.position;
+                    ticket.number = delete ? 0 : act.number;
+                    ticket.ticket_type = act.ticket_type;
+                    ticket.time = delete ? Island.Now() + act.time : act.time;
+                    Messages.Complete(ticket);
+                    user.Tickets.primary_ticket_list.Add(ticket);
                 }
                 break;
             case 369:
@@ -539,8 +642,15 @@ public class GameServer
                             user.Friends.Remove(other.Id);
                             other.Friends.Remove(user.Id);
                         }
+                        else if (friend.type == FRIEND_REQUEST_TYPE.FRIEND_REQUEST_TYPE_THUMBS_UP)
+                        {
+                            other.Info.money.app_count++;
+                        }
                     }
                 }
+                break;
+            case 17:
+                user.FacebookKey = "facebook:" + ((Guest_request_bind_facebook)request).id;
                 break;
             case 1027:
                 {
@@ -587,6 +697,8 @@ public class GameServer
                         item.level = LevelOf(other);
                         item.name = other.Info.@base.name ?? "";
                         item.flourish = other.Info.money.flourish;
+                        item.thumbs_up = other.Info.money.app_count;
+                        item.task_score = other.Info.money.task_score;
                         if (user.Friends.Contains(other.Id))
                         {
                             info.friends_module_items_list.Add(item);
@@ -596,7 +708,6 @@ public class GameServer
                             info.recommend_list.Add(item);
                         }
                     }
-                    info.friend_count = (uint)info.friends_module_items_list.Count;
                 }
                 break;
             case 2055:
@@ -635,6 +746,11 @@ public class GameServer
                     }
                     else if (act.act_type != TRADEMARKET_ACT_SEND_TYPE.TRADEMARKET_ACT_ADD_SHELF)
                     {
+                        // Collecting a sold slot pays its price.
+                        if (act.act_type == TRADEMARKET_ACT_SEND_TYPE.TRADEMARKET_ACT_GET_MONEY && slot.status == COMMODITY_STATUS.COMMODITY_STATUS_SELLED)
+                        {
+                            user.Info.money.money += slot.price;
+                        }
                         User_trademarket_ticket_info empty = new User_trademarket_ticket_info();
                         empty.position = slot.position;
                         empty.status = COMMODITY_STATUS.COMMODITY_STATUS_IDLE;
@@ -645,6 +761,43 @@ public class GameServer
                 break;
             case 1539:
                 return user.Stall;
+            case 1553:
+                {
+                    // The port: the user's trader and the stalls of the other players that hold goods.
+                    Playertrademarketdater_info port = (Playertrademarketdater_info)reply;
+                    port.trader = Trader(user);
+                    port.list_refresh_time = Island.Now() + 3600;
+                    foreach (User other in users.All)
+                    {
+                        if (other == user || other.Stall.list.TrueForAll(s => s.status == COMMODITY_STATUS.COMMODITY_STATUS_IDLE))
+                        {
+                            continue;
+                        }
+                        User_trademarket_list stall = new User_trademarket_list();
+                        stall.user_id = other.Id;
+                        stall.name = other.Stall.name ?? "";
+                        stall.facebook_icon = "";
+                        stall.icon_index = other.Stall.icon_index;
+                        foreach (User_trademarket_ticket_info slot in other.Stall.list)
+                        {
+                            stall.list.Add(Messages.Copy(slot));
+                        }
+                        port.list.Add(stall);
+                    }
+                }
+                break;
+            case 1545:
+                {
+                    // The trader sets off to find its product, and once back and paid waits again.
+                    Trader_info trader = Trader(user);
+                    PORTOFENTRY_ACT_SEND_TYPE act = ((Client_request_act_portofentry_ticket)request).act_type;
+                    if (act != PORTOFENTRY_ACT_SEND_TYPE.PORTOFENTRY_ACT_SEND_REFRESH)
+                    {
+                        trader.status = act == PORTOFENTRY_ACT_SEND_TYPE.PORTOFENTRY_ACT_SEND_NPC_FIND ? NPC_ACT_STATE.NPC_ACT_STATE_RUNNING : NPC_ACT_STATE.NPC_ACT_STATE_WAITTING;
+                        trader.finish_time = Island.Now() + tables.ImportTrader()[1];
+                    }
+                }
+                break;
             case 1543:
                 {
                     User other = users.Get(((Client_request_other_user_trademarket_ticket)request).user_id);
@@ -657,16 +810,51 @@ public class GameServer
                     if (other != null)
                     {
                         User_trademarket_ticket_info slot = users.StallSlot(other, buy.trademarket_postion);
+                        user.Info.money.money = Add(user.Info.money.money, -(long)slot.price);
                         slot.status = COMMODITY_STATUS.COMMODITY_STATUS_SELLED;
                         slot.buyer_name = user.Info.@base.name ?? "";
                         slot.buyer_icon = user.Info.@base.icon_index;
                         slot.buyer_facebook_id = "";
                         slot.buyer_user_id = user.Id;
+                        // The seller, if online, hears of the sale (1558).
+                        Notify_Transaction_Box_Message notice = new Notify_Transaction_Box_Message();
+                        notice.position = (int)slot.position;
+                        notice.buyer_name = slot.buyer_name;
+                        if (other.Push != null)
+                        {
+                            try
+                            {
+                                other.Push(1558, notice);
+                            }
+                            catch (Exception e)
+                            {
+                                Program.Log("game user " + other.Id + " push 1558 failed: " + e.Message);
+                            }
+                        }
                     }
                 }
                 break;
         }
         return reply;
+    }
+
+    /// <summary>The user's import trader; one whose trip is over is reported back (FINISH).</summary>
+    Trader_info Trader(User user)
+    {
+        if (user.Trader == null)
+        {
+            uint[] row = tables.ImportTrader();
+            user.Trader = new Trader_info();
+            user.Trader.find_product_id = row[0];
+            user.Trader.status = NPC_ACT_STATE.NPC_ACT_STATE_WAITTING;
+            user.Trader.finish_time = Island.Now() + row[1];
+        }
+        if (user.Trader.status == NPC_ACT_STATE.NPC_ACT_STATE_RUNNING && user.Trader.finish_time <= Island.Now())
+        {
+            user.Trader.status = NPC_ACT_STATE.NPC_ACT_STATE_FINISH;
+            user.Trader.finish_time = Island.Now();
+        }
+        return user.Trader;
     }
 
     /// <summary>All players by a score, highest first: the top 10, the user's rank (from 0) and the players just before and after.</summary>

@@ -70,6 +70,28 @@ public static class Island
         return building;
     }
 
+    /// <summary>Gives a factory one idle production box, or a pen one idle animal, for each of its count.</summary>
+    public static void AddBoxes(object building)
+    {
+        Game_data_factory_info factory = building as Game_data_factory_info;
+        while (factory != null && factory.grid_list.Count < factory.count)
+        {
+            Game_data_factory_pro_info box = new Game_data_factory_pro_info();
+            box.only_id = (uint)factory.grid_list.Count;
+            box.status = Factory_grid_status.FACTORY_GRID_STATUS_IDLE;
+            factory.grid_list.Add(box);
+        }
+        // A livestock pen: one idle animal for each of its count.
+        Game_data_livestock_info pen = building as Game_data_livestock_info;
+        while (pen != null && pen.grid_list.Count < pen.count)
+        {
+            Game_data_livestock_pro_info animal = new Game_data_livestock_pro_info();
+            animal.only_id = (uint)pen.grid_list.Count;
+            animal.status = Biological_status.BIOLOGICAL_STATUS_IDLE;
+            pen.grid_list.Add(animal);
+        }
+    }
+
     /// <summary>How many buildings of this id the island holds.</summary>
     public static int Count(Game_data data, uint id)
     {

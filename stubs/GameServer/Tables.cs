@@ -112,6 +112,16 @@ public class Tables
     }
 
     /// <summary>The time of the n-th land extension (TerrainExtensionTable row of that index).</summary>
+    /// <summary>The product and seconds of the first import trader row, the trader the port shows.</summary>
+    public uint[] ImportTrader()
+    {
+        foreach (JsonElement row in Rows("ImportTradersSerialize"))
+        {
+            return new uint[] { U(row, "itemId"), U(row, "mTime") };
+        }
+        return new uint[] { 0, 0 };
+    }
+
     public uint ExtensionSeconds(int index)
     {
         foreach (JsonElement row in Rows("TerrainExtensionTableSerialize"))

@@ -44,6 +44,15 @@ public class DailyRewardRow
     public uint count { get; set; }
 }
 
+public class DailyTaskRow
+{
+    public uint task_id { get; set; }
+    public uint need_count { get; set; }
+    public uint reward_score { get; set; }
+    // Two rewards (id, count); day is unused.
+    public List<DailyRewardRow> rewards { get; set; } = new List<DailyRewardRow>();
+}
+
 public class UserSettings
 {
     public string device { get; set; } = "";
@@ -55,6 +64,8 @@ public class UserSettings
     public List<StallRow> stall { get; set; } = new List<StallRow>();
     // Warehouse items at the start (product_id, product_count; position and price unused).
     public List<StallRow> warehouse { get; set; } = new List<StallRow>();
+    // The tutorial progress (Game_data.guidance_info, as the client saves it with cmd 513); empty starts the tutorial.
+    public string guidance { get; set; } = "";
     public List<IslandRow> island { get; set; } = new List<IslandRow>();
 }
 
@@ -64,12 +75,16 @@ public class ServerSettings
     public UserSettings secondUser { get; set; } = new UserSettings();
     public bool newUserHasSecondAsFriend { get; set; } = true;
     public uint warehouseCapacity { get; set; } = 50;
-    public uint stallPositions { get; set; } = 4;
+    // The slots a stall starts with, numbered from 0 (the client opens 0..2 when the stall is built).
+    public uint stallPositions { get; set; } = 3;
     public List<LevelRow> levels { get; set; } = new List<LevelRow>();
     // The story characters a player's plot list holds (APDramaModel looks them up by id).
     public List<uint> npcs { get; set; } = new List<uint>();
     // The daily login rewards (cmd 770), one a day from day 1.
     public List<DailyRewardRow> dailyRewards { get; set; } = new List<DailyRewardRow>();
+    // The day's tasks a player is given (cmd 2049), and what the box pays once all are claimed.
+    public List<DailyTaskRow> dailyTasks { get; set; } = new List<DailyTaskRow>();
+    public List<DailyRewardRow> dailyTaskBox { get; set; } = new List<DailyRewardRow>();
 
     public static ServerSettings Load(string path)
     {
@@ -99,11 +114,17 @@ public class User
     public Game_data Island;
     public Ticket_info Tickets;
     public User_trademarket_ticket_data Stall;
+    // The trader of the import port (made on the first port request).
+    public Trader_info Trader;
     public List<uint> Friends = new List<uint>();
+    // The login key of the Facebook account bound to this player (cmd 17), if any.
+    public string FacebookKey;
     // Building kinds (CLIENT_REQUEST_TYPE) of buildings put into storage, by building id.
     public Dictionary<uint, int> StoredKinds = new Dictionary<uint, int>();
     // Sends a server push (cmd, message) to the user's connected client, as the payment service makes the server do (516).
     public Action<int, object> Push;
+    // The day's tasks and their progress, given on the first request of the session's day.
+    public Daily_task DailyTasks;
 }
 
 public class UserStore
@@ -148,7 +169,7 @@ public class UserStore
     {
         foreach (User user in users.Values)
         {
-            if (user.Key == key)
+            if (user.Key == key || user.FacebookKey == key)
             {
                 return user;
             }
@@ -188,6 +209,7 @@ public class UserStore
         user.Island.achivement = new TownHall_achievement_info();
         Messages.Complete(user.Island);
         user.Island.warehouse.capacity = settings.warehouseCapacity;
+        user.Island.guidance_info = start.guidance;
         foreach (StallRow row in start.warehouse)
         {
             Warehouse_info item = new Warehouse_info();
@@ -206,10 +228,15 @@ public class UserStore
             if (row.count != 0)
             {
                 Island.Set(building, "count", row.count);
+                Island.AddBoxes(building);
             }
             Island.Set(building, "only_id", (uint)Math.Max(0, Island.Count(user.Island, row.id) - 1));
         }
         user.Tickets = new Ticket_info();
+        // The order board's story slot (position 0), empty until the story gives an order.
+        Primary_ticket_info storySlot = new Primary_ticket_info();
+        Messages.Complete(storySlot);
+        user.Tickets.primary_ticket_list.Add(storySlot);
         // The story starts with no scene watched (max_plot 0) and every character at 0.
         user.Tickets.plot_ticket_list = new Plot_animation_items_info();
         foreach (uint npc in settings.npcs)
@@ -221,7 +248,7 @@ public class UserStore
         user.Stall = new User_trademarket_ticket_data();
         user.Stall.name = start.name;
         user.Stall.icon_index = start.icon_index;
-        for (uint position = 1; position <= settings.stallPositions; position++)
+        for (uint position = 0; position < settings.stallPositions; position++)
         {
             User_trademarket_ticket_info slot = new User_trademarket_ticket_info();
             slot.position = position;
@@ -266,6 +293,7 @@ public class UserStore
         public string tickets { get; set; }
         public string stall { get; set; }
         public List<uint> friends { get; set; }
+        public string facebook { get; set; }
         public Dictionary<uint, int> stored { get; set; }
     }
 
@@ -287,6 +315,7 @@ public class UserStore
                 tickets = Convert.ToBase64String(Messages.Write(user.Tickets)),
                 stall = Convert.ToBase64String(Messages.Write(user.Stall)),
                 friends = user.Friends,
+                facebook = user.FacebookKey,
                 stored = user.StoredKinds,
             });
         }
@@ -305,6 +334,7 @@ public class UserStore
             user.Tickets = Read<Ticket_info>(saved.tickets);
             user.Stall = Read<User_trademarket_ticket_data>(saved.stall);
             user.Friends = saved.friends;
+            user.FacebookKey = saved.facebook;
             user.StoredKinds = saved.stored;
             users[user.Id] = user;
             nextId = Math.Max(nextId, user.Id + 1);

@@ -44,7 +44,12 @@ namespace UnityEngine
             foreach (var pair in new List<KeyValuePair<Object, Object>>(map))
                 if (pair.Key is Component src && !(src is Transform)) CopyFields(src, pair.Value, map);
             foreach (var pair in map)
-                if (pair.Value is Component c && !(c is Transform)) Placeholders.Fill(c, 0);
+                if (pair.Value is Component c && !(c is Transform))
+                {
+                    HashSet<string> kept;
+                    if (Placeholders.KeptNull.TryGetValue((Component)pair.Key, out kept)) Placeholders.KeptNull.Add(c, kept);
+                    Placeholders.Fill(c, 0);
+                }
             // The copy enters the scene (as a root or under the parent) and wakes there.
             rootCopy.transform.parentValue = null;
             if (parent != null) { parent.children.Add(rootCopy.transform); rootCopy.transform.parentValue = parent; }
@@ -169,6 +174,9 @@ namespace UnityEngine
     {
         const int DepthLimit = 3;
 
+        // Reference fields a prefab description leaves empty on purpose ("values": {"field": null}): they stay null.
+        internal static readonly ConditionalWeakTable<Component, HashSet<string>> KeptNull = new ConditionalWeakTable<Component, HashSet<string>>();
+
         public static bool IsSerialized(FieldInfo f)
         {
             if (f.IsStatic || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
@@ -184,7 +192,8 @@ namespace UnityEngine
             for (var t = target.GetType(); t != null && t != stop && t != typeof(Object) && t != typeof(object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!IsSerialized(f) || f.IsInitOnly) continue;
+                    HashSet<string> kept;
+                    if (!IsSerialized(f) || f.IsInitOnly || (comp != null && KeptNull.TryGetValue(comp, out kept) && kept.Contains(f.Name))) continue;
                     var ft = f.FieldType;
                     object v = f.GetValue(target);
                     if (v is IList given && (ft.IsArray || ft.IsGenericType))

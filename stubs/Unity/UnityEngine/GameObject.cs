@@ -110,7 +110,10 @@ namespace UnityEngine
         Component OnDemand(Type type)
         {
             if (!placeholder || destroyed || type.IsAbstract || !typeof(Component).IsAssignableFrom(type) || type.Assembly != typeof(Component).Assembly) return null;
-            return AddComponent(type);
+            var added = AddComponent(type);
+            // The unwritten prefab's image shows its art: a blank sprite named after the object.
+            if (added is UI.Image image && image.sprite == null) image.sprite = new Sprite { name = name };
+            return added;
         }
 
         public T[] GetComponents<T>()

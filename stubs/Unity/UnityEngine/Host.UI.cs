@@ -10,6 +10,9 @@ namespace UnityEngine
     {
         static PointerEventData pointerData;
 
+        /// <summary>Where the last pointer event put the pointer (screen point).</summary>
+        public static Vector2 PointerPosition { get { return pointerData != null ? pointerData.position : Vector2.zero; } }
+
         /// <summary>A tap as a touch makes it: enter, down, up, click, exit. True when a handler took the press or
         /// the click (a Button or Toggle only while interactable and active).</summary>
         public static bool Click(string path)
@@ -70,6 +73,8 @@ namespace UnityEngine
                     data = NewPointer(go, data);
                     data.delta = delta;
                     data.position = data.position + delta;
+                    // The dragging finger is also the mouse position that scripts read during the drag.
+                    Input.MovePointer(data.position);
                     return Execute<IDragHandler>(data.pointerDrag ?? HandlerObject<IDragHandler>(go), h => h.OnDrag(data));
                 case "enddrag":
                     data = NewPointer(go, data);

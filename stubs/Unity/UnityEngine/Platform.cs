@@ -190,6 +190,8 @@ namespace UnityEngine
 
         internal static void Queue(int finger, int kind, Vector2 pos) { lock (gate) queue.Add(new Pending { finger = finger, kind = kind, pos = pos }); }
 
+        internal static void MovePointer(Vector2 pos) { mouse = new Vector3(pos.x, pos.y, 0f); }
+
         internal static void ResetState() { lock (gate) queue.Clear(); current.Clear(); }
 
         internal static void BeginFrame()

@@ -16,6 +16,7 @@ namespace UnityEngine
         static Dictionary<string, string> index;
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
         static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
+        static readonly List<KeyValuePair<GameObject, string[]>> clicks = new List<KeyValuePair<GameObject, string[]>>();
 
         internal static void ClearCache() { index = null; cache.Clear(); }
 
@@ -124,6 +125,15 @@ namespace UnityEngine
                 {
                     var go = new GameObject(name, false) { placeholder = true };
                     Build(go, doc.RootElement);
+                    // Calls to a component the button's object lacks go to the nearest parent holding it (an item's buttons call the item).
+                    foreach (var click in clicks)
+                    {
+                        var type = FindType(click.Value[0]);
+                        var t = click.Key.transform;
+                        while (t.parentValue != null && t.gameObject.components.Find(c => type.IsInstanceOfType(c)) == null) t = t.parentValue;
+                        click.Key.GetComponent<UI.Button>().onClick.persistentCalls.Add(new Events.PersistentCall { target = t.gameObject.GetComponent(type), method = click.Value[1] });
+                    }
+                    clicks.Clear();
                     return go;
                 }
             }
@@ -136,6 +146,7 @@ namespace UnityEngine
             JsonElement list;
             if (e.TryGetProperty("layer", out list)) go.layer = list.GetInt32();
             if (e.TryGetProperty("active", out list)) go.activeSelfValue = list.GetBoolean();
+            if (e.TryGetProperty("template", out list)) go.isTemplate = list.GetBoolean();
             if (e.TryGetProperty("children", out list))
                 foreach (var c in list.EnumerateArray())
                 {
@@ -157,13 +168,25 @@ namespace UnityEngine
                         foreach (var size in sizes.EnumerateObject())
                             if (size.Value.ValueKind == JsonValueKind.Array) Placeholders.Size(added, size.Name, size.Value.EnumerateArray().Select(n => n.GetString()).ToArray());
                             else Placeholders.Size(added, size.Name, size.Value.GetInt32());
+                    // Fields pointing at a described part ({"type": "X", "refs": {"field": "child/path"}}): the part's object, transform or component.
+                    if (c.ValueKind == JsonValueKind.Object && c.TryGetProperty("refs", out sizes))
+                        foreach (var r in sizes.EnumerateObject())
+                        {
+                            var f = t.GetField(r.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                            var part = go.transform.Find(r.Value.GetString());
+                            f.SetValue(added, f.FieldType == typeof(GameObject) ? part.gameObject : typeof(Transform).IsAssignableFrom(f.FieldType) ? part : (object)part.GetComponent(f.FieldType));
+                        }
+                    // Plain inspector values of the component ({"type": "X", "values": {"field": value}}).
+                    if (c.ValueKind == JsonValueKind.Object && c.TryGetProperty("values", out sizes))
+                    {
+                        Json.Fill(added, sizes);
+                        var kept = new HashSet<string>(sizes.EnumerateObject().Where(v => v.Value.ValueKind == JsonValueKind.Null).Select(v => v.Name));
+                        if (kept.Count > 0) Placeholders.KeptNull.Add(added, kept);
+                    }
                 }
-            // A button's persistent onClick call, "Component.method" on the same object.
+            // A button's persistent onClick call, "Component.method" on the same object (or a parent), wired once the whole prefab is built.
             if (e.TryGetProperty("onClick", out list))
-            {
-                string[] call = list.GetString().Split('.');
-                go.GetComponent<UI.Button>().onClick.persistentCalls.Add(new Events.PersistentCall { target = go.GetComponent(FindType(call[0])), method = call[1] });
-            }
+                clicks.Add(new KeyValuePair<GameObject, string[]>(go, list.GetString().Split('.')));
             // The described children keep their order after the blank parts the components' fields added.
             if (e.TryGetProperty("children", out list))
                 foreach (var c in list.EnumerateArray())
@@ -172,6 +195,13 @@ namespace UnityEngine
                     var child = go.transform.children.Find(t => t.gameObject.name == (c.TryGetProperty("name", out n) ? n.GetString() : "GameObject"));
                     go.transform.children.Remove(child);
                     go.transform.children.Add(child);
+                }
+            // A child marked "template" is a prefab of its own that the fields point at (a list's item prefab): it leaves the hierarchy.
+            foreach (var child in go.transform.children.ToArray())
+                if (child.gameObject.isTemplate)
+                {
+                    go.transform.children.Remove(child);
+                    child.parentValue = null;
                 }
         }
 
