@@ -183,8 +183,6 @@ public class APDramaModel : EventNode, IMode, IEventListener
         PlayerDate.Instance.AttachEventNode(this);
         AttachEventListener(new ushort[] { Convert.ToUInt16(ENUM_ACT_TDATA_TYPE.ATTRIBUTE_NPC_PLOT), Convert.ToUInt16(ENUM_ACT_TDATA_TYPE.ATTRIBUTE_NPC_LINKING), Convert.ToUInt16(ENUM_ACT_TDATA_TYPE.ATTRIBUTE_NPC_PLOT_UNLOCK), Convert.ToUInt16(ENUM_ACT_TDATA_TYPE.ATTRIBUTE_CURRENT_PLOT) }, this);
         NetMgr.Instance.AttachEventListener((int)tt_msg_id.tt_msg_sr_get_plot_animation_request_ack, this);
-        // The main screen's story button raises the plot on EntranceSceneCtrl.
-        EntranceSceneCtrl.Instance.AttachEventListener(GlobalEvent.ID_BACKTOHOME, this);
     }
 
     private void OnDestroy()
@@ -197,7 +195,6 @@ public class APDramaModel : EventNode, IMode, IEventListener
             PlayerDate.Instance.DetachEventNode(this);
         }
         NetMgr.Instance.DetachEventListener((int)tt_msg_id.tt_msg_sr_get_plot_animation_request_ack, this);
-        EntranceSceneCtrl.Instance.DetachEventListener(GlobalEvent.ID_BACKTOHOME, this);
     }
 
     #region --------------------------------- IEventListener接口 ---------------------------------

@@ -992,8 +992,8 @@ public class PlantingfieldUICtrl : UGUIUIBase, IEventListener
             RALREREL.Server_product_response kk = result.response[0];
             temporaryData = new PlantingData();
             temporaryData.Grid = (int)kk.grid;
-            // ProductID is read here before temporaryData is replaced by the stored record.
-            productinfo _productIdItem = TableMgr.Instance.GetProductinInfoById(temporaryData.ProductID);
+            // The product is the one the stored record of the grid holds.
+            productinfo _productIdItem = TableMgr.Instance.GetProductinInfoById(PlantingfieldModel.BothPlantDict[temporaryData.Grid].ProductID);
 
             temporaryData = PlantingfieldModel.BothPlantDict[temporaryData.Grid];
 

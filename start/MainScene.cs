@@ -47,7 +47,7 @@ public static class MainScene
         UIRoot = ui.transform;
         if (!mining)
         {
-            Child(ui, "AccountUI").AddComponent<AccountUICtrl>();
+            UnityEngine.Object.Instantiate(Resources.Load<GameObject>("AccountUI"), ui.transform).name = "AccountUI";
             Child(ui, "TutorialUI").AddComponent<TutorialUICtrl>();
         }
         if (mining)
@@ -87,6 +87,10 @@ public static class MainScene
             {
                 AchievementPrompt prompt = ((GameSystem)manager).achievementPrompt.AddComponent<AchievementPrompt>();
                 prompt.bgButton.gameObject.AddComponent<AchievementPromptDrag>();
+                prompt.startImage = new UnityEngine.UI.Image[3];
+                for (int star = 0; star < prompt.startImage.Length; star++)
+                    prompt.startImage[star] = Child(Child(prompt.gameObject, "star" + star), "star" + star).AddComponent<UnityEngine.UI.Image>();
+                manager.gameObject.AddComponent<KerningValue>();
             }
         }
         Host.MarkPlaceholder(scene);

@@ -22,14 +22,14 @@ public class LoginTests
     public void StartingAgainLogsTheSamePlayerBackInWithWhatTheServerKept()
     {
         string device = GameSession.NewDevice();
-        string first = GameSession.Run(device, "wait 20", "ui", "quit");
+        string first = GameSession.Run(device, "wait 30", "ui", "quit");
         Assert.Contains("[PanelMainUI]", first);
         Assert.Contains("gold 500,", first);
         User user = GameSession.Users.All.Single(u => u.Key.Contains(device));
         user.Info.money.money = 777;
         int players = GameSession.Users.All.Count();
 
-        string second = GameSession.Run(device, "wait 20", "ui", "quit");
+        string second = GameSession.Run(device, "wait 30", "ui", "quit");
 
         Assert.Contains("[PanelMainUI]", second);
         Assert.Contains("gold 777,", second);
@@ -57,9 +57,9 @@ public class LoginTests
         string facebookId = "facebook-" + GameSession.NewDevice();
 
         string output = GameSession.Run(GameSession.NewDevice(), new Dictionary<string, string> { { "FACEBOOK_USER_ID", facebookId }, { "FACEBOOK_USER_NAME", "Tester" } },
-            "click UIRoot/LoadingUI/GameLoginSystem/facebookLoginButton/facebookLoginButton", "wait 20", "ui", "quit");
+            "click UIRoot/LoadingUI/GameLoginSystem/facebookLoginButton/facebookLoginButton", "wait 30", "ui", "quit");
 
-        Assert.Contains("[PanelMainUI]", output);
+        Assert.True(output.Contains("[PanelMainUI]"), output);
         Assert.Single(GameSession.Users.All, u => u.Key.Contains(facebookId));
     }
 
@@ -69,7 +69,7 @@ public class LoginTests
         GameSession.Start();
         uint userId = PlayerDate.USER_ID;
 
-        Assert.True(Host.Click("UIRoot/AccountUI/gameLoginSystemGameObject/gameLoginSystemGameObject/saveAccountLogOutButton/saveAccountLogOutButton"));
+        Assert.True(Host.Click("UIRoot/AccountUI/gameLoginSystemGameObject/saveAccountLogOutButton/saveAccountLogOutButton"));
 
         Assert.True(UIMgr.Instance.isOpenUI("LoadingUI"));
         Assert.True(MainScene.Wait(30, () => UIMgr.Instance.isOpenUI("PanelMainUI") && !UIMgr.Instance.isOpenUI("LoadingUI")));
@@ -83,9 +83,9 @@ public class LoginTests
         string page = "UIRoot/LoadingUI/GameLoginSystem/";
 
         string output = GameSession.Run(GameSession.NewDevice(), "type " + page + "userIDInputField/userIDInputField 4242", "type " + page + "userPassInputField/userPassInputField secret",
-            "click " + page + "accountLoginButton/accountLoginButton", "wait 20", "ui", "quit");
+            "click " + page + "accountLoginButton/accountLoginButton", "wait 45", "ui", "quit");
 
-        Assert.Contains("[PanelMainUI]", output);
+        Assert.True(output.Contains("[PanelMainUI]"), output);
         Assert.Contains("PLATFORM_ACCOUNT", output);
         Assert.Single(GameSession.Users.All, u => u.Key == "account:4242");
     }

@@ -356,6 +356,20 @@ public class GameServer
                     }
                 }
                 break;
+            case 395:
+                {
+                    // The obstacle now waits for a friend's watering.
+                    Game_data_reproducible tree = island.reproducible.Find(r => r.grid == ((Client_request_help_watering)request).grid);
+                    if (tree != null)
+                    {
+                        tree.help = true;
+                    }
+                }
+                break;
+            case 315:
+                // The cleared obstacles leave the island.
+                island.reproducible.RemoveAll(r => ((Client_request_harvest_eradicate)request).grid_list.Contains(r.grid));
+                break;
             case 277:
                 foreach (Client_request_livestock_pro_info info in ((Client_request_livestock_pro)request).list)
                 {

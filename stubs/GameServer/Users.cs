@@ -67,6 +67,8 @@ public class UserSettings
     // The tutorial progress (Game_data.guidance_info, as the client saves it with cmd 513); empty starts the tutorial.
     public string guidance { get; set; } = "";
     public List<IslandRow> island { get; set; } = new List<IslandRow>();
+    // The order board's orders at the start (order numbers for positions 1, 2, ...), as a player of that level has them.
+    public List<uint> primary { get; set; } = new List<uint>();
 }
 
 public class ServerSettings
@@ -228,6 +230,8 @@ public class UserStore
             if (row.count != 0)
             {
                 Island.Set(building, "count", row.count);
+                // A tree's count is the fruit it carries.
+                Island.Set(building, "cur_count", row.count);
                 Island.AddBoxes(building);
             }
             Island.Set(building, "only_id", (uint)Math.Max(0, Island.Count(user.Island, row.id) - 1));
@@ -237,6 +241,13 @@ public class UserStore
         Primary_ticket_info storySlot = new Primary_ticket_info();
         Messages.Complete(storySlot);
         user.Tickets.primary_ticket_list.Add(storySlot);
+        for (int i = 0; i < start.primary.Count; i++)
+        {
+            Primary_ticket_info order = Messages.Copy(storySlot);
+            order.position = (uint)i + 1;
+            order.number = start.primary[i];
+            user.Tickets.primary_ticket_list.Add(order);
+        }
         // The story starts with no scene watched (max_plot 0) and every character at 0.
         user.Tickets.plot_ticket_list = new Plot_animation_items_info();
         foreach (uint npc in settings.npcs)

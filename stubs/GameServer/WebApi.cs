@@ -99,6 +99,9 @@ public class WebApi
         }
     }
 
+    // The pay switch's answer; a test's own call may set "OK" to open the choice of payment methods.
+    public static string ThirdPaySwitch = "NO";
+
     string Answer(string path)
     {
         switch (path)
@@ -116,7 +119,7 @@ public class WebApi
                 return "{\"result\":\"OK\"}";
             case "api/third-pay-switch":
                 // Anything but "OK" keeps third-party payment closed.
-                return "{\"result\":\"NO\"}";
+                return "{\"result\":\"" + ThirdPaySwitch + "\"}";
             case "api/paypal-un-order":
                 return "{\"result\":\"OK\"}";
         }

@@ -1,0 +1,209 @@
+using System.Linq;
+using RALREREL;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The factory and warehouse jobs, on the feed mill the new player starts with.</summary>
+public class FactoryTests
+{
+    const int Mill = 140032;
+    const int Feed = 111001;
+
+    static User Player { get { return GameSession.Users.All.Single(u => u.Key.Contains(GameSession.Device)); } }
+
+    static FactoryBoxData Box(int i) { return FactoryModel.BuildingDataDict[Mill].BoxDataList[i]; }
+
+    static string PathOf(Component c)
+    {
+        string path = c.name;
+        for (Transform t = c.transform.parent; t.name != "UIRoot"; t = t.parent)
+            path = t.name + "/" + path;
+        return "UIRoot/" + path;
+    }
+
+    static FactoryUICtrl OpenMill()
+    {
+        TapBuilding(Mill, "FactoryUI");
+        return FactoryUICtrl.Instance;
+    }
+
+    // Opens a building's screen by tapping it on the map. The first part of the tutorial takes every map
+    // tap (MapMgr.IsTouchOnUGUI), so the player first leaves it the way the debug panel's skip does,
+    // and the server keeps that for a relogin.
+    static void TapBuilding(int grid, string screen)
+    {
+        GameSession.Start();
+        if (TutorialModel.CurrentIndex <= TutorialModel.Index_FinishLimit)
+        {
+            TutorialModel.DebugSkipAllTutorial();
+            NetMgr.Instance.Send(513, TutorialModel.tutorialData.ToString(), null);
+            GameData.GameState = GameState.HomePage;
+        }
+        Host.TouchDown(0, MainScene.GridToScreen(grid));
+        Host.Frame();
+        Host.TouchUp(0);
+        Assert.True(MainScene.Wait(3, () => UIMgr.Instance.isOpenUI(screen)));
+        MainScene.Wait(1);
+    }
+
+    static void CloseMill()
+    {
+        Assert.True(Host.Click("UIRoot/FactoryUI/closeButton/closeButton"));
+        Assert.True(MainScene.Wait(3, () => !UIMgr.Instance.isOpenUI("FactoryUI")));
+    }
+
+    // Presses the recipe, drags it up over the boxes and lets go.
+    static void DragRecipe(FactoryUICtrl ui, int productId)
+    {
+        ProductionItem item = ui.GetComponentsInChildren<ProductionItem>().First(p => p.currentProId == productId);
+        string home = PathOf(item);
+        Assert.True(Host.Pointer(home, "down"));
+        Host.Pointer(PathOf(item), "begindrag");
+        Assert.True(Host.Pointer(PathOf(item), "drag", new Vector2(0, 500)));
+        Assert.True(Host.Pointer(PathOf(item), "up"));
+        Host.Pointer(home, "enddrag");
+    }
+
+    // Materials as a harvest would bring them: into the warehouse, told to the server.
+    static void Give(int productId, int count)
+    {
+        WarehouseModel.AddItem(productId, count);
+        NetMgr.SendActWarehouseData((uint)productId, (uint)count, true, CLIENT_REQUEST_ACT_TDATA_YPE.CLIENT_REQUEST_ACT_TDATA_YPE_ADD);
+        MainScene.Wait(0.5f);
+    }
+
+    [Fact]
+    public void DraggingARecipeWithItsMaterialsQueuesItAndTakesTheMaterials()
+    {
+        FactoryUICtrl ui = OpenMill();
+        Give(101001, 2);
+        Give(101002, 1);
+        int wheat = WarehouseModel.GetItemCount(101001), corn = WarehouseModel.GetItemCount(101002);
+        FactoryBoxData box = FactoryModel.BuildingDataDict[Mill].BoxDataList.First(b => b.Status == Factory_grid_status.FACTORY_GRID_STATUS_IDLE);
+
+        DragRecipe(ui, Feed);
+
+        Assert.True(MainScene.Wait(10, () => box.Status != Factory_grid_status.FACTORY_GRID_STATUS_IDLE));
+        Assert.Equal(Feed, box.ProId);
+        Assert.Equal(wheat - 2, WarehouseModel.GetItemCount(101001));
+        Assert.Equal(corn - 1, WarehouseModel.GetItemCount(101002));
+        Assert.Equal((uint)Feed, Player.Island.factory.Single(f => f.grid == Mill).grid_list.Single(b => b.only_id == box.BoxId).product_id);
+        CloseMill();
+    }
+
+    [Fact]
+    public void WithTooFewMaterialsTheDropSendsNothingAndTheMissingItemsDialogOffersThemForDiamonds()
+    {
+        FactoryUICtrl ui = OpenMill();
+        Take(101002);
+        int wheat = WarehouseModel.GetItemCount(101001);
+        FactoryBoxData head = FactoryModel.BuildingDataDict[Mill].BoxDataList.First(b => b.Status == Factory_grid_status.FACTORY_GRID_STATUS_IDLE);
+
+        DragRecipe(ui, Feed);
+        MainScene.Wait(1);
+
+        Assert.Equal(Factory_grid_status.FACTORY_GRID_STATUS_IDLE, head.Status);
+        Assert.Equal(wheat, WarehouseModel.GetItemCount(101001));
+        var texts = Host.VisibleTexts(UIMgr.Instance.GetUI("PanelInfoUICtrl").gameObject).ToList();
+        Assert.Contains(TableMgr.GetLanguageValue(289), texts);
+        Host.Click("UIRoot/PanelInfoUICtrl/stuffClose");
+        CloseMill();
+    }
+
+    // Queues feed with materials given first, unless a box is already running.
+    static void EnsureRunning(FactoryUICtrl ui)
+    {
+        if (FactoryModel.BuildingDataDict[Mill].BoxDataList.Any(b => b.Status == Factory_grid_status.FACTORY_GRID_STATUS_RUNNING))
+            return;
+        Give(101001, 2);
+        Give(101002, 1);
+        DragRecipe(ui, Feed);
+        Assert.True(MainScene.Wait(10, () => FactoryModel.BuildingDataDict[Mill].BoxDataList.Any(b => b.Status == Factory_grid_status.FACTORY_GRID_STATUS_RUNNING)));
+    }
+
+    [Fact]
+    public void SkippingTheProductionWithDiamondsPutsTheProductInTheWarehouse()
+    {
+        FactoryUICtrl ui = OpenMill();
+        EnsureRunning(ui);
+        Assert.True(MainScene.Wait(5, () => ui.diamondSkipButton.gameObject.activeInHierarchy));
+        FactoryBoxData box = FactoryModel.BuildingDataDict[Mill].BoxDataList.First(b => b.Status == Factory_grid_status.FACTORY_GRID_STATUS_RUNNING);
+        int product = box.ProId;
+        int diamonds = GamePlayerModel.UserData.Diamond;
+        int stock = WarehouseModel.GetItemCount(product);
+
+        Assert.True(Host.Click("UIRoot/FactoryUI/diamondSkipButton/diamondSkipButton"));
+
+        Assert.True(MainScene.Wait(5, () => WarehouseModel.GetItemCount(product) == stock + TableMgr.Instance.GetProductinInfoById(product).outPut));
+        Assert.Equal(Factory_grid_status.FACTORY_GRID_STATUS_IDLE, box.Status);
+        Assert.True(GamePlayerModel.UserData.Diamond < diamonds);
+        CloseMill();
+    }
+
+    [Fact]
+    public void CollectingAFinishedProductPutsItInTheWarehouse()
+    {
+        FactoryUICtrl ui = OpenMill();
+        EnsureRunning(ui);
+        Assert.True(MainScene.Wait(35, () => FactoryModel.BuildingDataDict[Mill].ProList.Count > 0));
+        MainScene.Wait(1);
+        int product = FactoryModel.BuildingDataDict[Mill].ProList[0];
+        int waiting = FactoryModel.BuildingDataDict[Mill].ProList.Count;
+        int stock = WarehouseModel.GetItemCount(product);
+
+        Assert.True(Host.Pointer("UIRoot/FactoryUI/1/1", "enter"));
+
+        Assert.Equal(waiting - 1, FactoryModel.BuildingDataDict[Mill].ProList.Count);
+        Assert.True(MainScene.Wait(5, () => WarehouseModel.GetItemCount(product) == stock + TableMgr.Instance.GetProductinInfoById(product).outPut));
+        CloseMill();
+    }
+
+    [Fact]
+    public void AddingABoxWithDiamondsGivesTheFactoryOneMoreSlot()
+    {
+        FactoryUICtrl ui = OpenMill();
+        int boxes = FactoryModel.BuildingDataDict[Mill].AllowsNumber;
+        int diamonds = GamePlayerModel.UserData.Diamond;
+        uint serverBoxes = Player.Island.factory.Single(f => f.grid == Mill).count;
+
+        Assert.True(Host.Click("UIRoot/FactoryUI/addBoxButton/addBoxButton"));
+
+        Assert.True(MainScene.Wait(3, () => GamePlayerModel.UserData.Diamond < diamonds));
+        Assert.Equal(serverBoxes + 1, Player.Island.factory.Single(f => f.grid == Mill).count);
+        Assert.Equal(serverBoxes + 1, (uint)Player.Island.factory.Single(f => f.grid == Mill).grid_list.Count);
+        CloseMill();
+    }
+
+    [Fact]
+    public void SellingWarehouseItemsTakesThemAndPaysGold()
+    {
+        GameSession.Start();
+        Give(101001, 2);
+        TapBuilding(180030, "WarehouseUI");
+        WarehouseItem item = UIMgr.Instance.GetUI("WarehouseUI").GetComponentsInChildren<WarehouseItem>().First(w => w.ItemData.ID == 101001);
+        int stock = item.ItemData.Count, gold = GamePlayerModel.UserData.Gold;
+        uint kept = Player.Island.warehouse.pro_list.Single(i => i.product_id == 101001).product_count;
+        Assert.True(Host.Click(PathOf(item.GetComponentsInChildren<UnityEngine.UI.Button>().First())));
+        MainScene.Wait(1);
+
+        Assert.True(Host.Click("UIRoot/WarehouseUI/sellButton/sellButton"));
+
+        Assert.True(MainScene.Wait(3, () => WarehouseModel.GetItemCount(101001) == stock - stock / 2));
+        Assert.Equal(gold + stock / 2 * item.ItemData.SellPrice, GamePlayerModel.UserData.Gold);
+        Assert.Equal(kept - (uint)(stock / 2), Player.Island.warehouse.pro_list.Single(i => i.product_id == 101001).product_count);
+        Assert.True(Host.Click("UIRoot/WarehouseUI/closeButton/closeButton"));
+        Assert.True(MainScene.Wait(3, () => !UIMgr.Instance.isOpenUI("WarehouseUI")));
+    }
+
+    // Leaves none of an item in the warehouse, as a sale would.
+    static void Take(int productId)
+    {
+        int count = WarehouseModel.GetItemCount(productId);
+        if (count > 0)
+        {
+            WarehouseModel.RemoveItem(productId, count);
+            NetMgr.SendActWarehouseData((uint)productId, (uint)count, true, CLIENT_REQUEST_ACT_TDATA_YPE.CLIENT_REQUEST_ACT_TDATA_YPE_DEC);
+            MainScene.Wait(0.5f);
+        }
+    }
+}

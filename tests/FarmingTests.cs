@@ -1,0 +1,245 @@
+using System.Linq;
+using RALREREL;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The field, fishing, tree and animal jobs, through the map and the screens they open.</summary>
+public class FarmingTests
+{
+    const int Field = 230036;
+
+    /// <summary>The main screen of a player past the tutorial (which blocks map taps until it ends).</summary>
+    static void Start()
+    {
+        GameSession.Start();
+        TutorialModel.DebugSkipAllTutorial();
+    }
+
+    static void Tap(int grid)
+    {
+        Vector2 point = MainScene.GridToScreen(grid);
+        Host.TouchDown(0, point);
+        Host.Frame();
+        Host.TouchUp(0);
+        Host.Frame();
+        MainScene.Wait(1);
+    }
+
+    static string PathOf(Transform t)
+    {
+        return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+    }
+
+    /// <summary>Drags a UI object out of its panel and over a map grid, then lets go.</summary>
+    static void DragOnto(Component dragged, int grid)
+    {
+        string path = PathOf(dragged.transform);
+        Vector2 from = (Vector2)dragged.transform.position + new Vector2(0, 60);
+        Host.Pointer(path, "down");
+        Host.Pointer(path, "begindrag");
+        Host.Pointer(path, "drag", new Vector2(0, 60));
+        Host.Pointer(path, "drag", MainScene.GridToScreen(grid) - from);
+        Host.Pointer(path, "up");
+        Host.Pointer(path, "enddrag");
+    }
+
+    static TintFieldImageButton Seed(int product)
+    {
+        return UIMgr.Instance.GetUI("PlantingfieldUI").GetComponentsInChildren<TintFieldImageButton>().First(s => s.KeyValue == product);
+    }
+
+    static object ServerField(int grid)
+    {
+        User user = GameSession.Users.All.Single(u => u.Key == GameSession.Device);
+        return Island.Find(user.Island, (uint)grid);
+    }
+
+    /// <summary>Plants wheat on the field (from idle), as the player drags the seed.</summary>
+    static void Plant(int grid)
+    {
+        Tap(grid);
+        DragOnto(Seed(101001), grid);
+        MainScene.Wait(5, () => PlantingfieldModel.BothPlantDict[grid].State == Farmland_status.FARMLAND_STATUS_PLANTING);
+    }
+
+    [Fact]
+    public void DraggingASeedOntoAnIdleFieldPlantsItForItsGoldPrice()
+    {
+        Start();
+        int gold = GamePlayerModel.UserData.Gold;
+
+        Plant(Field);
+
+        Assert.Equal(Farmland_status.FARMLAND_STATUS_PLANTING, PlantingfieldModel.BothPlantDict[Field].State);
+        Assert.Equal(101001, PlantingfieldModel.BothPlantDict[Field].ProductID);
+        Assert.Equal(gold - 1, GamePlayerModel.UserData.Gold);
+        Assert.Equal("FARMLAND_STATUS_PLANTING", Island.Get(ServerField(Field), "status").ToString());
+        Assert.False(UIMgr.Instance.isOpenUI("PlantingfieldUI"));
+    }
+    [Fact]
+    public void ASeedAboveThePlayersLevelShowsItsLockAndPlantsNothing()
+    {
+        Start();
+        Tap(230048);
+        TintFieldImageButton locked = UIMgr.Instance.GetUI("PlantingfieldUI").GetComponentsInChildren<TintFieldImageButton>().First(s => !s.IsLock);
+        Assert.True(TableMgr.Instance.GetProductinInfoById(locked.KeyValue).UnLevel > GamePlayerModel.UserData.Level);
+
+        Host.Pointer(PathOf(locked.transform), "down");
+        bool lockShown = TintFieldImageButton.TipLock != null && TintFieldImageButton.TipLock.activeSelf;
+        DragOnto(locked, 230048);
+        MainScene.Wait(1);
+
+        Assert.True(lockShown);
+        Assert.Equal(Farmland_status.FARMLAND_STATUS_IDLE, PlantingfieldModel.BothPlantDict[230048].State);
+        Assert.Equal("FARMLAND_STATUS_IDLE", Island.Get(ServerField(230048), "status").ToString());
+    }
+
+    [Fact]
+    public void DiamondsFinishAGrowingCropAndTheSickleHarvestsIt()
+    {
+        Start();
+        Plant(230042);
+        int diamonds = GamePlayerModel.UserData.Diamond;
+
+        Tap(230042);
+        SkipImageCommon skip = UIMgr.Instance.GetUI("PlantingfieldUI").GetComponentInChildren<SkipImageCommon>();
+        Assert.True(Host.Click(PathOf(skip.myComponent.transform)));
+        MainScene.Wait(5, () => PlantingfieldModel.BothPlantDict[230042].State == Farmland_status.FARMLAND_STATUS_RIPE);
+
+        Assert.Equal(Farmland_status.FARMLAND_STATUS_RIPE, PlantingfieldModel.BothPlantDict[230042].State);
+        Assert.Equal(diamonds - 1, GamePlayerModel.UserData.Diamond);
+
+        // The panel goes on to the next growing field, if any; the ripe one is tapped again.
+        GameSession.Start();
+        Tap(230042);
+        Assert.Equal(0, PlantingfieldUICtrl.UIType);
+
+        int wheat = WarehouseModel.GetItemCount(101001);
+        int exp = GamePlayerModel.UserData.Exp;
+        DragOnto(UIMgr.Instance.GetUI("PlantingfieldUI").GetComponentInChildren<HarvestDrag>(), 230042);
+        MainScene.Wait(5, () => PlantingfieldModel.BothPlantDict[230042].State == Farmland_status.FARMLAND_STATUS_IDLE);
+
+        Assert.Equal(wheat + 2, WarehouseModel.GetItemCount(101001));
+        Assert.Equal(exp + 1, GamePlayerModel.UserData.Exp);
+        Assert.Equal("FARMLAND_STATUS_IDLE", Island.Get(ServerField(230042), "status").ToString());
+    }
+    const int Pen = 140044;
+
+    static FarmBiologyData Cow(int index)
+    {
+        return FarmDataModel.GetFarmDataByGridID(Pen).BiologyDict[index];
+    }
+
+    [Fact]
+    public void AnimalsAreFedHarvestedAndSpedUpInThePenScreen()
+    {
+        Start();
+        int feed = WarehouseModel.GetItemCount(111001);
+        int milk = WarehouseModel.GetItemCount(103001);
+        int diamonds = GamePlayerModel.UserData.Diamond;
+        Tap(Pen);
+        Assert.True(UIMgr.Instance.isOpenUI("PanelFarmUICtrl"));
+
+        Host.Click("PanelFarmUICtrl/Cow0");
+        MainScene.Wait(3, () => Cow(0).BiologyCurrenStatus == Biological_status.BIOLOGICAL_STATUS_RUNNING);
+        Assert.Equal(Biological_status.BIOLOGICAL_STATUS_RUNNING, Cow(0).BiologyCurrenStatus);
+        Assert.Equal(feed - 1, WarehouseModel.GetItemCount(111001));
+
+        Host.Click("PanelFarmUICtrl/Cow0");
+        Assert.True(Host.Click("PanelFarmUICtrl/skipButton"));
+        MainScene.Wait(3, () => Cow(0).BiologyCurrenStatus == Biological_status.BIOLOGICAL_STATUS_REAP);
+        Assert.Equal(Biological_status.BIOLOGICAL_STATUS_REAP, Cow(0).BiologyCurrenStatus);
+        Assert.Equal(diamonds - 1, GamePlayerModel.UserData.Diamond);
+
+        Host.Click("PanelFarmUICtrl/Cow0");
+        MainScene.Wait(3, () => Cow(0).BiologyCurrenStatus == Biological_status.BIOLOGICAL_STATUS_IDLE);
+        Assert.Equal(milk + 1, WarehouseModel.GetItemCount(103001));
+    }
+
+    [Fact]
+    public void BuyingAPenSlotAddsAnAnimalForItsGold()
+    {
+        Start();
+        int gold = GamePlayerModel.UserData.Gold;
+        int count = FarmDataModel.GetFarmDataByGridID(Pen).BiologyDict.Count;
+        Tap(Pen);
+
+        Assert.True(Host.Click("PanelFarmUICtrl/extendButton"));
+        MainScene.Wait(3, () => FarmDataModel.GetFarmDataByGridID(Pen).BiologyDict.Count > count);
+
+        Assert.Equal(count + 1, FarmDataModel.GetFarmDataByGridID(Pen).BiologyDict.Count);
+        Assert.Equal(gold - 100, GamePlayerModel.UserData.Gold);
+        Assert.True(Host.FindPath("PanelFarmUICtrl/Cow" + count).activeInHierarchy);
+    }
+    const int Spot = 230054;
+
+    [Fact]
+    public void FishingTakesBaitThenDiamondsFinishItAndTheSickleLandsTheFish()
+    {
+        Start();
+        int bait = WarehouseModel.GetItemCount(101001);
+        Tap(Spot);
+        DragOnto(Seed(102001), Spot);
+        MainScene.Wait(5, () => PlantingfieldModel.BothPlantDict[Spot].State == Farmland_status.FARMLAND_STATUS_PLANTING);
+
+        Assert.Equal(Farmland_status.FARMLAND_STATUS_PLANTING, PlantingfieldModel.BothPlantDict[Spot].State);
+        Assert.Equal(bait - 2, WarehouseModel.GetItemCount(101001));
+
+        Tap(Spot);
+        SkipImageCommon skip = UIMgr.Instance.GetUI("PlantingfieldUI").GetComponentInChildren<SkipImageCommon>();
+        Assert.True(Host.Click(PathOf(skip.myComponent.transform)));
+        MainScene.Wait(5, () => PlantingfieldModel.BothPlantDict[Spot].State == Farmland_status.FARMLAND_STATUS_RIPE);
+        Assert.Equal(Farmland_status.FARMLAND_STATUS_RIPE, PlantingfieldModel.BothPlantDict[Spot].State);
+
+        int fish = WarehouseModel.GetItemCount(102001);
+        Tap(Spot);
+        Assert.Equal(0, PlantingfieldUICtrl.UIType);
+        DragOnto(UIMgr.Instance.GetUI("PlantingfieldUI").GetComponentInChildren<HarvestDrag>(), Spot);
+        MainScene.Wait(5, () => PlantingfieldModel.BothPlantDict[Spot].State == Farmland_status.FARMLAND_STATUS_IDLE);
+
+        Assert.Equal(fish + 1, WarehouseModel.GetItemCount(102001));
+        Assert.Contains("IDLE", Island.Get(ServerField(Spot), "status").ToString());
+    }
+    [Fact]
+    public void TheSickleDraggedOverARipeTreeHarvestsItsFruit()
+    {
+        Start();
+        RenewableResourcesStruct tree = PlayerDate.Instance.RenewableResourcesInstance.GetBioData(260028)[0];
+        int fruit = WarehouseModel.GetItemCount(tree.data.productId);
+        int count = tree.curCount;
+        Tap(260028);
+        Assert.True(UIMgr.Instance.isOpenUI("PanelRenewResourcesUI"));
+
+        string area = "PanelRenewResourcesUI/ReapArea";
+        Host.Pointer(area, "down");
+        Host.Pointer(area, "drag", MainScene.GridToScreen(260028) - Host.PointerPosition - new Vector2(0, 10));
+        Host.Frame();
+        Host.Pointer(area, "drag");
+        MainScene.Wait(3, () => WarehouseModel.GetItemCount(tree.data.productId) > fruit);
+        Host.Pointer(area, "up");
+
+        Assert.Equal(3, count);
+        Assert.Equal(fruit + count, WarehouseModel.GetItemCount(tree.data.productId));
+    }
+
+    [Fact]
+    public void ASawDraggedOverAnOldStumpClearsItAndIsUsedUp()
+    {
+        Start();
+        int saws = WarehouseModel.GetItemCount(113002);
+        Tap(260036);
+        Assert.True(UIMgr.Instance.isOpenUI("PanelRenewResourcesUI"));
+
+        string area = "PanelRenewResourcesUI/ReapArea";
+        Host.Pointer(area, "down");
+        Host.Pointer(area, "drag", MainScene.GridToScreen(260036) - Host.PointerPosition - new Vector2(0, 10));
+        Host.Frame();
+        Host.Pointer(area, "drag");
+        MainScene.Wait(3, () => WarehouseModel.GetItemCount(113002) < saws);
+        Host.Pointer(area, "up");
+
+        Assert.Equal(1, saws);
+        Assert.Equal(0, WarehouseModel.GetItemCount(113002));
+        Assert.Null(ServerField(260036));
+    }
+}

@@ -1,0 +1,223 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Friends, visits, rankings, account and profile, through the screens the start program builds.</summary>
+public class FriendTests
+{
+    const string Main = "UIRoot/PanelMainUI/";
+    const string Friends = "UIRoot/PanelFriendUI/Body/";
+    const string FriendRow = Friends + "FriendScroll/FriendPanel/content/content/";
+    const string Island = "UIRoot/PanelFriendMainUI/";
+    const uint Neighbour = 1001;
+
+    /// <summary>A new player of level 5 (friends show from level 3, rankings from 4), the server's user, and what the start program printed.</summary>
+    static string RunAtLevel5(out User user, params string[] commands)
+    {
+        string device = GameSession.NewDevice();
+        GameSession.Start();
+        user = GameSession.Users.Create(device);
+        user.Info.money.exp = 300;
+        return GameSession.Run(device, new[] { "wait 20" }.Concat(commands).Concat(new[] { "quit" }).ToArray());
+    }
+
+    /// <summary>What the start program printed after the last line starting with the text given.</summary>
+    static string After(string output, string line)
+    {
+        return output.Substring(output.LastIndexOf("\n" + line) + 1);
+    }
+
+    [Fact]
+    public void TheFriendListOpensOnTheFriendsAndSwitchesToRecommendedAndRecentHelpers()
+    {
+        User user;
+        string output = RunAtLevel5(out user,
+            "click " + Main + "friendButton/friendButton", "wait 3", "ui",
+            "click " + Friends + "TwoBtnGameObject/Tab2/f1", "wait 1", "ui",
+            "click " + Friends + "TwoBtnGameObject/Tab1/d1", "wait 1", "ui",
+            "click " + Friends + "Close", "wait 2", "ui");
+
+        string list = After(output, "clicked " + Main + "friendButton");
+        Assert.Contains("[PanelFriendUI]\n", list);
+        Assert.Contains("  Neighbour\n  Visit\n", list.Substring(0, list.IndexOf("[PanelMainUI]")));
+        string recommended = After(output, "clicked " + Friends + "TwoBtnGameObject/Tab2/f1");
+        Assert.DoesNotContain("Neighbour", recommended.Substring(0, recommended.IndexOf("[PanelMainUI]")));
+        Assert.Contains("  Connect\n", recommended.Substring(0, recommended.IndexOf("[PanelMainUI]")));
+        Assert.Contains("clicked " + Friends + "TwoBtnGameObject/Tab1/d1", output);
+        Assert.DoesNotContain("[PanelFriendUI]", After(output, "clicked " + Friends + "Close"));
+    }
+
+    [Fact]
+    public void VisitingTheNeighbourShowsTheirIslandAndBackReturnsHome()
+    {
+        User user;
+        string output = RunAtLevel5(out user,
+            "click " + Main + "friendButton/friendButton", "wait 3",
+            "click " + FriendRow + "01/connecAndVisitBtn", "wait 4", "ui",
+            "click " + Island + "BackButton", "wait 3", "ui");
+
+        string visit = After(output, "clicked " + FriendRow + "01/connecAndVisitBtn");
+        Assert.Contains("ID 1027(", output);
+        Assert.Contains("[PanelFriendMainUI]\n", visit);
+        Assert.Contains("  10\n  Neighbour\n", visit);
+        Assert.DoesNotContain("[PanelFriendUI]", visit);
+        string home = After(output, "clicked " + Island + "BackButton");
+        Assert.DoesNotContain("[PanelFriendMainUI]", home);
+        Assert.Contains("[PanelMainUI]", home);
+    }
+
+    [Fact]
+    public void LikingRemovingAndAddingTheNeighbourChangeTheLikesAndTheFriendList()
+    {
+        uint likes = GameSession.Users.Get(Neighbour).Info.money.app_count;
+        User user;
+        string output = RunAtLevel5(out user,
+            "click " + Main + "friendButton/friendButton", "wait 3",
+            "click " + FriendRow + "01/connecAndVisitBtn", "wait 4",
+            "click " + Island + "likeButton/likeButton", "wait 2", "ui",
+            "click " + Island + "addButton", "wait 2",
+            "click UIRoot/PanelInfoUICtrl/deleteleft/deleteYes", "wait 2", "ui");
+
+        Assert.Equal(likes + 1, GameSession.Users.Get(Neighbour).Info.money.app_count);
+        Assert.Contains("  " + (likes + 1) + "\n  10\n  Neighbour\n", After(output, "clicked " + Island + "likeButton"));
+        Assert.DoesNotContain(Neighbour, user.Friends);
+        Assert.Contains("ID 1025(0x401)的消息, 消息内容：{\"type\":2", output);
+
+        output = GameSession.Run(user.Key, "wait 20",
+            "click " + Main + "friendButton/friendButton", "wait 3", "ui",
+            "click " + Friends + "TwoBtnGameObject/Tab2/f1", "wait 1",
+            "click " + Friends + "RecomandScroll/RecomandPanel/Item0/connecAndVisitBtn", "wait 2",
+            "click " + Friends + "TwoBtnGameObject/Tab0/g1", "wait 1", "ui", "quit");
+
+        string before = After(output, "clicked " + Main + "friendButton");
+        Assert.DoesNotContain("Visit", before.Substring(0, before.IndexOf("[PanelMainUI]")));
+        Assert.Contains(Neighbour, user.Friends);
+        string after = After(output, "clicked " + Friends + "TwoBtnGameObject/Tab0/g1");
+        Assert.Contains("  Neighbour\n  Visit\n", after.Substring(0, after.IndexOf("[PanelMainUI]")));
+    }
+
+    [Fact]
+    public void TheRankingsSwitchBoardsAndTabsAndVisitARankedPlayer()
+    {
+        GameSession.Start();
+        GameSession.Users.Get(Neighbour).Info.money.task_score = 1000000;
+        const string ranking = "UIRoot/PanelRankingUI/";
+        User user;
+        string output = RunAtLevel5(out user,
+            "click " + Main + "RankButton/RankButton", "wait 3", "ui",
+            "click " + ranking + "Body/InsideTheGameButton", "wait 1", "ui",
+            "click " + ranking + "Body/likeCanvas/likeButton", "wait 1", "ui",
+            "click " + ranking + "Body/cloverCanvas/cloverButton", "wait 1",
+            "click " + ranking + "itemPrefab(Clone)/itemButton", "wait 1",
+            "click " + ranking + "Body/inIsLandButtonObj/inIsLandButton", "wait 4", "ui");
+
+        string clover = After(output, "clicked " + Main + "RankButton");
+        Assert.Contains("ID 2055(", output);
+        Assert.Contains("[PanelRankingUI]\n  Rankings\n  Clover ranking\n", clover);
+        Assert.Contains("  Neighbour\n  1000000\n", clover);
+        string friends = After(output, "clicked " + ranking + "Body/InsideTheGameButton");
+        Assert.Contains("  Neighbour\n  1000000\n", friends.Substring(0, friends.IndexOf("[PanelMainUI]")));
+        Assert.Contains("  Likes ranking\n", After(output, "clicked " + ranking + "Body/likeCanvas/likeButton"));
+        string visit = After(output, "clicked " + ranking + "Body/inIsLandButtonObj/inIsLandButton");
+        Assert.Contains("[PanelFriendMainUI]\n", visit);
+        Assert.Contains("  Neighbour\n", visit);
+        Assert.DoesNotContain("[PanelRankingUI]", visit);
+    }
+
+    const string TownHall = "UIRoot/TownHallUI/";
+
+    /// <summary>The shared game at level 4 or more (pictures unlock from level 3), its server user, and the town hall open.</summary>
+    static User OpenTownHall()
+    {
+        GameSession.Start();
+        if (GamePlayerModel.UserData.Exp < 140)
+            GamePlayerModel.ChangePlayerData(APPlayerDaterEnum.exp, 140 - GamePlayerModel.UserData.Exp);
+        Assert.True(Host.Click(Main + "pepleIconGameObjectButton/pepleIconGameObjectButton"));
+        MainScene.Wait(1);
+        return GameSession.Users.Find(GameSession.Device);
+    }
+
+    [Fact]
+    public void TheTownHallChangesThePlayersNameAndPicture()
+    {
+        User user = OpenTownHall();
+        string name = "Farmer" + new string(System.Guid.NewGuid().ToString("N").Where(char.IsLetter).Take(4).ToArray());
+
+        Host.Click(TownHall + "editNameButton/editNameButton");
+        Host.Type(TownHall + "nameInputField/nameInputField", name);
+        Host.Click(TownHall + "editNameConfirmButton/editNameConfirmButton");
+        Assert.True(MainScene.Wait(5, () => GamePlayerModel.UserData.Name == name));
+        Assert.Equal(name, user.Info.@base.name);
+
+        Host.Click(TownHall + "editAvatarButton/editAvatarButton");
+        AvatarItem picture = UnityEngine.Object.FindObjectsOfType<AvatarItem>().First(a => a.IsUnlock && a.AvatarID != GamePlayerModel.UserData.Icon);
+        picture.avatarButton.onClick.Invoke();
+        Host.Click(TownHall + "editAvatarConfirmButton/editAvatarConfirmButton");
+        Assert.True(MainScene.Wait(5, () => GamePlayerModel.UserData.Icon == picture.AvatarID));
+        Assert.Equal((uint)picture.AvatarID, user.Info.@base.icon_index);
+        Assert.Equal(name, user.Info.@base.name);
+        Host.Click(TownHall + "townHallCloseButton/townHallCloseButton");
+    }
+
+    [Fact]
+    public void AnEmptyNameSendsNothing()
+    {
+        User user = OpenTownHall();
+        string name = user.Info.@base.name;
+
+        Host.Click(TownHall + "editNameButton/editNameButton");
+        Host.Type(TownHall + "nameInputField/nameInputField", "");
+        Host.Click(TownHall + "editNameConfirmButton/editNameConfirmButton");
+        MainScene.Wait(2);
+
+        Assert.Equal(name, user.Info.@base.name);
+        Assert.Equal(name, GamePlayerModel.UserData.Name);
+        Host.Click(TownHall + "editNameCloseButton/editNameCloseButton");
+        Host.Click(TownHall + "townHallCloseButton/townHallCloseButton");
+    }
+
+    [Fact]
+    public void BindingFacebookLogsBackInWithTenDiamondsAndTheShareFails()
+    {
+        GameSession.Start();
+        string facebook = "fb" + System.Guid.NewGuid().ToString("N");
+        System.Environment.SetEnvironmentVariable("FACEBOOK_USER_ID", facebook);
+        User user;
+        string output;
+        try
+        {
+            output = RunAtLevel5(out user,
+                "click " + Main + "friendButton/friendButton", "wait 3",
+                "click " + FriendRow + "00/connecAndVisitBtn", "wait 20",
+                "click " + Main + "friendButton/friendButton", "wait 3",
+                "click " + FriendRow + "00/shareBtn", "wait 2",
+                "click " + FriendRow + "00/refreshButton", "wait 2", "ui");
+        }
+        finally
+        {
+            System.Environment.SetEnvironmentVariable("FACEBOOK_USER_ID", null);
+        }
+
+        Assert.Equal("facebook:" + facebook, user.FacebookKey);
+        Assert.Contains("ID 17(0x11)", output);
+        Assert.Contains("PLATFORM_FACEBOOK--" + facebook, output);
+        Assert.Contains("\"data_type\":2,\"data_value\":10,", output);
+        Assert.Contains("Call FacebookShare()", output);
+        Assert.Contains("Call GetFaceBookFriendList(" + facebook + ")", output);
+        Assert.DoesNotContain("ID 19(0x13)", output);
+        Assert.Equal(30u, user.Info.money.diamond);
+    }
+
+    [Fact]
+    public void TheSettingsAccountButtonOpensTheAccountPageWhichSavesTheAccountPicture()
+    {
+        User user;
+        string output = RunAtLevel5(out user,
+            "click " + Main + "SetButton/SetButton", "wait 1",
+            "click UIRoot/PanelSettingUI/accountManagerButton/accountManagerButton", "wait 2",
+            "click UIRoot/AccountUI/gameLoginSystemGameObject/saveAccountButton/saveAccountButton", "wait 2");
+
+        Assert.Contains("clicked UIRoot/PanelSettingUI/accountManagerButton/accountManagerButton", output);
+        Assert.Contains("Call saveImageToAlbum(", After(output, "clicked UIRoot/PanelSettingUI/accountManagerButton"));
+    }
+}

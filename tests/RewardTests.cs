@@ -1,0 +1,218 @@
+using System.Linq;
+using UnityEngine;
+using QUABEVEX;
+using Xunit;
+
+/// <summary>The daily login reward and the shop purchases, through the screens the start program builds.</summary>
+public class RewardTests
+{
+    const string RewardScreen = "UIRoot/PanelDailyrewardUI/";
+    const string DiamondItem = "UIRoot/PanelBuyShopUICtrl/ProductUI/Diamonds/Panel/Diamond1";
+
+    /// <summary>A player the server already knows, at level 10, and their diamonds as the server keeps them.</summary>
+    static string LevelTenPlayer(out uint diamonds)
+    {
+        string device = GameSession.NewDevice();
+        GameSession.Start();
+        User user = GameSession.Users.Create(device);
+        user.Info.money.exp = 2850;
+        // Past the story's opening scene, which would otherwise take the screen at entry.
+        user.Tickets.primary_ticket_list.RemoveAll(t => t.position == 0);
+        diamonds = user.Info.money.diamond;
+        return device;
+    }
+
+    [Fact]
+    public void AtLevelThreeOrLowerTodaysRewardIsGivenAtEntryWithoutTheScreen()
+    {
+        string device = GameSession.NewDevice();
+        string output = GameSession.Run(device, "wait 20", "ui", "quit");
+
+        uint diamonds = GameSession.Users.All.Single(u => u.Key.Contains(device)).Info.money.diamond;
+        Assert.Contains("level 1,", output);
+        Assert.DoesNotContain("[PanelDailyrewardUI]", output);
+        Assert.Contains("diamonds " + (diamonds + 2) + ",", output);
+    }
+
+    [Fact]
+    public void AboveLevelThreeTheRewardScreenOpensAtEntryAndClaimingPaysTodaysReward()
+    {
+        uint diamonds;
+        string device = LevelTenPlayer(out diamonds);
+
+        string output = GameSession.Run(device, "wait 20", "ui", "click " + RewardScreen + "getDailyrewardButton/getDailyrewardButton", "wait 3", "ui", "quit");
+
+        string[] parts = output.Split("clicked " + RewardScreen);
+        Assert.Equal(2, parts.Length);
+        Assert.Contains("[PanelDailyrewardUI]", parts[0]);
+        Assert.Contains("diamonds " + diamonds + ",", parts[0]);
+        Assert.DoesNotContain("[PanelDailyrewardUI]", parts[1]);
+        Assert.Contains("diamonds " + (diamonds + 2) + ",", parts[1]);
+    }
+
+    [Fact]
+    public void WatchingTheAdAsksTheServerForTheDoubleAndPaysTodaysRewardTwice()
+    {
+        uint diamonds;
+        string device = LevelTenPlayer(out diamonds);
+
+        string output = GameSession.Run(device, "wait 20", "click " + RewardScreen + "LookVideoButton/LookVideoButton", "wait 3", "ui", "quit");
+
+        Assert.Contains("ID 774", output);
+        Assert.DoesNotContain("[PanelDailyrewardUI]", output);
+        Assert.Contains("diamonds " + (diamonds + 4) + ",", output);
+    }
+
+    [Fact]
+    public void TheVideoProgressesTodaysVideoTaskAndClaimingItPaysItsRewardWhileAnUnfinishedTaskCannotBeClaimed()
+    {
+        uint diamonds;
+        string device = LevelTenPlayer(out diamonds);
+        User user = GameSession.Users.All.Single(u => u.Key == device);
+        uint gold = user.Info.money.money;
+
+        string output = GameSession.Run(device, "wait 20", "click " + RewardScreen + "LookVideoButton/LookVideoButton", "wait 3",
+            "click UIRoot/DailyTaskUI/myTaskPanel0/finishBtn", "click UIRoot/DailyTaskUI/myTaskPanel2/finishBtn", "wait 3", "ui", "quit");
+
+        Assert.Contains("ID 2050", output);
+        Assert.Contains("no button UIRoot/DailyTaskUI/myTaskPanel0/finishBtn", output);
+        Assert.Contains("[DailyTaskUI]", output);
+        Assert.Contains("gold " + (gold + 30) + ",", output);
+        Assert.False(user.DailyTasks.task_list.Single(t => t.task_id == 1004).complete);
+        RALREREL.Daily_task_info video = user.DailyTasks.task_list.Single(t => t.task_id == 1012);
+        Assert.Equal(1u, video.current_count);
+        Assert.True(video.complete);
+    }
+
+    static uint ServerScore(User user, AchievementType type)
+    {
+        return user.Island.achivement.townhall_achievement_items_list.Single(a => a.achievement_type == (uint)type).achievement_total_score;
+    }
+
+    [Fact]
+    public void CollectingAFinishedAchievementInTheTownHallRaisesItsStageAndPaysDiamondsAndExp()
+    {
+        string device = GameSession.NewDevice();
+        GameSession.Start();
+        User user = GameSession.Users.Create(device);
+        Townhall_achievement_items_info harvest = new Townhall_achievement_items_info();
+        harvest.achievement_type = (uint)AchievementType.Abumperharvest;
+        harvest.achievement_total_score = 10;
+        user.Island.achivement.townhall_achievement_items_list.Add(harvest);
+        uint diamonds = user.Info.money.diamond, exp = user.Info.money.exp;
+
+        string output = GameSession.Run(device, "wait 20", "click UIRoot/PanelMainUI/pepleIconGameObjectButton/pepleIconGameObjectButton", "wait 2",
+            "click UIRoot/TownHallUI/itemWrapContent/content/content/00/collectButton/collectButton", "wait 3", "ui", "quit");
+
+        Assert.Contains("clicked UIRoot/TownHallUI/itemWrapContent/content/content/00/collectButton/collectButton", output);
+        Assert.Equal(1u, ServerStage(user, AchievementType.Abumperharvest));
+        Assert.True(user.Info.money.diamond > diamonds);
+        Assert.True(user.Info.money.exp > exp);
+    }
+
+    static uint ServerStage(User user, AchievementType type)
+    {
+        return user.Island.achivement.townhall_achievement_items_list.Single(a => a.achievement_type == (uint)type).achievement_stage;
+    }
+
+    [Fact]
+    public void FriendshipPointsBuyAnItemIntoTheWarehouseAndTooFewPointsBuyNothing()
+    {
+        string device = GameSession.NewDevice();
+        GameSession.Start();
+        User user = GameSession.Users.Create(device);
+        user.Info.money.friend_score = 7;
+        int items = user.Island.warehouse.pro_list.Sum(i => (int)i.product_count);
+        uint dolls = user.Island.warehouse.pro_list.Where(i => i.product_id == 113001).Select(i => i.product_count).FirstOrDefault();
+        string friends = "UIRoot/PanelBuyShopUICtrl/ProductUI/Friends/Panel/";
+
+        string output = GameSession.Run(device, "wait 20", "click UIRoot/PanelMainUI/addFriendshipButton/addFriendshipButton", "wait 2",
+            "click " + friends + "Friend0", "wait 2", "click " + friends + "Friend1", "wait 2", "quit");
+
+        Assert.Contains("clicked " + friends + "Friend1", output);
+        Assert.Equal(2u, user.Info.money.friend_score);
+        Assert.Equal(items + 1, user.Island.warehouse.pro_list.Sum(i => (int)i.product_count));
+        Assert.Equal(dolls + 1, user.Island.warehouse.pro_list.Single(i => i.product_id == 113001).product_count);
+    }
+
+    [Fact]
+    public void WhereThePaySwitchAllowsItThePlayerChoosesAPaymentMethodAndTheNormalOneGoesToTheStoreUnpaid()
+    {
+        GameSession.Start();
+        string device = GameSession.NewDevice();
+        string output;
+        WebApi.ThirdPaySwitch = "OK";
+        try
+        {
+            output = GameSession.Run(device, "wait 20", "click UIRoot/PanelMainUI/AddDiamondButton/AddDiamondButton", "wait 2", "click " + DiamondItem, "wait 2", "ui",
+                "click UIRoot/ThirdPartyPaymentUI/itemFather/itemPrefab(Clone)/buyButton", "wait 2", "ui", "quit");
+        }
+        finally
+        {
+            WebApi.ThirdPaySwitch = "NO";
+        }
+
+        // The store is asked only once, after the choice screen opened and its normal method was clicked.
+        int buy = output.IndexOf("AndroidJavaObject.Call Buy(7, 1, , DEFAULT)");
+        Assert.Contains("[ThirdPartyPaymentUI]", output);
+        Assert.True(buy > output.IndexOf("[ThirdPartyPaymentUI]"));
+        Assert.Equal(buy, output.LastIndexOf("Call Buy(") - "AndroidJavaObject.".Length);
+        Assert.Contains("diamonds 22,", output.Substring(buy));
+    }
+
+    static void OpenDiamondShop()
+    {
+        GameSession.Start();
+        Assert.True(Host.Click("UIRoot/PanelMainUI/AddDiamondButton/AddDiamondButton"));
+        MainScene.Wait(1f);
+        Assert.True(UIMgr.Instance.isOpenUI("PanelBuyShopUICtrl"));
+    }
+
+    static void CloseShop()
+    {
+        Host.Click("UIRoot/PanelBuyShopUICtrl/Close");
+        MainScene.Wait(1f, () => !UIMgr.Instance.isOpenUI("PanelBuyShopUICtrl"));
+    }
+
+    [Fact]
+    public void BuyingDiamondsAnsweredUnpaidCreditsNothingAndEndsThePurchase()
+    {
+        OpenDiamondShop();
+        int diamonds = GamePlayerModel.UserData.Diamond;
+
+        Assert.True(Host.Click(DiamondItem));
+        Assert.True(APCallBack.IsPurchasing);
+        MainScene.Wait(1f);
+
+        Assert.False(APCallBack.IsPurchasing);
+        Assert.Equal(diamonds, GamePlayerModel.UserData.Diamond);
+        CloseShop();
+        Assert.False(UIMgr.Instance.isOpenUI("PanelBuyShopUICtrl"));
+    }
+
+    [Fact]
+    public void APaidPurchaseIsCreditedOnlyByTheServersRechargePushThroughTheGiftBox()
+    {
+        OpenDiamondShop();
+        int diamonds = GamePlayerModel.UserData.Diamond;
+        AndroidJavaObject.PurchaseSucceeds = true;
+        try
+        {
+            Assert.True(Host.Click(DiamondItem));
+            MainScene.Wait(1f);
+        }
+        finally
+        {
+            AndroidJavaObject.PurchaseSucceeds = false;
+        }
+        Assert.False(APCallBack.IsPurchasing);
+        Assert.Equal(diamonds, GamePlayerModel.UserData.Diamond);
+
+        User user = GameSession.Users.All.Single(u => u.Key.Contains(GameSession.Device));
+        user.Push(516, "{\"active_id\":0,\"content\":[{\"type\":2,\"value\":60}]}");
+        MainScene.Wait(3f, () => GamePlayerModel.UserData.Diamond != diamonds);
+
+        Assert.Equal(diamonds + 60, GamePlayerModel.UserData.Diamond);
+        CloseShop();
+    }
+}

@@ -1,0 +1,176 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The jobs of the opera house, NPC drama, oil well, tutorial, settings, mail, capture and mining game.</summary>
+public class StoryTests
+{
+    const string OperaButton = "UIRoot/PanelMainUI/EnterOperahouseUIButton/EnterOperahouseUIButton";
+    const string ShowButton = "UIRoot/PanelOperahouseUI/showButton/showButton";
+
+    /// <summary>Opens the opera house and plays a show; true once the server took it.</summary>
+    static bool WatchShow()
+    {
+        // A new player's first story scene opens by itself soon after the main screen; let it come first.
+        if (MainScene.Wait(3, () => UIMgr.Instance.isOpenUI("PanelDrama")))
+            UIMgr.Instance.PopToHomePage();
+        Assert.True(MainScene.Wait(3, () => Host.Click(OperaButton)));
+        MainScene.Wait(0.5f);
+        TimeDelayData before = OperahouseSystem.instance.JiShiOpen;
+        Host.Click(ShowButton);
+        return MainScene.Wait(5, () => OperahouseSystem.instance.JiShiOpen != before);
+    }
+
+    [Fact]
+    public void AShowAtTheOperaHouseGivesABuffOrRewardAndStartsTheWaitForTheNext()
+    {
+        GameSession.Start();
+        if (OperahouseSystem.instance.JiShiOpen != null && OperahouseSystem.instance.JiShiOpen.GetRemainingTime() > 0f)
+            return;
+
+        Assert.True(WatchShow());
+
+        MainScene.Wait(0.5f);
+        Assert.InRange(OperahouseSystem.instance.BuffType, 1, 7);
+        Assert.True(OperahouseSystem.instance.JiShiOpen.GetRemainingTime() > 3500f);
+        var texts = Host.VisibleTexts(UIMgr.Instance.GetUI("PanelOperahouseUI").gameObject).ToList();
+        Assert.Contains(texts, t => t.StartsWith("00:59:"));
+        Host.Click("UIRoot/PanelOperahouseUI/closeButton/closeButton");
+        Assert.False(UIMgr.Instance.isOpenUI("PanelOperahouseUI"));
+    }
+
+    [Fact]
+    public void NoSecondShowStartsWhileTheWaitRuns()
+    {
+        GameSession.Start();
+        if (OperahouseSystem.instance.JiShiOpen == null || OperahouseSystem.instance.JiShiOpen.GetRemainingTime() <= 0f)
+            Assert.True(WatchShow());
+        else
+            Assert.True(MainScene.Wait(3, () => Host.Click(OperaButton)));
+
+        Assert.False(WatchShow());
+        UIMgr.Instance.PopToHomePage();
+    }
+
+    /// <summary>A new player of level 5 (the settings button shows from level 3), started on its own.</summary>
+    static string RunAtLevel5(params string[] commands)
+    {
+        string device = GameSession.NewDevice();
+        GameSession.Run(device, "wait 15", "quit");
+        GameSession.Users.All.Single(u => u.Key.Contains(device)).Info.money.exp = 600;
+        return GameSession.Run(device, new[] { "wait 20", "click UIRoot/PanelMainUI/SetButton/SetButton", "wait 1" }.Concat(commands).ToArray());
+    }
+
+    [Fact]
+    public void SettingsSwitchSoundMusicAndFrameRateAndSendNewsHelpAndRateUsToTheAndroidBridge()
+    {
+        const string settings = "UIRoot/PanelSettingUI/";
+        string output = RunAtLevel5(
+            "click " + settings + "musicButton/musicButton", "click " + settings + "voiceButton/voiceButton",
+            "click " + settings + "fpsButton/fpsButton", "click " + settings + "gameNewButton/gameNewButton",
+            "click " + settings + "needHelpButton/needHelpButton", "click " + settings + "rateUsButton/rateUsButton",
+            "click " + settings + "closeButton/closeButton", "wait 1", "ui", "quit");
+
+        Assert.Contains("clicked " + settings + "musicButton/musicButton", output);
+        Assert.Contains("clicked " + settings + "voiceButton/voiceButton", output);
+        Assert.Contains("clicked " + settings + "fpsButton/fpsButton", output);
+        Assert.Contains("Call ShowPost()", output);
+        Assert.Contains("Call ShowHelp()", output);
+        Assert.Contains("Call RateUs()", output);
+        Assert.DoesNotContain("[PanelSettingUI]\n", output.Substring(output.LastIndexOf("clicked " + settings + "closeButton")));
+    }
+
+    [Fact]
+    public void TheStoryButtonPlaysTheNextSceneOfTheFriendWhoseFavourRoseAndGivesItsReward()
+    {
+        GameSession.Start();
+        string device = GameSession.NewDevice();
+        GameSession.Run(device, "wait 15", "quit");
+        User user = GameSession.Users.All.Single(u => u.Key.Contains(device));
+        // The favour of NPC 200100 has reached level 1 (as orders raise it) with no scene seen yet.
+        var npc = user.Tickets.plot_ticket_list.plot_animation_list.Single(n => n.npc_id == 200100);
+        npc.npc_level = 1;
+        string prefs = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Host.PrefsFolder), device, "playerprefs.json");
+        System.IO.File.WriteAllText(prefs, System.IO.File.ReadAllText(prefs).Replace("\"ints\":{", "\"ints\":{\"friendCurrentNpcId\":200100,"));
+        long gold = user.Info.money.money;
+
+        string output = GameSession.Run(device, "wait 20", "click UIRoot/PanelMainUI/storymissionsButton/storymissionsButton", "wait 2", "ui", "quit");
+
+        Assert.Contains("[PanelDrama]", output);
+        Assert.Equal(1u, npc.npc_index);
+        Assert.Equal(gold + 50, (long)user.Info.money.money);
+    }
+
+    [Fact]
+    public void TutorialStepsTakenAreSavedAndTheNextLoginGoesOnFromThem()
+    {
+        GameSession.Start();
+        string device = GameSession.NewDevice();
+        const string dialog = "click UIRoot/TutorialUI/tutorialDialogButton/tutorialDialogButton";
+
+        GameSession.Run(device, "wait 20", dialog, "wait 1", dialog, "wait 1", "quit");
+        string saved = GameSession.Users.All.Single(u => u.Key.Contains(device)).Island.guidance_info;
+        string second = GameSession.Run(device, "wait 20", dialog, "wait 1", "quit");
+
+        Assert.Contains("\"Limit\":2,", saved);
+        Assert.Contains("NextStep，当前值为：3", second);
+        Assert.Contains("\"Limit\":3,", GameSession.Users.All.Single(u => u.Key.Contains(device)).Island.guidance_info);
+    }
+
+    [Fact]
+    public void TheCaptureScreenTakesAndSavesACapture()
+    {
+        GameSession.Start();
+        string file = System.IO.Path.Combine(System.Environment.GetEnvironmentVariable("UNITY_DATA_DIR"), "screen_capture.jpg");
+        System.DateTime before = System.DateTime.UtcNow;
+
+        string output = RunAtLevel5("click UIRoot/PanelSettingUI/screenShotButton/screenShotButton", "wait 2",
+            "click UIRoot/CaptureUI/captureButton/captureButton", "wait 3",
+            "click UIRoot/CaptureUI/exitButtonInCaptured/exitButtonInCaptured", "wait 2", "ui", "quit");
+
+        Assert.Contains("Call saveImageToAlbum(" + file + ")", output);
+        Assert.True(System.IO.File.GetLastWriteTimeUtc(file) >= before.AddSeconds(-1));
+        Assert.True(new System.IO.FileInfo(file).Length > 0);
+        Assert.DoesNotContain("[CaptureUI]", output.Substring(output.LastIndexOf("clicked UIRoot/CaptureUI/exitButtonInCaptured")));
+    }
+
+    /// <summary>Runs the start program on the MiningGame scene with its own data folder; gives what it printed.</summary>
+    static string RunMiningGame(string dataDir, params string[] commands)
+    {
+        var start = new System.Diagnostics.ProcessStartInfo("dotnet", System.IO.Path.Combine(System.AppContext.BaseDirectory, "Start.dll") + " --scene MiningGame")
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+        };
+        start.Environment["UNITY_DATA_DIR"] = dataDir;
+        start.Environment["UNITY_PREFS_DIR"] = dataDir;
+        using (var process = System.Diagnostics.Process.Start(start))
+        {
+            process.StandardInput.WriteLine(string.Join("\n", commands));
+            process.StandardInput.Close();
+            string output = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
+            return output;
+        }
+    }
+
+    [Fact]
+    public void TheMiningGameBuildsThePyramidAndDigsWithEachTool()
+    {
+        string data = System.IO.Directory.CreateTempSubdirectory("mining").FullName;
+        const string ui = "UIRoot/MiningGameUI/", block = ui + "selfTerrain/selfTerrain/BasicBlockBox(Clone)";
+        var commands = new System.Collections.Generic.List<string> { "wait 3" };
+        foreach (string tool in new[] { "shovelButton", "explosiveBucketButton", "remoteBombButton" })
+            commands.AddRange(new[] { "pointer " + ui + tool + "/" + tool + " down", "pointer " + block + " enter", "pointer " + ui + tool + "/" + tool + " up" });
+        commands.Add("quit");
+
+        string output = RunMiningGame(data, commands.ToArray());
+
+        var pyramid = System.Text.Json.JsonDocument.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(data, "PyramidCacheData.Json"))).RootElement;
+        var others = pyramid.GetProperty("otherData").EnumerateArray().Select(o => o.GetProperty("objectId").GetInt32()).ToList();
+        Assert.Equal(new[] { 1001, 1002 }, others.OrderBy(i => i));
+        Assert.Equal(19 * 12 - 2, pyramid.GetProperty("obstacleBlockData").GetArrayLength());
+        Assert.Equal(3, output.Split('\n').Count(l => l.StartsWith("enter on " + block)));
+        Assert.DoesNotContain("Exception", output);
+    }
+}
