@@ -27,18 +27,10 @@ public class FactoryTests
         return FactoryUICtrl.Instance;
     }
 
-    // Opens a building's screen by tapping it on the map. The first part of the tutorial takes every map
-    // tap (MapMgr.IsTouchOnUGUI), so the player first leaves it the way the debug panel's skip does,
-    // and the server keeps that for a relogin.
+    // Opens a building's screen by tapping it on the map.
     static void TapBuilding(int grid, string screen)
     {
         GameSession.Start();
-        if (TutorialModel.CurrentIndex <= TutorialModel.Index_FinishLimit)
-        {
-            TutorialModel.DebugSkipAllTutorial();
-            NetMgr.Instance.Send(513, TutorialModel.tutorialData.ToString(), null);
-            GameData.GameState = GameState.HomePage;
-        }
         Host.TouchDown(0, MainScene.GridToScreen(grid));
         Host.Frame();
         Host.TouchUp(0);

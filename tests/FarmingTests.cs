@@ -8,12 +8,6 @@ public class FarmingTests
 {
     const int Field = 230036;
 
-    /// <summary>The main screen of a player past the tutorial (which blocks map taps until it ends).</summary>
-    static void Start()
-    {
-        GameSession.Start();
-        TutorialModel.DebugSkipAllTutorial();
-    }
 
     static void Tap(int grid)
     {
@@ -65,7 +59,7 @@ public class FarmingTests
     [Fact]
     public void DraggingASeedOntoAnIdleFieldPlantsItForItsGoldPrice()
     {
-        Start();
+        GameSession.Start();
         int gold = GamePlayerModel.UserData.Gold;
 
         Plant(Field);
@@ -79,7 +73,7 @@ public class FarmingTests
     [Fact]
     public void ASeedAboveThePlayersLevelShowsItsLockAndPlantsNothing()
     {
-        Start();
+        GameSession.Start();
         Tap(230048);
         TintFieldImageButton locked = UIMgr.Instance.GetUI("PlantingfieldUI").GetComponentsInChildren<TintFieldImageButton>().First(s => !s.IsLock);
         Assert.True(TableMgr.Instance.GetProductinInfoById(locked.KeyValue).UnLevel > GamePlayerModel.UserData.Level);
@@ -97,7 +91,7 @@ public class FarmingTests
     [Fact]
     public void DiamondsFinishAGrowingCropAndTheSickleHarvestsIt()
     {
-        Start();
+        GameSession.Start();
         Plant(230042);
         int diamonds = GamePlayerModel.UserData.Diamond;
 
@@ -133,7 +127,7 @@ public class FarmingTests
     [Fact]
     public void AnimalsAreFedHarvestedAndSpedUpInThePenScreen()
     {
-        Start();
+        GameSession.Start();
         int feed = WarehouseModel.GetItemCount(111001);
         int milk = WarehouseModel.GetItemCount(103001);
         int diamonds = GamePlayerModel.UserData.Diamond;
@@ -159,7 +153,7 @@ public class FarmingTests
     [Fact]
     public void BuyingAPenSlotAddsAnAnimalForItsGold()
     {
-        Start();
+        GameSession.Start();
         int gold = GamePlayerModel.UserData.Gold;
         int count = FarmDataModel.GetFarmDataByGridID(Pen).BiologyDict.Count;
         Tap(Pen);
@@ -176,7 +170,7 @@ public class FarmingTests
     [Fact]
     public void FishingTakesBaitThenDiamondsFinishItAndTheSickleLandsTheFish()
     {
-        Start();
+        GameSession.Start();
         int bait = WarehouseModel.GetItemCount(101001);
         Tap(Spot);
         DragOnto(Seed(102001), Spot);
@@ -203,7 +197,7 @@ public class FarmingTests
     [Fact]
     public void TheSickleDraggedOverARipeTreeHarvestsItsFruit()
     {
-        Start();
+        GameSession.Start();
         RenewableResourcesStruct tree = PlayerDate.Instance.RenewableResourcesInstance.GetBioData(260028)[0];
         int fruit = WarehouseModel.GetItemCount(tree.data.productId);
         int count = tree.curCount;
@@ -225,7 +219,7 @@ public class FarmingTests
     [Fact]
     public void ASawDraggedOverAnOldStumpClearsItAndIsUsedUp()
     {
-        Start();
+        GameSession.Start();
         int saws = WarehouseModel.GetItemCount(113002);
         Tap(260036);
         Assert.True(UIMgr.Instance.isOpenUI("PanelRenewResourcesUI"));

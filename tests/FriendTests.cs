@@ -131,7 +131,12 @@ public class FriendTests
     {
         GameSession.Start();
         if (GamePlayerModel.UserData.Exp < 140)
+        {
+            // Level 3 opens the level-up screen over the main screen first.
             GamePlayerModel.ChangePlayerData(APPlayerDaterEnum.exp, 140 - GamePlayerModel.UserData.Exp);
+            MainScene.Wait(2);
+            GameSession.Start();
+        }
         Assert.True(Host.Click(Main + "pepleIconGameObjectButton/pepleIconGameObjectButton"));
         MainScene.Wait(1);
         return GameSession.Users.Find(GameSession.Device);

@@ -6,6 +6,12 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
+using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
+
+[assembly: TestCollectionOrderer("WrittenOrder", "Tests")]
+[assembly: TestCaseOrderer("WrittenOrder", "Tests")]
 
 /// <summary>
 /// The game as the tests play it: started once for the whole test run the way the start program
@@ -45,6 +51,11 @@ public static class GameSession
             throw new Exception("the main screen did not open");
         StartingGold = GamePlayerModel.UserData.Gold;
         StartingTexts = Host.VisibleTexts(UIMgr.Instance.GetUI("PanelMainUI").gameObject).ToList();
+        // The first part of the tutorial takes every map tap (MapMgr.IsTouchOnUGUI), so the player
+        // leaves it the way the debug panel's skip does, and the server keeps that for a relogin.
+        TutorialModel.DebugSkipAllTutorial();
+        NetMgr.Instance.Send(513, TutorialModel.tutorialData.ToString(), null);
+        GameData.GameState = GameState.HomePage;
     }
 
     /// <summary>
@@ -91,5 +102,22 @@ public static class GameSession
         int port = ((IPEndPoint)listener.LocalEndpoint).Port;
         listener.Stop();
         return port;
+    }
+}
+
+/// <summary>
+/// Runs the test classes by name and each class's tests in the order they are written, so every
+/// run plays the one shared game the same way.
+/// </summary>
+public class WrittenOrder : ITestCollectionOrderer, ITestCaseOrderer
+{
+    public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections)
+    {
+        return testCollections.OrderBy(c => c.DisplayName, StringComparer.Ordinal);
+    }
+
+    public IEnumerable<TTestCase> OrderTestCases<TTestCase>(IEnumerable<TTestCase> testCases) where TTestCase : ITestCase
+    {
+        return testCases.OrderBy(c => ((IReflectionMethodInfo)c.TestMethod.Method).MethodInfo.MetadataToken);
     }
 }

@@ -85,8 +85,10 @@ public class LoginTests
         string output = GameSession.Run(GameSession.NewDevice(), "type " + page + "userIDInputField/userIDInputField 4242", "type " + page + "userPassInputField/userPassInputField secret",
             "click " + page + "accountLoginButton/accountLoginButton", "wait 45", "ui", "quit");
 
-        Assert.True(output.Contains("[PanelMainUI]"), output);
+        // The guest login of a new device goes out before anything can be typed, so the account
+        // login is a second login while the first one loads; the game answers it as that account.
         Assert.Contains("PLATFORM_ACCOUNT", output);
-        Assert.Single(GameSession.Users.All, u => u.Key == "account:4242");
+        User account = Assert.Single(GameSession.Users.All, u => u.Key == "account:4242");
+        Assert.Contains("登陆成功 UID: " + account.Id, output);
     }
 }
