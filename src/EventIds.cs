@@ -153,7 +153,7 @@ public enum EventName
     UpdateBuildingStage = 43,
     ShowRenewBuilding = 45,
     ExitAdvertiseBuilding = 47,
-    AdvertiseBuilding = EventID.CommonClick_HomePage,
+    AdvertiseBuilding = EventID.HomePage_HomePageScreenClicked,
     GetFenceLogic = 6130,
     GetRoadLogic = 6131,
     MouseDown = 6132,

@@ -147,6 +147,7 @@ public class PlayerDate : EventNode, IEventListener
                 AdvancedOrderModel.ResetData();
                 DailyTaskDataModel.InitDailyTask(true);
                 CasinoResourcesInstance.OnInitData((int)gameData.free_gambling_count);
+                EmailModel.InitializeData();
                 // Order data arrives later through RequestTickInfoFinish, after everything else
                 // here has been set up.
                 NetMgr.Instance.Send(305, null, RequestTickInfoFinish);

@@ -61,9 +61,7 @@ public class UIAppearAnimation : MonoBehaviour
                  {
                      if (isUI)
                      {
-                         // Event_AnimationStart and Event_AnimationEnd are invoked without a null
-                         // check, so when isUI is true both must have subscribers.
-                         Event_AnimationStart(UIAppearAnimationEnum.SmallToScale, Index);
+                         Event_AnimationStart?.Invoke(UIAppearAnimationEnum.SmallToScale, Index);
                      }
                      if (startCallback != null)
                      {
@@ -77,7 +75,7 @@ public class UIAppearAnimation : MonoBehaviour
                     Tagerttransform[Index].gameObject.SetActive(false);
                     if (isUI)
                     {
-                        Event_AnimationEnd(UIAppearAnimationEnum.SmallToScale, Index);
+                        Event_AnimationEnd?.Invoke(UIAppearAnimationEnum.SmallToScale, Index);
                     }
 
                     if (endCallback != null)
@@ -116,7 +114,7 @@ public class UIAppearAnimation : MonoBehaviour
                    {
                        if (isUI)
                        {
-                           Event_AnimationEnd(UIAppearAnimationEnum.BigToScale, Index);
+                           Event_AnimationEnd?.Invoke(UIAppearAnimationEnum.BigToScale, Index);
                        }
 
                        if (endCallback != null)
@@ -127,7 +125,7 @@ public class UIAppearAnimation : MonoBehaviour
                  {
                      if (isUI)
                      {
-                         Event_AnimationStart(UIAppearAnimationEnum.BigToScale, Index);
+                         Event_AnimationStart?.Invoke(UIAppearAnimationEnum.BigToScale, Index);
                      }
                      if (startCallback != null)
                      {

@@ -102,6 +102,27 @@ public class FactoryTests
         CloseMill();
     }
 
+    [Fact]
+    public void BuyingTheMissingMaterialsWithDiamondsQueuesTheProduct()
+    {
+        FactoryUICtrl ui = OpenMill();
+        GiveDiamonds();
+        Give(101001, 2);
+        Take(101002);
+        int diamonds = GamePlayerModel.UserData.Diamond;
+        FactoryBoxData box = FactoryModel.BuildingDataDict[Mill].BoxDataList.First(b => b.Status == Factory_grid_status.FACTORY_GRID_STATUS_IDLE);
+        DragRecipe(ui, Feed);
+        MainScene.Wait(1);
+
+        Assert.True(Host.Pointer("UIRoot/PanelInfoUICtrl/stuffBtn", "click"));
+
+        Assert.True(MainScene.Wait(10, () => box.Status != Factory_grid_status.FACTORY_GRID_STATUS_IDLE));
+        Assert.Equal(Feed, box.ProId);
+        Assert.Equal(diamonds - TableMgr.Instance.GetProductinInfoById(101002).diamondPrices, GamePlayerModel.UserData.Diamond);
+        Assert.Equal((uint)Feed, Player.Island.factory.Single(f => f.grid == Mill).grid_list.Single(b => b.only_id == box.BoxId).product_id);
+        CloseMill();
+    }
+
     // Queues feed with materials given first, unless a box is already running.
     static void EnsureRunning(FactoryUICtrl ui)
     {
@@ -185,6 +206,67 @@ public class FactoryTests
         Assert.Equal(kept - (uint)(stock / 2), Player.Island.warehouse.pro_list.Single(i => i.product_id == 101001).product_count);
         Assert.True(Host.Click("UIRoot/WarehouseUI/closeButton/closeButton"));
         Assert.True(MainScene.Wait(3, () => !UIMgr.Instance.isOpenUI("WarehouseUI")));
+    }
+
+    // Opens the warehouse upgrade's list of required items: warehouse, upgrade, then the upgrade dialog's button.
+    static void OpenUpgradeItems()
+    {
+        TapBuilding(180030, "WarehouseUI");
+        Assert.True(Host.Click("UIRoot/WarehouseUI/upgradeButton/upgradeButton"));
+        MainScene.Wait(1);
+        Assert.True(Host.Pointer("UIRoot/PanelInfoUICtrl/wrBtn", "click"));
+        MainScene.Wait(1);
+    }
+
+    [Fact]
+    public void UpgradingTheWarehouseRaisesItsLevelAndCapacityAndTakesTheItems()
+    {
+        GameSession.Start();
+        int level = WarehouseModel.Level;
+        int[] needs = TableMgr.Instance.GetWarehouseUpgradeRequireItems(level);
+        for (int i = 0; i < needs.Length; i += 2)
+            Give(needs[i], needs[i + 1]);
+        int nails = WarehouseModel.GetItemCount(needs[0]);
+        OpenUpgradeItems();
+
+        Assert.True(Host.Pointer("UIRoot/PanelInfoUICtrl/stuffNeedBtn", "click"));
+
+        Assert.True(MainScene.Wait(5, () => WarehouseModel.Level == level + 1));
+        int capacity = TableMgr.Instance.GetWarehouseLevelUpInfoByLevel(level + 1).capacity;
+        Assert.Equal(capacity, WarehouseModel.Capacity);
+        Assert.Equal((uint)capacity, Player.Island.warehouse.capacity);
+        Assert.Equal(nails - needs[1], WarehouseModel.GetItemCount(needs[0]));
+        Assert.True(MainScene.Wait(3, () => !UIMgr.Instance.isOpenUI("WarehouseUI")));
+    }
+
+    [Fact]
+    public void BuyingAMissingItemWithDiamondsInTheUpgradeDialogPutsItInTheWarehouse()
+    {
+        GameSession.Start();
+        GiveDiamonds();
+        int[] needs = TableMgr.Instance.GetWarehouseUpgradeRequireItems(WarehouseModel.Level);
+        int plank = needs[2], count = needs[3];
+        Take(plank);
+        int diamonds = GamePlayerModel.UserData.Diamond;
+        OpenUpgradeItems();
+
+        Assert.True(Host.Click("UIRoot/PanelInfoUICtrl/stuffNeedObj/need1/buy"));
+
+        Assert.True(MainScene.Wait(3, () => WarehouseModel.GetItemCount(plank) == count));
+        Assert.Equal(diamonds - count * TableMgr.Instance.GetProductinInfoById(plank).diamondPrices, GamePlayerModel.UserData.Diamond);
+        Assert.Equal((uint)count, Player.Island.warehouse.pro_list.Single(i => i.product_id == plank).product_count);
+        Assert.True(Host.Pointer("UIRoot/PanelInfoUICtrl/stuffClose", "click"));
+        Assert.True(Host.Click("UIRoot/WarehouseUI/closeButton/closeButton"));
+        Assert.True(MainScene.Wait(3, () => !UIMgr.Instance.isOpenUI("WarehouseUI")));
+    }
+
+    static void GiveDiamonds()
+    {
+        if (GamePlayerModel.UserData.Diamond < 100)
+        {
+            GamePlayerModel.ChangePlayerData(APPlayerDaterEnum.diamond, 100);
+            NetMgr.SendActImportantData(IMPORTANT_DATA_TYPE.IMPORTANT_DATA_TYPE_DIAMOND, 100, CLIENT_REQUEST_ACT_TDATA_YPE.CLIENT_REQUEST_ACT_TDATA_YPE_ADD, CLIENT_REQUEST_IMPROTANT_DATA_TYPE.CLIENT_RANDOM_NULL);
+        }
     }
 
     // Leaves none of an item in the warehouse, as a sale would.

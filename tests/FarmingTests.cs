@@ -236,4 +236,55 @@ public class FarmingTests
         Assert.Equal(0, WarehouseModel.GetItemCount(113002));
         Assert.Null(ServerField(260036));
     }
+
+    /// <summary>A new player of level 5 (past the tutorial) whose tree is in the state given, on the server.</summary>
+    static Game_data_reproducible PlayerWithTree(Reproducible_status status, out string device)
+    {
+        device = GameSession.NewDevice();
+        GameSession.Start();
+        User user = GameSession.Users.Create(device);
+        user.Info.money.exp = 300;
+        Game_data_reproducible tree = user.Island.reproducible.Find(r => r.grid == 260028);
+        tree.status = status;
+        tree.time = Island.Now() + 3600;
+        return tree;
+    }
+
+    static int Diamonds(string output)
+    {
+        return int.Parse(System.Text.RegularExpressions.Regex.Match(output, "diamonds (\\d+)").Groups[1].Value);
+    }
+
+    [Fact]
+    public void DiamondsSkipATreesGrowingSoItIsRipe()
+    {
+        string device;
+        Game_data_reproducible tree = PlayerWithTree(Reproducible_status.REPRODUCIBLE_STATUS_GROWING, out device);
+        string output = GameSession.Run(device, "wait 20", "tap 260028", "wait 1", "ui",
+            "click SkipImageCommonUI(Clone)/myComponent/myComponent", "wait 3", "ui", "quit");
+
+        string skipped = output.Substring(output.IndexOf("clicked SkipImageCommonUI"));
+        Assert.Contains("[PanelRenewResourcesUI]", output.Substring(0, output.IndexOf("clicked SkipImageCommonUI")));
+        Assert.DoesNotContain("[PanelRenewResourcesUI]", skipped);
+        // An hour left costs 12 diamonds (one a 5 minutes).
+        Assert.Equal(Diamonds(output) - 12, Diamonds(skipped));
+        Assert.Equal(Reproducible_status.REPRODUCIBLE_STATUS_RIPE, tree.status);
+    }
+
+    [Fact]
+    public void ADriedUpTreeAsksFriendsForWateringAndThenWaitsForIt()
+    {
+        string device;
+        Game_data_reproducible tree = PlayerWithTree(Reproducible_status.REPRODUCIBLE_STATUS_DRIED_UP, out device);
+        const string help = "helpBtnUI(Clone)/myComponent/myComponent";
+        string output = GameSession.Run(device, "wait 20", "tap 260028", "wait 1", "click " + help, "wait 2",
+            "tap 260028", "wait 1", "click " + help, "quit");
+
+        Assert.Contains("clicked " + help, output);
+        Assert.Contains("ID 396(", output);
+        // Shown again, the tree waiting for water offers no help button.
+        Assert.Contains("no button " + help, output);
+        Assert.True(tree.help);
+        Assert.Equal(Reproducible_status.REPRODUCIBLE_STATUS_WAIT_HELP, tree.status);
+    }
 }

@@ -225,4 +225,27 @@ public class FriendTests
         Assert.Contains("clicked UIRoot/PanelSettingUI/accountManagerButton/accountManagerButton", output);
         Assert.Contains("Call saveImageToAlbum(", After(output, "clicked UIRoot/PanelSettingUI/accountManagerButton"));
     }
+
+    [Fact]
+    public void WateringTheNeighboursTreeOnTheirIslandEarnsAFriendshipPointTheServerKeeps()
+    {
+        GameSession.Start();
+        RALREREL.Game_data_reproducible tree = GameSession.Users.Get(Neighbour).Island.reproducible.Find(r => r.grid == 260028);
+        tree.status = RALREREL.Reproducible_status.REPRODUCIBLE_STATUS_WAIT_HELP;
+        User user;
+        string output = RunAtLevel5(out user,
+            "click " + Main + "friendButton/friendButton", "wait 3",
+            "click " + FriendRow + "01/connecAndVisitBtn", "wait 4",
+            "tap 260028", "wait 3",
+            "click " + Island + "BackButton", "wait 3", "ui");
+
+        Assert.Contains("ID 1031(0x407)的消息, 消息内容：{\"dest_user_id\":1001,\"type\":3,\"id\":260028,", output);
+        // The client adds the tree's friendship reward (the flying friendship icon), the server keeps it.
+        Assert.Contains("播放飞行动画 150099", output.Substring(output.IndexOf("ID 1032(")));
+        Assert.Equal(1u, user.Info.money.friend_score);
+        Assert.Equal(RALREREL.Reproducible_status.REPRODUCIBLE_STATUS_GROWING, tree.status);
+        string home = After(output, "clicked " + Island + "BackButton");
+        Assert.DoesNotContain("[PanelFriendMainUI]", home);
+        Assert.Contains("[PanelMainUI]", home);
+    }
 }

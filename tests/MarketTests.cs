@@ -1,13 +1,16 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json;
+using System.Text.RegularExpressions;
 using QUABEVEX;
 using RALREREL;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The trade stall and the import port, through the start program: each job runs as a player of
-/// level 10 whose island the server holds before the first login (stall and port built, wheat in
-/// the warehouse), so the map taps reach the buildings.
+/// The trade stall, the import port and the casino, through the start program: each job runs as a
+/// player of level 10 whose island the server holds before the first login (stall and port built,
+/// wheat in the warehouse), so the map taps reach the buildings.
 /// </summary>
 public class MarketTests
 {
@@ -44,6 +47,13 @@ public class MarketTests
         slot.product_id = Wheat;
         slot.product_count = count;
         slot.price = price;
+    }
+
+    /// <summary>The bodies of the messages with this id the client logged (sent or received).</summary>
+    static List<JsonElement> Messages(string output, string id)
+    {
+        return Regex.Matches(output, "ID " + id + @"\(0x[0-9A-F]+\)的消息, 消息内容：(.*)")
+            .Select(m => JsonDocument.Parse(m.Groups[1].Value).RootElement).ToList();
     }
 
     [Fact]
@@ -132,5 +142,41 @@ public class MarketTests
         string answer = output.Substring(output.LastIndexOf("[PanelInfoUICtrl]"));
         Assert.Contains("Get more diamonds?", answer);
         Assert.Contains("15", answer);
+    }
+
+    [Fact]
+    public void CasinoSpinsOnAFreeSpinATicketAndDiamondsAndPaysTheDrawnPrize()
+    {
+        string device = GameSession.NewDevice();
+        User user = Player(device, 2000, 30, 0);
+        Island.Set(Island.Add(user.Island, CLIENT_REQUEST_TYPE.CLIENT_REQUEST_TYPE_SPECIAL, 200058, 60010, Building_direction.DIRECTION_NORTH, 0), "status", 4u);
+        user.Island.free_gambling_count = 1;
+        user.Island.warehouse.pro_list.Add(new Warehouse_info { product_id = 150014, product_count = 1 });
+
+        // The wheel on the free spin, then on the ticket; the slot machine on diamonds (or a ticket won).
+        string output = GameSession.Run(device, "wait 22", "tap 200058", "wait 3", "ui", "click game1", "wait 2",
+            "click green", "wait 7", "click green", "wait 7", "ui", "click backButton/backButton", "wait 2", "click game2",
+            "wait 2", "click green", "wait 2", "click stuffBtn", "wait 13", "click Close", "wait 2", "ui", "quit");
+
+        List<int> acts = Messages(output, "2053").Select(m => m.GetProperty("act_type").GetInt32()).ToList();
+        List<JsonElement> prizes = Messages(output, "2054").SelectMany(m => m.GetProperty("list").EnumerateArray()).ToList();
+        Dictionary<uint, long> won = prizes.GroupBy(p => p.GetProperty("id").GetUInt32()).ToDictionary(g => g.Key, g => g.Sum(p => p.GetProperty("count").GetInt64()));
+        long Won(uint id) => won.TryGetValue(id, out long count) ? count : 0;
+        int price = TableMgr.Instance.GetProductinInfoById(150014).diamondPrices;
+        Assert.Equal(3, Messages(output, "2054").Count);
+        Assert.Equal(new[] { 1, 3 }, acts.Take(2));
+        Assert.Contains(acts[2], new[] { 2, 3 });
+        Assert.Equal(0u, user.Island.free_gambling_count);
+        Assert.Equal(1 - acts.Count(a => a == 3) + Won(150014), Count(user, 150014));
+        Assert.Equal(2000 + Won(150016), user.Info.money.money);
+        Assert.Equal(30 - price * acts.Count(a => a == 2) + Won(150017), user.Info.money.diamond);
+        Assert.All(won.Keys.Where(id => id < 150000), id => Assert.Equal(Won(id), Count(user, id)));
+        // The client shows the free spin and the ticket until they are spent, and ends with the server's gold and diamonds.
+        string[] screens = output.Split("[PanelCasino]");
+        Assert.Contains("Skip", screens[1].Split('[')[0]);
+        Assert.Contains("x1", screens[1].Split('[')[0]);
+        Assert.DoesNotContain("Skip", screens[2].Split('[')[0]);
+        Assert.Equal(3, screens.Length);
+        Assert.Contains("gold " + user.Info.money.money + ", diamonds " + user.Info.money.diamond + ",", screens[2].Substring(screens[2].LastIndexOf("[PanelMainUI]")));
     }
 }

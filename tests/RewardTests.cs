@@ -86,7 +86,24 @@ public class RewardTests
 
     static uint ServerScore(User user, AchievementType type)
     {
-        return user.Island.achivement.townhall_achievement_items_list.Single(a => a.achievement_type == (uint)type).achievement_total_score;
+        // The server adds a player's achievement items at their first login.
+        return user.Island.achivement.townhall_achievement_items_list.Where(a => a.achievement_type == (uint)type).Select(a => a.achievement_total_score).FirstOrDefault();
+    }
+
+    [Fact]
+    public void GoldEarnedProgressesTheRichmanAchievementOnTheServerByTheGoldAdded()
+    {
+        uint diamonds;
+        string device = LevelTenPlayer(out diamonds);
+        User user = GameSession.Users.All.Single(u => u.Key == device);
+        uint gold = user.Info.money.money, score = ServerScore(user, AchievementType.Richman);
+
+        // The video task pays its 30 gold when it is claimed.
+        string output = GameSession.Run(device, "wait 20", "click " + RewardScreen + "LookVideoButton/LookVideoButton", "wait 3",
+            "click UIRoot/DailyTaskUI/myTaskPanel2/finishBtn", "wait 3", "ui", "quit");
+
+        Assert.Contains("gold " + (gold + 30) + ",", output);
+        Assert.Equal(score + 30, ServerScore(user, AchievementType.Richman));
     }
 
     [Fact]
@@ -214,5 +231,61 @@ public class RewardTests
 
         Assert.Equal(diamonds + 60, GamePlayerModel.UserData.Diamond);
         CloseShop();
+    }
+
+    /// <summary>The last status line the start program printed ("gold G, diamonds D, ...").</summary>
+    static string Status(string output)
+    {
+        string last = output.Substring(output.LastIndexOf("gold "));
+        return last.Substring(0, last.IndexOf('\n'));
+    }
+
+    [Fact]
+    public void TheRechargeActivityShowsTheWebApisOfferAndItsPurchaseAnsweredUnpaidCreditsNothing()
+    {
+        string device = GameSession.NewDevice();
+        string output;
+        WebApi.Activity = "{\"id\":7,\"name_cn\":\"\",\"name_en\":\"Limited Offer\",\"original_price_cn\":\"\",\"present_price_cn\":\"\"," +
+            "\"original_price_en\":\"$9.99\",\"present_price_en\":\"$4.99\",\"activity_times\":2,\"rechargeCount\":0,\"gifts\":[{\"id\":150017,\"value\":120}]," +
+            "\"version\":\"1\",\"min_level\":1,\"begin_time\":\"" + System.DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss") +
+            "\",\"end_time\":\"" + System.DateTime.Now.AddDays(5).ToString("yyyy-MM-dd HH:mm:ss") + "\",\"effect\":\"\"}";
+        try
+        {
+            output = GameSession.Run(device, "wait 20", "click UIRoot/PanelMainUI/WanShengjieButton/WanShengjieButton", "wait 2", "ui",
+                "click UIRoot/PanelActivityUI/buyButton/buyButton", "wait 2", "ui", "click UIRoot/PanelActivityUI/closeButton/closeButton", "wait 2", "ui", "quit");
+        }
+        finally
+        {
+            WebApi.Activity = null;
+        }
+
+        string[] parts = output.Split("clicked UIRoot/PanelActivityUI/");
+        Assert.Equal(3, parts.Length);
+        Assert.Contains("[PanelActivityUI]\n  Limited Offer\n  Buy\n  $9.99\n  $4.99\n  120\n", parts[0]);
+        Assert.Contains("AndroidJavaObject.Call ActivityPurchase(7, 1, , DEFAULT)", parts[0]);
+        // Answered unpaid: nothing credited, and the offer stays open until closed.
+        Assert.Equal(Status(parts[0]), Status(parts[1]));
+        Assert.Contains("[PanelActivityUI]\n  Limited Offer", parts[1]);
+        Assert.DoesNotContain("[PanelActivityUI]", parts[2]);
+    }
+
+    [Fact]
+    public void APieceChosenInThePiecesShopIsPlacedAndPaidWithPieces()
+    {
+        uint diamonds;
+        string device = LevelTenPlayer(out diamonds);
+        User user = GameSession.Users.All.Single(u => u.Key == device);
+        user.Island.special.Single(b => b.id == 60013).status = RALREREL.Factory_status.FACTORY_STATUS_IDLE;
+        user.Island.backpack.Add(new RALREREL.Warehouse_info { product_id = 150032, product_count = 7 });
+        string shop = "UIRoot/PiecesShop/warpContent/content/content/00/";
+
+        string output = GameSession.Run(device, "wait 20", "click " + RewardScreen + "getDailyrewardButton/getDailyrewardButton", "wait 2",
+            "click UIRoot/DailyTaskUI/closeBtn/closeBtn", "wait 1", "tap 220052", "wait 2", "click " + shop + "buildItemBtn/buildItemBtn", "wait 3",
+            "tap 260050", "wait 1", "click Btn_EditorOk", "wait 2", "click Btn_EditorCancel", "wait 2", "click UIRoot/PanelMainUI/dailyTaskButton/dailyTaskButton", "wait 2", "ui", "quit");
+
+        Assert.Contains("clicked Btn_EditorCancel", output);
+        Assert.Equal(51001u, user.Island.decorate.Single(d => d.grid == 260050).id);
+        // The daily tasks screen shows the pieces left: 7 less the statue's 5.
+        Assert.Contains("Pieces: 2\n", output.Substring(output.IndexOf("clicked Btn_EditorCancel")));
     }
 }

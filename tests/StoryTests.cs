@@ -101,6 +101,38 @@ public class StoryTests
         Assert.Equal(gold + 50, (long)user.Info.money.money);
     }
 
+    /// <summary>From the start view: two map drags bring the oil well (grid 120048) on screen, then a tap on it.</summary>
+    static readonly string[] TapTheOilWell = { "drag 180044 220040", "wait 1", "drag 140048 180044", "wait 1", "tap 120048", "wait 2" };
+
+    [Fact]
+    public void AtLevelTwelveTheOilWellUnlocksAndItsDrillsAreSkippedCollectedUpgradedAndAdded()
+    {
+        GameSession.Start();
+        string device = GameSession.NewDevice();
+        User user = GameSession.Users.Create(device);
+        user.Info.money.exp = 6600;
+        user.Info.money.money = 5000;
+        user.Info.money.diamond = 100;
+        var commands = new System.Collections.Generic.List<string> { "wait 20", "ui",
+            "click UIRoot/PanelDailyrewardUI/getDailyrewardButton/getDailyrewardButton", "wait 3", "click UIRoot/DailyTaskUI/closeBtn/closeBtn", "wait 2" };
+        commands.AddRange(TapTheOilWell);
+        commands.AddRange(new[] { "click UIRoot/PanelInfoUICtrl/wrBtn", "wait 2", "click SkipImageCommonUI(Clone)/myComponent/myComponent", "wait 3", "tap 120048", "wait 2" });
+        foreach (string button in new[] { "skipButton", "collectButton", "upgradeButton", "addDrillButton", "closeButton" })
+            commands.AddRange(new[] { "click UIRoot/PanelOilUICtrl/" + button + "/" + button, "wait 2", "ui" });
+        commands.Add("quit");
+
+        string output = GameSession.Run(device, commands.ToArray());
+
+        var gold = System.Text.RegularExpressions.Regex.Matches(output, "gold (\\d+),").Select(m => int.Parse(m.Groups[1].Value)).ToList();
+        Assert.Equal(gold.First() - 1200 - 500 - 500, gold.Last());
+        Assert.Contains("[PanelOilUICtrl]\n  Lv1 ready", output);
+        Assert.Contains("[PanelOilUICtrl]\n  Lv2 ", output);
+        Assert.Contains("播放飞行动画 105001", output);
+        Assert.DoesNotContain("[PanelOilUICtrl]", output.Substring(output.LastIndexOf("clicked UIRoot/PanelOilUICtrl/closeButton")));
+        Assert.Equal(RALREREL.Factory_status.FACTORY_STATUS_IDLE, user.Island.drill.status);
+        Assert.Equal(new uint[] { 2, 1 }, user.Island.drill.grid_list.Select(d => d.level));
+    }
+
     [Fact]
     public void TutorialStepsTakenAreSavedAndTheNextLoginGoesOnFromThem()
     {

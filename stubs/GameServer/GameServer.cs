@@ -183,6 +183,11 @@ public class GameServer
                     ((Level_config)config).conf.Add(level);
                 }
             }
+            else if (cmd == 16)
+            {
+                ((DRAVODOR.Gambling_Config)config).turn_table.AddRange(Prizes(settings.casinoWheel));
+                ((DRAVODOR.Gambling_Config)config).slot_machine.AddRange(Prizes(settings.casinoSlots));
+            }
             tables.Fill(cmd, config);
             Messages.Complete(config);
             pushes.Add(new KeyValuePair<int, byte[]>(cmd, Messages.Write(config)));
@@ -270,6 +275,12 @@ public class GameServer
                     if (building != null)
                     {
                         Island.SetStatusNamed(building, "FINISH", "IDLE");
+                    }
+                    // A finished oil well starts with one drill, as the client's well does.
+                    if (building == island.drill && island.drill.count == 0)
+                    {
+                        island.drill.count = 1;
+                        Island.AddBoxes(building);
                     }
                 }
                 break;
@@ -363,8 +374,53 @@ public class GameServer
                     if (tree != null)
                     {
                         tree.help = true;
+                        tree.status = Reproducible_status.REPRODUCIBLE_STATUS_WAIT_HELP;
                     }
                 }
+                break;
+            case 1031:
+                {
+                    // Watering a friend's tree: it grows again, and its owner, if online, hears of it (1034).
+                    Clinet_request_help_friend help = (Clinet_request_help_friend)request;
+                    User other = users.Get(help.dest_user_id);
+                    Game_data_reproducible tree = other == null ? null : other.Island.reproducible.Find(r => r.grid == help.id);
+                    if (help.type == CLIENT_REQUEST_HELP_TYPE.CLIENT_REQUEST_HELP_TYPE_RENEWABLE && tree != null)
+                    {
+                        tree.status = Reproducible_status.REPRODUCIBLE_STATUS_GROWING;
+                        tree.help = false;
+                        // The helper keeps the friendship points the client adds (read back at login).
+                        user.Info.money.friend_score += tables.HelpFriendship(tree.id);
+                        Server_response_help_status notice = new Server_response_help_status();
+                        notice.type = help.type;
+                        notice.grid = help.id;
+                        notice.helper_id = user.Id;
+                        Notify(other, 1034, notice);
+                    }
+                }
+                break;
+            case 309:
+                {
+                    // An unlocked special building or oil well starts building, for its table's time.
+                    object building = Island.Find(island, ((Unlock_building)request).grid);
+                    if (building != null)
+                    {
+                        Island.SetStatusNamed(building, "BUILDING");
+                        Island.Set(building, "time", Island.Now() + tables.BuildSeconds((uint)Island.Get(building, "id"), 1));
+                    }
+                }
+                break;
+            case 281:
+                {
+                    // Collected drills run again.
+                    Client_request_reap_factory_pro_info reap = (Client_request_reap_factory_pro_info)request;
+                    if (reap.type == CLIENT_REQUEST_TYPE.CLIENT_REQUEST_TYPE_DRILL)
+                    {
+                        island.drill.grid_list.FindAll(d => reap.index_list.Contains(d.only_id)).ForEach(d => d.status = Drill_status.DRILL_STATUS_RUNNING);
+                    }
+                }
+                break;
+            case 311:
+                island.drill.grid_list.FindAll(d => ((Client_request_update_drill)request).list.Contains(d.only_id)).ForEach(d => d.level++);
                 break;
             case 315:
                 // The cleared obstacles leave the island.
@@ -384,7 +440,7 @@ public class GameServer
                 }
                 break;
             case 285:
-                // Diamonds finish a growing crop or a feeding animal.
+                // Diamonds finish a growing crop, tree, a feeding animal or a drill.
                 foreach (Client_request_use_diamond_info info in ((Client_request_use_diamond)request).list)
                 {
                     Game_data_livestock_info pen = island.livestock.Find(p => p.grid == info.grid);
@@ -392,6 +448,16 @@ public class GameServer
                     if (info.type == CLIENT_REQUEST_TYPE.CLIENT_REQUEST_TYPE_LIVESTOCK && animal != null)
                     {
                         animal.status = Biological_status.BIOLOGICAL_STATUS_REAP;
+                    }
+                    Game_data_reproducible tree = island.reproducible.Find(r => r.grid == info.grid);
+                    if (info.type == CLIENT_REQUEST_TYPE.CLIENT_REQUEST_TYPE_REPRODUCIBLE && tree != null)
+                    {
+                        tree.status = Reproducible_status.REPRODUCIBLE_STATUS_RIPE;
+                    }
+                    Game_data_drill_pro_info drill = island.drill.grid_list.Find(d => d.only_id == info.only_id);
+                    if (info.type == CLIENT_REQUEST_TYPE.CLIENT_REQUEST_TYPE_DRILL && drill != null)
+                    {
+                        drill.status = Drill_status.DRILL_STATUS_REAP;
                     }
                     object field = island.plant.Find(p => p.grid == info.grid) ?? (object)island.fisher.Find(f => f.grid == info.grid);
                     if (info.type != CLIENT_REQUEST_TYPE.CLIENT_REQUEST_TYPE_LIVESTOCK && field != null)
@@ -495,6 +561,13 @@ public class GameServer
                         AddItem(island.warehouse, info.product_id, -(long)info.product_count);
                     }
                     island.warehouse.capacity = upgrade.new_capacity;
+                }
+                break;
+            case 377:
+                {
+                    // Items bought with diamonds go to the warehouse (the client takes the diamonds).
+                    Client_request_buy_prop_used_diamond buy = (Client_request_buy_prop_used_diamond)request;
+                    AddItem(island.warehouse, buy.prop_id, buy.prop_num);
                 }
                 break;
             case 339:
@@ -812,6 +885,54 @@ public class GameServer
                     }
                 }
                 break;
+            case 2053:
+                {
+                    // A spin is paid with a free spin, a casino ticket (150014) or the ticket's price in diamonds;
+                    // the prize is drawn from the casino table the client was given (cmd 16) and paid out here.
+                    Client_Request_Gambling gamble = (Client_Request_Gambling)request;
+                    Server_Response_Gambling spin = (Server_Response_Gambling)reply;
+                    Warehouse_info tickets = island.warehouse.pro_list.Find(i => i.product_id == 150014);
+                    uint price = tables.DiamondPrice(150014);
+                    if (gamble.act_type == GAMBLING_ACTION_TYPE.GAMBLING_ACTION_TYPE_FREE && island.free_gambling_count == 0)
+                    {
+                        spin.status = GAMBLING_RETURN.GAMBLING_RETURN_NO_FREE_COUNT;
+                    }
+                    else if (gamble.act_type == GAMBLING_ACTION_TYPE.GAMBLING_ACTION_TYPE_USE_PROPS && tickets == null)
+                    {
+                        spin.status = GAMBLING_RETURN.GAMBLING_RETURN_LESS_PROPS;
+                    }
+                    else if (gamble.act_type == GAMBLING_ACTION_TYPE.GAMBLING_ACTION_TYPE_USE_DIAMOND && user.Info.money.diamond < price)
+                    {
+                        spin.status = GAMBLING_RETURN.GAMBLING_RETURN_LESS_DIAMOND;
+                    }
+                    else
+                    {
+                        if (gamble.act_type == GAMBLING_ACTION_TYPE.GAMBLING_ACTION_TYPE_FREE)
+                        {
+                            island.free_gambling_count--;
+                        }
+                        else if (gamble.act_type == GAMBLING_ACTION_TYPE.GAMBLING_ACTION_TYPE_USE_PROPS)
+                        {
+                            AddItem(island.warehouse, 150014, -1);
+                        }
+                        else
+                        {
+                            user.Info.money.diamond -= price;
+                        }
+                        // The wheel always stops on one of its prizes; the slot machine's first entry loses.
+                        bool wheel = gamble.game_type == GAMBLING_GAME_TYPE.GAMBLING_GAME_TYPE_TURN_TABLE;
+                        List<DailyRewardRow> prizes = wheel ? settings.casinoWheel : settings.casinoSlots;
+                        int index = Random.Shared.Next(prizes.Count);
+                        spin.reward_index = (uint)index;
+                        spin.winning = wheel || index > 0;
+                        if (spin.winning)
+                        {
+                            spin.list.Add(Prize(prizes[index]));
+                            Reward(user, prizes[index].id, prizes[index].count);
+                        }
+                    }
+                }
+                break;
             case 1543:
                 {
                     User other = users.Get(((Client_request_other_user_trademarket_ticket)request).user_id);
@@ -834,22 +955,65 @@ public class GameServer
                         Notify_Transaction_Box_Message notice = new Notify_Transaction_Box_Message();
                         notice.position = (int)slot.position;
                         notice.buyer_name = slot.buyer_name;
-                        if (other.Push != null)
-                        {
-                            try
-                            {
-                                other.Push(1558, notice);
-                            }
-                            catch (Exception e)
-                            {
-                                Program.Log("game user " + other.Id + " push 1558 failed: " + e.Message);
-                            }
-                        }
+                        Notify(other, 1558, notice);
                     }
                 }
                 break;
         }
         return reply;
+    }
+
+    /// <summary>The casino table's entries, one prize each.</summary>
+    static List<DRAVODOR.Gambling_Info> Prizes(List<DailyRewardRow> rows)
+    {
+        List<DRAVODOR.Gambling_Info> prizes = new List<DRAVODOR.Gambling_Info>();
+        foreach (DailyRewardRow row in rows)
+        {
+            DRAVODOR.Gambling_Info info = new DRAVODOR.Gambling_Info();
+            info.list.Add(Prize(row));
+            prizes.Add(info);
+        }
+        return prizes;
+    }
+
+    static DRAVODOR.Gambling_Product Prize(DailyRewardRow row)
+    {
+        DRAVODOR.Gambling_Product prize = new DRAVODOR.Gambling_Product();
+        prize.id = row.id;
+        prize.count = row.count;
+        return prize;
+    }
+
+    /// <summary>Pushes a notice to another user if that user is online; a failed push is logged.</summary>
+    static void Notify(User other, int cmd, object notice)
+    {
+        if (other.Push == null)
+            return;
+        try
+        {
+            other.Push(cmd, notice);
+        }
+        catch (Exception e)
+        {
+            Program.Log("game user " + other.Id + " push " + cmd + " failed: " + e.Message);
+        }
+    }
+
+    /// <summary>Gold (150016) and diamonds (150017) go to the user's money, other products to the warehouse.</summary>
+    static void Reward(User user, uint id, uint count)
+    {
+        if (id == 150016)
+        {
+            user.Info.money.money += count;
+        }
+        else if (id == 150017)
+        {
+            user.Info.money.diamond += count;
+        }
+        else
+        {
+            AddItem(user.Island.warehouse, id, count);
+        }
     }
 
     /// <summary>The user's import trader; one whose trip is over is reported back (FINISH).</summary>

@@ -90,6 +90,16 @@ public static class Island
             animal.status = Biological_status.BIOLOGICAL_STATUS_IDLE;
             pen.grid_list.Add(animal);
         }
+        // An oil well: one running drill at level 1 for each of its count.
+        Game_data_drill_info well = building as Game_data_drill_info;
+        while (well != null && well.grid_list.Count < well.count)
+        {
+            Game_data_drill_pro_info drill = new Game_data_drill_pro_info();
+            drill.only_id = (uint)well.grid_list.Count;
+            drill.status = Drill_status.DRILL_STATUS_RUNNING;
+            drill.level = 1;
+            well.grid_list.Add(drill);
+        }
     }
 
     /// <summary>How many buildings of this id the island holds.</summary>

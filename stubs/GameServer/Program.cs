@@ -5,8 +5,8 @@ using System.Threading;
 
 public static class Program
 {
-    // Arguments: --game-port N, --web-port N, --state FILE, --settings FILE, --tables DIR.
-    // Environment: GAME_SERVER_PORT, WEB_API_PORT, GAME_SERVER_STATE, GAME_SERVER_SETTINGS, GAME_TABLES_DIR.
+    // Arguments: --game-port N, --web-port N, --state FILE, --settings FILE, --tables DIR, --activity JSON.
+    // Environment: GAME_SERVER_PORT, WEB_API_PORT, GAME_SERVER_STATE, GAME_SERVER_SETTINGS, GAME_TABLES_DIR, WEB_API_ACTIVITY.
     public static int Main(string[] args)
     {
         int gamePort = int.Parse(Option(args, "--game-port", "GAME_SERVER_PORT", "7101"));
@@ -21,6 +21,7 @@ public static class Program
         UserStore users = new UserStore(settings, statePath);
         GameServer game = new GameServer(gamePort, users, settings, new Tables(tablesDir));
         WebApi web = new WebApi(webPort, gamePort);
+        WebApi.Activity = Option(args, "--activity", "WEB_API_ACTIVITY", null);
         game.Start();
         web.Start();
         Console.WriteLine("game server on 127.0.0.1:" + gamePort + ", web API on 127.0.0.1:" + webPort + ", tables from '" + tablesDir + "'");

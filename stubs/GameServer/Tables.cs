@@ -122,6 +122,39 @@ public class Tables
         return new uint[] { 0, 0 };
     }
 
+    /// <summary>The friendship points for watering a building (its renewable row's reward_friendship, by biologicalId).</summary>
+    public uint HelpFriendship(uint buildingId)
+    {
+        foreach (JsonElement building in Rows("buildinginfoSerialize"))
+        {
+            if (U(building, "buildingId") != buildingId)
+            {
+                continue;
+            }
+            foreach (JsonElement row in Rows("RenewableResourcesSerialize"))
+            {
+                if (U(row, "biogocalId") == U(building, "biologicalId"))
+                {
+                    return U(row, "reward_friendship");
+                }
+            }
+        }
+        return 0;
+    }
+
+    /// <summary>The diamonds a product costs (its productinfo row's diamondPrices).</summary>
+    public uint DiamondPrice(uint productId)
+    {
+        foreach (JsonElement row in Rows("productinfoSerialize"))
+        {
+            if (U(row, "productId") == productId)
+            {
+                return U(row, "diamondPrices");
+            }
+        }
+        return 0;
+    }
+
     public uint ExtensionSeconds(int index)
     {
         foreach (JsonElement row in Rows("TerrainExtensionTableSerialize"))

@@ -64,11 +64,15 @@ public class UserSettings
     public List<StallRow> stall { get; set; } = new List<StallRow>();
     // Warehouse items at the start (product_id, product_count; position and price unused).
     public List<StallRow> warehouse { get; set; } = new List<StallRow>();
+    // Backpack items (pieces) at the start (product_id, product_count).
+    public List<StallRow> backpack { get; set; } = new List<StallRow>();
     // The tutorial progress (Game_data.guidance_info, as the client saves it with cmd 513); empty starts the tutorial.
     public string guidance { get; set; } = "";
     public List<IslandRow> island { get; set; } = new List<IslandRow>();
     // The order board's orders at the start (order numbers for positions 1, 2, ...), as a player of that level has them.
     public List<uint> primary { get; set; } = new List<uint>();
+    // The free casino spins at the start (Game_data.free_gambling_count).
+    public uint casinoFreeSpins { get; set; }
 }
 
 public class ServerSettings
@@ -87,6 +91,10 @@ public class ServerSettings
     // The day's tasks a player is given (cmd 2049), and what the box pays once all are claimed.
     public List<DailyTaskRow> dailyTasks { get; set; } = new List<DailyTaskRow>();
     public List<DailyRewardRow> dailyTaskBox { get; set; } = new List<DailyRewardRow>();
+    // The casino's prizes (cmd 16; id and count, day unused) that a spin (2053) draws from: the wheel's 12, and the
+    // slot machine's, whose first entry, which the client's reels leave out, is the losing draw.
+    public List<DailyRewardRow> casinoWheel { get; set; } = new List<DailyRewardRow>();
+    public List<DailyRewardRow> casinoSlots { get; set; } = new List<DailyRewardRow>();
 
     public static ServerSettings Load(string path)
     {
@@ -212,12 +220,20 @@ public class UserStore
         Messages.Complete(user.Island);
         user.Island.warehouse.capacity = settings.warehouseCapacity;
         user.Island.guidance_info = start.guidance;
+        user.Island.free_gambling_count = start.casinoFreeSpins;
         foreach (StallRow row in start.warehouse)
         {
             Warehouse_info item = new Warehouse_info();
             item.product_id = row.product_id;
             item.product_count = row.product_count;
             user.Island.warehouse.pro_list.Add(item);
+        }
+        foreach (StallRow row in start.backpack)
+        {
+            Warehouse_info item = new Warehouse_info();
+            item.product_id = row.product_id;
+            item.product_count = row.product_count;
+            user.Island.backpack.Add(item);
         }
         foreach (IslandRow row in start.island)
         {

@@ -101,6 +101,8 @@ public class WebApi
 
     // The pay switch's answer; a test's own call may set "OK" to open the choice of payment methods.
     public static string ThirdPaySwitch = "NO";
+    // The running recharge activity's "content" (a JSON object), or null when none runs; set by --activity or a test's own call.
+    public static string Activity;
 
     string Answer(string path)
     {
@@ -114,7 +116,7 @@ public class WebApi
                     "\"server\":[{\"name\":\"0\",\"ip\":\"127.0.0.1:" + gamePort + "\"}]}";
             case "api/activity":
                 // Code 0: no recharge activity is running.
-                return "{\"result\":\"NO\",\"code\":0}";
+                return Activity == null ? "{\"result\":\"NO\",\"code\":0}" : "{\"result\":\"OK\",\"code\":1,\"content\":" + Activity + "}";
             case "api/activity-times-recording":
                 return "{\"result\":\"OK\"}";
             case "api/third-pay-switch":

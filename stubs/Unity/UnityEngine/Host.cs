@@ -153,14 +153,17 @@ namespace UnityEngine
             if (path.Contains("/"))
             {
                 // The first name is a root, or else any object of that name (e.g. the UI root inside the scene's root).
+                // Of several objects of that first name (pooled copies) the one in use (active) is meant, else the first.
                 var parts = path.TrimStart('/').Split(new[] { '/' }, 2);
+                GameObject first = null;
                 foreach (var root in roots.ToArray().Concat(AllSceneObjects()))
                     if (!root.destroyed && root.name == parts[0])
                     {
                         var t = parts.Length > 1 ? root.transform.Find(parts[1], false) : root.transform;
-                        if (t != null) return t.gameObject;
+                        if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+                        if (t != null && first == null) first = t.gameObject;
                     }
-                return null;
+                return first;
             }
             foreach (var go in AllSceneObjects())
                 if (go.name == path) return go;

@@ -173,6 +173,15 @@ namespace UnityEngine
                         foreach (var r in sizes.EnumerateObject())
                         {
                             var f = t.GetField(r.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                            // A component array field takes a list of paths ({"field": ["a", "b/c"]}).
+                            if (r.Value.ValueKind == JsonValueKind.Array)
+                            {
+                                var parts = r.Value.EnumerateArray().Select(p => go.transform.Find(p.GetString())).ToArray();
+                                var array = Array.CreateInstance(f.FieldType.GetElementType(), parts.Length);
+                                for (int i = 0; i < parts.Length; i++) array.SetValue(parts[i].GetComponent(f.FieldType.GetElementType()), i);
+                                f.SetValue(added, array);
+                                continue;
+                            }
                             var part = go.transform.Find(r.Value.GetString());
                             f.SetValue(added, f.FieldType == typeof(GameObject) ? part.gameObject : typeof(Transform).IsAssignableFrom(f.FieldType) ? part : (object)part.GetComponent(f.FieldType));
                         }
