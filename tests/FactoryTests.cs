@@ -9,17 +9,8 @@ public class FactoryTests
     const int Mill = 140032;
     const int Feed = 111001;
 
-    static User Player { get { return GameSession.Users.All.Single(u => u.Key.Contains(GameSession.Device)); } }
 
     static FactoryBoxData Box(int i) { return FactoryModel.BuildingDataDict[Mill].BoxDataList[i]; }
-
-    static string PathOf(Component c)
-    {
-        string path = c.name;
-        for (Transform t = c.transform.parent; t.name != "UIRoot"; t = t.parent)
-            path = t.name + "/" + path;
-        return "UIRoot/" + path;
-    }
 
     static FactoryUICtrl OpenMill()
     {
@@ -48,11 +39,11 @@ public class FactoryTests
     static void DragRecipe(FactoryUICtrl ui, int productId)
     {
         ProductionItem item = ui.GetComponentsInChildren<ProductionItem>().First(p => p.currentProId == productId);
-        string home = PathOf(item);
+        string home = GameSession.PathOf(item);
         Assert.True(Host.Pointer(home, "down"));
-        Host.Pointer(PathOf(item), "begindrag");
-        Assert.True(Host.Pointer(PathOf(item), "drag", new Vector2(0, 500)));
-        Assert.True(Host.Pointer(PathOf(item), "up"));
+        Host.Pointer(GameSession.PathOf(item), "begindrag");
+        Assert.True(Host.Pointer(GameSession.PathOf(item), "drag", new Vector2(0, 500)));
+        Assert.True(Host.Pointer(GameSession.PathOf(item), "up"));
         Host.Pointer(home, "enddrag");
     }
 
@@ -79,7 +70,7 @@ public class FactoryTests
         Assert.Equal(Feed, box.ProId);
         Assert.Equal(wheat - 2, WarehouseModel.GetItemCount(101001));
         Assert.Equal(corn - 1, WarehouseModel.GetItemCount(101002));
-        Assert.Equal((uint)Feed, Player.Island.factory.Single(f => f.grid == Mill).grid_list.Single(b => b.only_id == box.BoxId).product_id);
+        Assert.Equal((uint)Feed, GameSession.Player.Island.factory.Single(f => f.grid == Mill).grid_list.Single(b => b.only_id == box.BoxId).product_id);
         CloseMill();
     }
 
@@ -119,7 +110,7 @@ public class FactoryTests
         Assert.True(MainScene.Wait(10, () => box.Status != Factory_grid_status.FACTORY_GRID_STATUS_IDLE));
         Assert.Equal(Feed, box.ProId);
         Assert.Equal(diamonds - TableMgr.Instance.GetProductinInfoById(101002).diamondPrices, GamePlayerModel.UserData.Diamond);
-        Assert.Equal((uint)Feed, Player.Island.factory.Single(f => f.grid == Mill).grid_list.Single(b => b.only_id == box.BoxId).product_id);
+        Assert.Equal((uint)Feed, GameSession.Player.Island.factory.Single(f => f.grid == Mill).grid_list.Single(b => b.only_id == box.BoxId).product_id);
         CloseMill();
     }
 
@@ -177,13 +168,13 @@ public class FactoryTests
         FactoryUICtrl ui = OpenMill();
         int boxes = FactoryModel.BuildingDataDict[Mill].AllowsNumber;
         int diamonds = GamePlayerModel.UserData.Diamond;
-        uint serverBoxes = Player.Island.factory.Single(f => f.grid == Mill).count;
+        uint serverBoxes = GameSession.Player.Island.factory.Single(f => f.grid == Mill).count;
 
         Assert.True(Host.Click("UIRoot/FactoryUI/addBoxButton/addBoxButton"));
 
         Assert.True(MainScene.Wait(3, () => GamePlayerModel.UserData.Diamond < diamonds));
-        Assert.Equal(serverBoxes + 1, Player.Island.factory.Single(f => f.grid == Mill).count);
-        Assert.Equal(serverBoxes + 1, (uint)Player.Island.factory.Single(f => f.grid == Mill).grid_list.Count);
+        Assert.Equal(serverBoxes + 1, GameSession.Player.Island.factory.Single(f => f.grid == Mill).count);
+        Assert.Equal(serverBoxes + 1, (uint)GameSession.Player.Island.factory.Single(f => f.grid == Mill).grid_list.Count);
         CloseMill();
     }
 
@@ -195,15 +186,15 @@ public class FactoryTests
         TapBuilding(180030, "WarehouseUI");
         WarehouseItem item = UIMgr.Instance.GetUI("WarehouseUI").GetComponentsInChildren<WarehouseItem>().First(w => w.ItemData.ID == 101001);
         int stock = item.ItemData.Count, gold = GamePlayerModel.UserData.Gold;
-        uint kept = Player.Island.warehouse.pro_list.Single(i => i.product_id == 101001).product_count;
-        Assert.True(Host.Click(PathOf(item.GetComponentsInChildren<UnityEngine.UI.Button>().First())));
+        uint kept = GameSession.Player.Island.warehouse.pro_list.Single(i => i.product_id == 101001).product_count;
+        Assert.True(Host.Click(GameSession.PathOf(item.GetComponentsInChildren<UnityEngine.UI.Button>().First())));
         MainScene.Wait(1);
 
         Assert.True(Host.Click("UIRoot/WarehouseUI/sellButton/sellButton"));
 
         Assert.True(MainScene.Wait(3, () => WarehouseModel.GetItemCount(101001) == stock - stock / 2));
         Assert.Equal(gold + stock / 2 * item.ItemData.SellPrice, GamePlayerModel.UserData.Gold);
-        Assert.Equal(kept - (uint)(stock / 2), Player.Island.warehouse.pro_list.Single(i => i.product_id == 101001).product_count);
+        Assert.Equal(kept - (uint)(stock / 2), GameSession.Player.Island.warehouse.pro_list.Single(i => i.product_id == 101001).product_count);
         Assert.True(Host.Click("UIRoot/WarehouseUI/closeButton/closeButton"));
         Assert.True(MainScene.Wait(3, () => !UIMgr.Instance.isOpenUI("WarehouseUI")));
     }
@@ -234,7 +225,7 @@ public class FactoryTests
         Assert.True(MainScene.Wait(5, () => WarehouseModel.Level == level + 1));
         int capacity = TableMgr.Instance.GetWarehouseLevelUpInfoByLevel(level + 1).capacity;
         Assert.Equal(capacity, WarehouseModel.Capacity);
-        Assert.Equal((uint)capacity, Player.Island.warehouse.capacity);
+        Assert.Equal((uint)capacity, GameSession.Player.Island.warehouse.capacity);
         Assert.Equal(nails - needs[1], WarehouseModel.GetItemCount(needs[0]));
         Assert.True(MainScene.Wait(3, () => !UIMgr.Instance.isOpenUI("WarehouseUI")));
     }
@@ -254,7 +245,7 @@ public class FactoryTests
 
         Assert.True(MainScene.Wait(3, () => WarehouseModel.GetItemCount(plank) == count));
         Assert.Equal(diamonds - count * TableMgr.Instance.GetProductinInfoById(plank).diamondPrices, GamePlayerModel.UserData.Diamond);
-        Assert.Equal((uint)count, Player.Island.warehouse.pro_list.Single(i => i.product_id == plank).product_count);
+        Assert.Equal((uint)count, GameSession.Player.Island.warehouse.pro_list.Single(i => i.product_id == plank).product_count);
         Assert.True(Host.Pointer("UIRoot/PanelInfoUICtrl/stuffClose", "click"));
         Assert.True(Host.Click("UIRoot/WarehouseUI/closeButton/closeButton"));
         Assert.True(MainScene.Wait(3, () => !UIMgr.Instance.isOpenUI("WarehouseUI")));

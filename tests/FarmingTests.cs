@@ -19,15 +19,10 @@ public class FarmingTests
         MainScene.Wait(1);
     }
 
-    static string PathOf(Transform t)
-    {
-        return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
-    }
-
     /// <summary>Drags a UI object out of its panel and over a map grid, then lets go.</summary>
     static void DragOnto(Component dragged, int grid)
     {
-        string path = PathOf(dragged.transform);
+        string path = GameSession.PathOf(dragged.transform);
         Vector2 from = (Vector2)dragged.transform.position + new Vector2(0, 60);
         Host.Pointer(path, "down");
         Host.Pointer(path, "begindrag");
@@ -44,8 +39,7 @@ public class FarmingTests
 
     static object ServerField(int grid)
     {
-        User user = GameSession.Users.All.Single(u => u.Key == GameSession.Device);
-        return Island.Find(user.Island, (uint)grid);
+        return Island.Find(GameSession.Player.Island, (uint)grid);
     }
 
     /// <summary>Plants wheat on the field (from idle), as the player drags the seed.</summary>
@@ -78,7 +72,7 @@ public class FarmingTests
         TintFieldImageButton locked = UIMgr.Instance.GetUI("PlantingfieldUI").GetComponentsInChildren<TintFieldImageButton>().First(s => !s.IsLock);
         Assert.True(TableMgr.Instance.GetProductinInfoById(locked.KeyValue).UnLevel > GamePlayerModel.UserData.Level);
 
-        Host.Pointer(PathOf(locked.transform), "down");
+        Host.Pointer(GameSession.PathOf(locked.transform), "down");
         bool lockShown = TintFieldImageButton.TipLock != null && TintFieldImageButton.TipLock.activeSelf;
         DragOnto(locked, 230048);
         MainScene.Wait(1);
@@ -97,7 +91,7 @@ public class FarmingTests
 
         Tap(230042);
         SkipImageCommon skip = UIMgr.Instance.GetUI("PlantingfieldUI").GetComponentInChildren<SkipImageCommon>();
-        Assert.True(Host.Click(PathOf(skip.myComponent.transform)));
+        Assert.True(Host.Click(GameSession.PathOf(skip.myComponent.transform)));
         MainScene.Wait(5, () => PlantingfieldModel.BothPlantDict[230042].State == Farmland_status.FARMLAND_STATUS_RIPE);
 
         Assert.Equal(Farmland_status.FARMLAND_STATUS_RIPE, PlantingfieldModel.BothPlantDict[230042].State);
@@ -181,7 +175,7 @@ public class FarmingTests
 
         Tap(Spot);
         SkipImageCommon skip = UIMgr.Instance.GetUI("PlantingfieldUI").GetComponentInChildren<SkipImageCommon>();
-        Assert.True(Host.Click(PathOf(skip.myComponent.transform)));
+        Assert.True(Host.Click(GameSession.PathOf(skip.myComponent.transform)));
         MainScene.Wait(5, () => PlantingfieldModel.BothPlantDict[Spot].State == Farmland_status.FARMLAND_STATUS_RIPE);
         Assert.Equal(Farmland_status.FARMLAND_STATUS_RIPE, PlantingfieldModel.BothPlantDict[Spot].State);
 
@@ -194,6 +188,18 @@ public class FarmingTests
         Assert.Equal(fish + 1, WarehouseModel.GetItemCount(102001));
         Assert.Contains("IDLE", Island.Get(ServerField(Spot), "status").ToString());
     }
+    /// <summary>Drags the tool in the renewables screen's reap area over the map grid and holds it there until done.</summary>
+    static void DragToolOver(int grid, System.Func<bool> done)
+    {
+        string area = "PanelRenewResourcesUI/ReapArea";
+        Host.Pointer(area, "down");
+        Host.Pointer(area, "drag", MainScene.GridToScreen(grid) - Host.PointerPosition - new Vector2(0, 10));
+        Host.Frame();
+        Host.Pointer(area, "drag");
+        MainScene.Wait(3, done);
+        Host.Pointer(area, "up");
+    }
+
     [Fact]
     public void TheSickleDraggedOverARipeTreeHarvestsItsFruit()
     {
@@ -204,13 +210,7 @@ public class FarmingTests
         Tap(260028);
         Assert.True(UIMgr.Instance.isOpenUI("PanelRenewResourcesUI"));
 
-        string area = "PanelRenewResourcesUI/ReapArea";
-        Host.Pointer(area, "down");
-        Host.Pointer(area, "drag", MainScene.GridToScreen(260028) - Host.PointerPosition - new Vector2(0, 10));
-        Host.Frame();
-        Host.Pointer(area, "drag");
-        MainScene.Wait(3, () => WarehouseModel.GetItemCount(tree.data.productId) > fruit);
-        Host.Pointer(area, "up");
+        DragToolOver(260028, () => WarehouseModel.GetItemCount(tree.data.productId) > fruit);
 
         Assert.Equal(3, count);
         Assert.Equal(fruit + count, WarehouseModel.GetItemCount(tree.data.productId));
@@ -224,13 +224,7 @@ public class FarmingTests
         Tap(260036);
         Assert.True(UIMgr.Instance.isOpenUI("PanelRenewResourcesUI"));
 
-        string area = "PanelRenewResourcesUI/ReapArea";
-        Host.Pointer(area, "down");
-        Host.Pointer(area, "drag", MainScene.GridToScreen(260036) - Host.PointerPosition - new Vector2(0, 10));
-        Host.Frame();
-        Host.Pointer(area, "drag");
-        MainScene.Wait(3, () => WarehouseModel.GetItemCount(113002) < saws);
-        Host.Pointer(area, "up");
+        DragToolOver(260036, () => WarehouseModel.GetItemCount(113002) < saws);
 
         Assert.Equal(1, saws);
         Assert.Equal(0, WarehouseModel.GetItemCount(113002));

@@ -139,7 +139,7 @@ public class FriendTests
         }
         Assert.True(Host.Click(Main + "pepleIconGameObjectButton/pepleIconGameObjectButton"));
         MainScene.Wait(1);
-        return GameSession.Users.Find(GameSession.Device);
+        return GameSession.Player;
     }
 
     [Fact]

@@ -89,6 +89,18 @@ public static class GameSession
         }
     }
 
+    /// <summary>The shared player as the server keeps it.</summary>
+    public static User Player
+    {
+        get { return Users.Find(Device); }
+    }
+
+    /// <summary>The hierarchy path of a component's object from its root, as Host.FindPath takes it.</summary>
+    public static string PathOf(Component c)
+    {
+        return c.transform.parent == null ? c.name : PathOf(c.transform.parent) + "/" + c.name;
+    }
+
     /// <summary>A device id no earlier start has used, so its first login creates a new player.</summary>
     public static string NewDevice()
     {

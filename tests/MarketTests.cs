@@ -104,7 +104,7 @@ public class MarketTests
     public void BuyingFromAStallThroughThePortPaysAndTellsTheSeller()
     {
         GameSession.Start();
-        User seller = GameSession.Users.Find(GameSession.Device);
+        User seller = GameSession.Player;
         Sell(seller, 0, COMMODITY_STATUS.COMMODITY_STATUS_SELLING, 3, 9);
         User neighbour = GameSession.Users.SecondUser;
         Sell(neighbour, 0, COMMODITY_STATUS.COMMODITY_STATUS_IDLE, 0, 0);

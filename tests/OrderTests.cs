@@ -8,15 +8,6 @@ using Xunit;
 public class OrderTests
 {
     const string Board = "UIRoot/PrimaryOrderUI/";
-    static User Player { get { return GameSession.Users.All.Single(u => u.Key.Contains(GameSession.Device)); } }
-
-    static string PathOf(Component c)
-    {
-        string path = c.name;
-        for (Transform t = c.transform.parent; t.name != "UIRoot"; t = t.parent)
-            path = t.name + "/" + path;
-        return "UIRoot/" + path;
-    }
 
     // The board shows from level 3: a new player first gains the exp (as harvests would give it);
     // the level-up creates the orders. Then the board is opened from its main-screen button.
@@ -33,7 +24,7 @@ public class OrderTests
             while (MainScene.Wait(3, () => UIMgr.Instance.isOpenUI("LevelUpUI") || UIMgr.Instance.isOpenUI("PanelDrama")))
                 GameSession.Start();
         }
-        Assert.True(Host.Click(PathOf(PanelMainUICtrl.instance.theprimaryorderButton)));
+        Assert.True(Host.Click(GameSession.PathOf(PanelMainUICtrl.instance.theprimaryorderButton)));
         Assert.True(MainScene.Wait(2, () => UIMgr.Instance.isOpenUI("PrimaryOrderUI")));
         MainScene.Wait(1);
         return (PrimaryOrderUICtrl)UIMgr.Instance.GetUI("PrimaryOrderUI");
@@ -89,7 +80,7 @@ public class OrderTests
         PrimaryTaskData next = PrimaryOrderModel.TaskDataDict[1];
         Assert.NotEqual(0, next.TaskID);
         MainScene.Wait(1);
-        Assert.Equal((uint)next.TaskID, Player.Tickets.primary_ticket_list.Single(t => t.position == 1).number);
+        Assert.Equal((uint)next.TaskID, GameSession.Player.Tickets.primary_ticket_list.Single(t => t.position == 1).number);
         CloseBoard();
     }
 
@@ -105,7 +96,7 @@ public class OrderTests
         Assert.True(Host.Click("UIRoot/PanelInfoUICtrl/deleteleft/deleteYes"));
         Assert.True(MainScene.Wait(3, () => task.IsDeleted));
         MainScene.Wait(1);
-        Primary_ticket_info kept = Player.Tickets.primary_ticket_list.Single(t => t.position == 3);
+        Primary_ticket_info kept = GameSession.Player.Tickets.primary_ticket_list.Single(t => t.position == 3);
         Assert.Equal(0u, kept.number);
         Assert.True(kept.time > (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 800);
 
@@ -118,7 +109,7 @@ public class OrderTests
         Assert.True(GamePlayerModel.UserData.Diamond < diamonds);
         Assert.NotEqual(0, PrimaryOrderModel.TaskDataDict[3].TaskID);
         MainScene.Wait(1);
-        Assert.Equal((uint)PrimaryOrderModel.TaskDataDict[3].TaskID, Player.Tickets.primary_ticket_list.Single(t => t.position == 3).number);
+        Assert.Equal((uint)PrimaryOrderModel.TaskDataDict[3].TaskID, GameSession.Player.Tickets.primary_ticket_list.Single(t => t.position == 3).number);
         CloseBoard();
     }
 }

@@ -225,8 +225,7 @@ public class RewardTests
         Assert.False(APCallBack.IsPurchasing);
         Assert.Equal(diamonds, GamePlayerModel.UserData.Diamond);
 
-        User user = GameSession.Users.All.Single(u => u.Key.Contains(GameSession.Device));
-        user.Push(516, "{\"active_id\":0,\"content\":[{\"type\":2,\"value\":60}]}");
+        GameSession.Player.Push(516, "{\"active_id\":0,\"content\":[{\"type\":2,\"value\":60}]}");
         MainScene.Wait(3f, () => GamePlayerModel.UserData.Diamond != diamonds);
 
         Assert.Equal(diamonds + 60, GamePlayerModel.UserData.Diamond);
