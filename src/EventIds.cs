@@ -42,11 +42,11 @@ public static class UIEventDefineEnum
     public const ushort ShopIsRotate = EventOrder.Building_Rotation;
     public const ushort ShopConfirmPlaceItem = EventOrder.SwitchFarmingFieldToPlantField;
     public const ushort ClearCreatingOneBuilding = EventOrder.SwitchPlantFieldToFarmingField;
-    public const ushort EditBulidingMove = 6029;
+    public const ushort EditBulidingMove = EventID.BuildingMode_SetFocusBuilding;
     public const ushort EditorOperationMove = EventID.HomePageMode_HandleStateSwitch_ShowNowMovableBuilding;
     public const ushort EditObjectRotate = EventOrder.Building_Edit_Rotation;
-    public const ushort EditorMoveBuilding = EventID.BuildingMode_SetFocusBuilding;
-    public const ushort EditorOperationRecycle = 6033;
+    public const ushort EditorMoveBuilding = 28;
+    public const ushort EditorOperationRecycle = EventId.RefreshIncome;
     public const ushort designatedPosition = EventId.EditBuildingOKHandle;
     public const ushort canclePosition = EventId.EditBuildingOptionCancelHandle;
     public const ushort CheckPlaceBuildingIsCorrect = 6036;
@@ -118,7 +118,7 @@ public static class EventID
     public const ushort MapMgr_SetMapOperationAsDragMap = 6090;
     public const ushort MapMgr_SetMapOperationAsDragObject = 6091;
     public const ushort MapMgr_CheckAndPopNewBuilding = 6092;
-    public const ushort HomePage_HomePageScreenClicked = 6093;
+    public const ushort HomePage_HomePageScreenClicked = 46;
     public const ushort CommonClick_HomePage = 1;
     public const ushort PlantingRelated_TouchTerrain_HomePage = 6095;
     public const ushort Shop_PlaceItemMapInput = 6096;

@@ -32,7 +32,7 @@ public enum BuildingType
     Building_NomallyBuilding = 4,
     Decoration = 5,
     Opera = 6,
-    Build_REWARD = 7,
+    Build_REWARD = 5,
     Build_FARTERING = 1,
     Build_Gree = 2,
     Build_LABORATORY = 4,

@@ -453,6 +453,7 @@ public class PanelGameEditorUICtrl : UGUIUIBase, IEventListener
             AbnormalShutdownHideGameEditorUI();
         closeState = GameEditorUICloseState.None;
         ResetingIsNetRequesting();
+        GameData.GameState = GameState.HomePage;
     }
     #endregion
 

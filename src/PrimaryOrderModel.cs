@@ -179,7 +179,7 @@ public static class PrimaryOrderModel
 				haveSameTaskID++;
 			}
 
-			if (haveSameTaskID == taskDataDict.Count - 1)
+			if (haveSameTaskID == taskDataDict.Count - (taskDataDict.ContainsKey(0) ? 1 : 0))
             {
                 break;
             }
@@ -268,8 +268,8 @@ public static class PrimaryOrderModel
     {
         int playerUnlockTaskCount = TableMgr.Instance.GetUnlockPrimaryIndex(playerLevel);
         // Slot indices up to and including the unlock value are filled, so a value of 2 covers
-        // slots 0, 1 and 2.
-        for (int i = 0; i < MAX_TASK_COUNT; i++)
+        // slots 1 and 2 (slot 0 is the story slot, which takes no normal order).
+        for (int i = 1; i < MAX_TASK_COUNT; i++)
         {
             if( i <= playerUnlockTaskCount && !taskDataDict.ContainsKey(i) )
             {

@@ -61,6 +61,13 @@ public static class Program
                 string[] grids = words[1..].SelectMany(w => w.Split(' ')).ToArray();
                 Drag(MainScene.GridToScreen(int.Parse(grids[0])), MainScene.GridToScreen(int.Parse(grids[1])));
                 break;
+            case "press":
+                // "press GRID SECONDS" holds one finger still on the map grid that long (a long press).
+                Host.TouchDown(0, MainScene.GridToScreen(int.Parse(words[1])));
+                MainScene.Wait(float.Parse(words[2], CultureInfo.InvariantCulture));
+                Host.TouchUp(0);
+                Host.Frame();
+                break;
             case "wait":
                 MainScene.Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
                 break;
@@ -70,7 +77,7 @@ public static class Program
             case "quit":
                 return false;
             default:
-                Say("commands: click PATH | pointer PATH KIND | pointer PATH drag GRID | pointer PATH drag DX DY | type PATH TEXT | tap GRID | drag GRID GRID | wait SECONDS | ui | quit");
+                Say("commands: click PATH | pointer PATH KIND | pointer PATH drag GRID | pointer PATH drag DX DY | type PATH TEXT | tap GRID | press GRID SECONDS | drag GRID GRID | wait SECONDS | ui | quit");
                 break;
         }
         return true;

@@ -140,7 +140,7 @@ public class MarketTests
         Assert.Equal(5u, buyer.Info.money.money);
         Assert.Equal(COMMODITY_STATUS.COMMODITY_STATUS_SELLING, GameSession.Users.SecondUser.Stall.list.Single(s => s.position == 0).status);
         string answer = output.Substring(output.LastIndexOf("[PanelInfoUICtrl]"));
-        Assert.Contains("Get more diamonds?", answer);
+        Assert.Contains("Get more coins?", answer);
         Assert.Contains("15", answer);
     }
 

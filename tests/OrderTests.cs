@@ -112,4 +112,170 @@ public class OrderTests
         Assert.Equal((uint)PrimaryOrderModel.TaskDataDict[3].TaskID, GameSession.Player.Tickets.primary_ticket_list.Single(t => t.position == 3).number);
         CloseBoard();
     }
+
+    /// <summary>An order on the board that lacks items (the first item's stock is taken away if none does).</summary>
+    static PrimaryTaskData OrderLackingItems()
+    {
+        PrimaryTaskData task = PrimaryOrderModel.TaskDataDict.Values.FirstOrDefault(t => t.Position > 0 && t.TaskID != 0 && !t.IsDeleted && !t.IsTaskCanBeDone);
+        if (task != null)
+            return task;
+        task = PrimaryOrderModel.TaskDataDict[1];
+        PrimaryTaskRequireData first = task.RequireDataList[0];
+        int stock = WarehouseModel.GetItemCount(first.ItemID);
+        WarehouseModel.RemoveItem(first.ItemID, stock);
+        NetMgr.SendActWarehouseData((uint)first.ItemID, (uint)stock, true, CLIENT_REQUEST_ACT_TDATA_YPE.CLIENT_REQUEST_ACT_TDATA_YPE_DEC);
+        MainScene.Wait(1);
+        return task;
+    }
+
+    /// <summary>What the missing items cost in diamonds.</summary>
+    static int PriceOfMissing(PrimaryTaskData task)
+    {
+        return task.RequireDataList.Where(r => r.RequireCount > r.CurrentCount)
+            .Sum(r => (r.RequireCount - r.CurrentCount) * TableMgr.Instance.GetProductinInfoById(r.ItemID).diamondPrices);
+    }
+
+    static bool Shown(string part)
+    {
+        return Host.FindPath("UIRoot/PanelInfoUICtrl/" + part).activeSelf;
+    }
+
+    [Fact]
+    public void CompletingAnOrderWithDiamondsForTheMissingItemsPaysItsRewardAndBringsTheNextOrder()
+    {
+        OpenBoard();
+        PrimaryTaskData task = OrderLackingItems();
+        GiveDiamonds();
+        MainScene.Wait(1);
+        int price = PriceOfMissing(task), diamonds = GamePlayerModel.UserData.Diamond, gold = GamePlayerModel.UserData.Gold;
+
+        Choose(task.Position);
+        Assert.True(Host.Click(Board + "completeTaskButton/completeTaskButton"));
+        Assert.True(MainScene.Wait(2, () => Shown("stuffPanel")));
+        MainScene.Wait(1);
+        Assert.True(Host.Pointer("UIRoot/PanelInfoUICtrl/stuffBtn", "click"));
+        Assert.True(MainScene.Wait(3, () => PrimaryOrderModel.TaskDataDict[task.Position] != task));
+
+        Assert.Equal(diamonds - price, GamePlayerModel.UserData.Diamond);
+        Assert.Equal(gold + task.RewardGoldCount, GamePlayerModel.UserData.Gold);
+        PrimaryTaskData next = PrimaryOrderModel.TaskDataDict[task.Position];
+        MainScene.Wait(1);
+        Assert.Equal((uint)next.TaskID, GameSession.Player.Tickets.primary_ticket_list.Single(t => t.position == task.Position).number);
+        Assert.False(Shown("stuffPanel"));
+        CloseBoard();
+    }
+
+    [Fact]
+    public void WithTooFewDiamondsForTheMissingItemsTheDiamondPanelOpensAndTheOrderStays()
+    {
+        OpenBoard();
+        PrimaryTaskData task = OrderLackingItems();
+        GiveDiamonds();
+        MainScene.Wait(1);
+        int price = PriceOfMissing(task), spend = GamePlayerModel.UserData.Diamond - (price - 1);
+        GamePlayerModel.ChangePlayerData(APPlayerDaterEnum.diamond, -spend);
+        NetMgr.SendActImportantData(IMPORTANT_DATA_TYPE.IMPORTANT_DATA_TYPE_DIAMOND, (uint)spend, CLIENT_REQUEST_ACT_TDATA_YPE.CLIENT_REQUEST_ACT_TDATA_YPE_DEC, CLIENT_REQUEST_IMPROTANT_DATA_TYPE.CLIENT_RANDOM_NULL);
+        MainScene.Wait(1);
+        uint number = GameSession.Player.Tickets.primary_ticket_list.Single(t => t.position == task.Position).number;
+
+        Choose(task.Position);
+        Assert.True(Host.Click(Board + "completeTaskButton/completeTaskButton"));
+        Assert.True(MainScene.Wait(2, () => Shown("stuffPanel")));
+        MainScene.Wait(1);
+        Assert.True(Host.Pointer("UIRoot/PanelInfoUICtrl/stuffBtn", "click"));
+        Assert.True(MainScene.Wait(2, () => Shown("costPanel")));
+        MainScene.Wait(1);
+
+        Assert.Equal(price - 1, GamePlayerModel.UserData.Diamond);
+        Assert.Same(task, PrimaryOrderModel.TaskDataDict[task.Position]);
+        Assert.Equal(number, GameSession.Player.Tickets.primary_ticket_list.Single(t => t.position == task.Position).number);
+        Assert.True(Host.Pointer("UIRoot/PanelInfoUICtrl/costClose", "click"));
+        MainScene.Wait(1);
+        Assert.True(Host.Pointer("UIRoot/PanelInfoUICtrl/stuffClose", "click"));
+        Assert.True(MainScene.Wait(2, () => !Shown("costPanel") && !Shown("stuffPanel")));
+        GiveDiamonds();
+        CloseBoard();
+    }
+
+    /// <summary>Plays the story scene that opens, tapping through its lines to the end.</summary>
+    static void PlayStoryScene()
+    {
+        Assert.True(MainScene.Wait(5, () => UIMgr.Instance.isOpenUI("PanelDrama")));
+        for (int i = 0; i < 10 && UIMgr.Instance.isOpenUI("PanelDrama"); i++)
+        {
+            MainScene.Wait(1);
+            Host.Click("UIRoot/PanelDrama/Mask");
+        }
+        Assert.True(MainScene.Wait(3, () => !UIMgr.Instance.isOpenUI("PanelDrama")));
+    }
+
+    [Fact]
+    public void AStoryOrderComesWithTheStorySceneAndCompletingItMovesTheStoryOn()
+    {
+        OpenBoard();
+        CloseBoard();
+        // The story goes on when a level-up screen closes: its scene plays and leaves its order in the board's first slot.
+        if (PrimaryOrderModel.TaskDataDict[0].TaskID == 0)
+        {
+            int need = GamePlayerModel.UserData.MaxExp - GamePlayerModel.UserData.Exp;
+            GamePlayerModel.ChangePlayerData(APPlayerDaterEnum.exp, need);
+            NetMgr.SendActImportantData(IMPORTANT_DATA_TYPE.IMPORTANT_DATA_TYPE_EXP, (uint)need, CLIENT_REQUEST_ACT_TDATA_YPE.CLIENT_REQUEST_ACT_TDATA_YPE_ADD, CLIENT_REQUEST_IMPROTANT_DATA_TYPE.CLIENT_RANDOM_NULL);
+            Assert.True(MainScene.Wait(3, () => UIMgr.Instance.isOpenUI("LevelUpUI")));
+            MainScene.Wait(1);
+            Assert.True(Host.Click(GameSession.PathOf(UIMgr.Instance.GetUI<LevelUpUI>("LevelUpUI").closeButton)));
+            PlayStoryScene();
+            Assert.True(MainScene.Wait(3, () => PrimaryOrderModel.TaskDataDict[0].TaskID != 0));
+        }
+        PrimaryTaskData story = PrimaryOrderModel.TaskDataDict[0];
+        StoryOrder order = TableMgr.Instance.getStoryOrderInfoByOrderID(story.TaskID);
+        Assert.True(story.IsPlotTask);
+        MainScene.Wait(1);
+        Assert.Equal((uint)story.TaskID, GameSession.Player.Tickets.primary_ticket_list.Single(t => t.position == 0).number);
+        foreach (PrimaryTaskRequireData need in story.RequireDataList)
+            Give(need.ItemID, need.RequireCount);
+        int gold = GamePlayerModel.UserData.Gold;
+
+        OpenBoard();
+        Choose(0);
+        Assert.True(Host.Click(Board + "completeTaskButton/completeTaskButton"));
+        Assert.True(MainScene.Wait(3, () => story.TaskID == 0));
+        MainScene.Wait(1.5f);
+
+        Assert.Equal(gold + order.Gold, GamePlayerModel.UserData.Gold);
+        Assert.Equal(order.TriggerID, PlayerDate.Instance.DramaResourcesInstance.dramaIndex);
+        Assert.Equal((uint)order.TriggerID, GameSession.Player.Tickets.plot_ticket_list.max_plot);
+        Assert.Equal(0u, GameSession.Player.Tickets.primary_ticket_list.Single(t => t.position == 0).number);
+        GameSession.Start();
+    }
+
+    static bool Tapped(RandomReward chest)
+    {
+        Host.TouchDown(0, AppMgr.Instance.mainCamera.WorldToScreenPoint(chest.transform.position));
+        Host.Frame();
+        Host.TouchUp(0);
+        Host.Frame();
+        return (bool)typeof(RandomReward).GetField("isDes", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(chest);
+    }
+
+    [Fact]
+    public void AChestAppearsOnTheMapInTimeAndTappingItGivesItsReward()
+    {
+        GameSession.Start();
+        // A small chest comes every three minutes of play, up to six at once: the time passes at full speed.
+        RandomReward[] chests = new RandomReward[0];
+        for (int i = 0; i < 200 && chests.Length == 0; i++)
+        {
+            Host.Run(1f, 0.1f);
+            chests = UnityEngine.Object.FindObjectsOfType<RandomReward>().Where(r => r.twoChild[0].activeSelf || r.twoChild[1].activeSelf).ToArray();
+        }
+        MainScene.Wait(1);
+        int gold = GamePlayerModel.UserData.Gold, exp = GamePlayerModel.UserData.Exp, wheat = WarehouseModel.GetItemCount(101001);
+
+        RandomReward chest = chests.FirstOrDefault(Tapped);
+        Assert.NotNull(chest);
+        MainScene.Wait(1.5f);
+
+        Assert.True(chest == null);
+        Assert.True(GamePlayerModel.UserData.Gold > gold || GamePlayerModel.UserData.Exp > exp || WarehouseModel.GetItemCount(101001) > wheat);
+    }
 }

@@ -396,6 +396,58 @@ public class GameServer
                         notice.helper_id = user.Id;
                         Notify(other, 1034, notice);
                     }
+                    // Filling a friend's ship box: the helper pays it and earns its exp and friendship points, and its owner, if online, hears who helped (1034).
+                    Intermediate_Ticket_Boat boat = other == null ? null : Boats(other).Find(b => b.boat_index == help.id);
+                    if (help.type == CLIENT_REQUEST_HELP_TYPE.CLIENT_REQUEST_HELP_TYPE_INTERMEDIATE_NEW && boat != null && help.sub_id < boat.current_ticket.Count)
+                    {
+                        Ticket_Box box = boat.current_ticket[(int)help.sub_id];
+                        FillBox(user, box, help.use_diamond != 0);
+                        user.Info.money.friend_score += box.reward_friend_point;
+                        box.helper_id = user.Id;
+                        box.helper_icon = user.Info.@base.icon_index;
+                        box.helper_name = user.Info.@base.name ?? "";
+                        Server_response_help_status notice = new Server_response_help_status();
+                        notice.type = help.type;
+                        notice.grid = help.id;
+                        notice.box_id = help.sub_id;
+                        notice.helper_id = user.Id;
+                        notice.helper_icon = box.helper_icon;
+                        notice.helper_url = "";
+                        notice.helper_name = box.helper_name;
+                        Notify(other, 1034, notice);
+                    }
+                    // Filling a friend's plane box (its index in id; the helper's client pays the items and earns the
+                    // rewards): the box is complete with the helper named, and its owner, if online, hears of it (1034).
+                    Highorder_items_info cargo = other == null || other.Tickets.high_ticket_list.Count == 0 ? null : other.Tickets.high_ticket_list[0].box_list.Find(b => b.grid == help.id);
+                    if (help.type == CLIENT_REQUEST_HELP_TYPE.CLIENT_REQUEST_HELP_TYPE_ADVANCE && cargo != null)
+                    {
+                        cargo.type = HIGH_ORDER_BOX_TYPE.ORDER_BOX_COMPLETE;
+                        cargo.helper_id = user.Id;
+                        cargo.helper_icon = user.Info.@base.icon_index;
+                        cargo.helper_name = user.Info.@base.name ?? "";
+                        cargo.helper_url = "";
+                        Server_response_help_status notice = new Server_response_help_status();
+                        notice.type = help.type;
+                        notice.grid = help.id;
+                        notice.helper_id = user.Id;
+                        notice.helper_icon = cargo.helper_icon;
+                        notice.helper_url = "";
+                        notice.helper_name = cargo.helper_name;
+                        Notify(other, 1034, notice);
+                    }
+                }
+                break;
+            case 375:
+                {
+                    // Thanking the helper of a plane box (its index in highorder_grid): the box keeps the thanks, and the
+                    // thanks pays the client's friendship points (AdvancedUICtrl.ADD_FRIEND_POINT_MOUNT).
+                    Client_request_act_highorder_ticket act = (Client_request_act_highorder_ticket)request;
+                    Highorder_items_info cargo = user.Tickets.high_ticket_list.Count == 0 ? null : user.Tickets.high_ticket_list[0].box_list.Find(b => b.grid == act.highorder_grid);
+                    if (act.highorder_actiontype == HIGH_ORDER_ACTION_SEND_TYPE.HIGH_ORDER_SEND_THANKS && cargo != null)
+                    {
+                        cargo.thanks_flag = true;
+                        user.Info.money.friend_score += 20;
+                    }
                 }
                 break;
             case 309:
@@ -671,7 +723,115 @@ public class GameServer
                 }
                 break;
             case 305:
+                Boats(user);
+                BlackMarket(user);
                 return user.Tickets;
+            case 529:
+                {
+                    // A black market order slot (only_id, counted within its kind) is added, finished, deleted, skipped,
+                    // made anew or started; the reply carries the slot's order.
+                    Black_ticket_request act = (Black_ticket_request)request;
+                    bool limited = act.market_type == BLACK_MARKET_TYPE.BLACK_MARKET_LIMITED;
+                    List<Black_market_ticket> orders = BlackMarket(user).black_market;
+                    Black_market_ticket order = orders.Find(o => o.market_type == act.market_type && o.only_id == act.only_id);
+                    if (act.act_type == BLACK_TICKET_REQUEST_TYPE.BLACK_TICKET_REQUEST_ADD_GRID)
+                    {
+                        // The client pays the unlock with 339.
+                        orders.Add(order = BlackOrder(user, act.market_type, (uint)orders.FindAll(o => o.market_type == act.market_type).Count));
+                    }
+                    else if (order == null)
+                    {
+                        break;
+                    }
+                    else if (act.act_type == BLACK_TICKET_REQUEST_TYPE.BLACK_TICKET_REQUEST_START_LIMIT)
+                    {
+                        order.status = BLACK_MARKET_STATUS.BLACK_STATUS_IDLE;
+                        order.limited_finish_time = Island.Now() + order.limited_need_time;
+                    }
+                    else
+                    {
+                        if (act.act_type == BLACK_TICKET_REQUEST_TYPE.BLACK_TICKET_REQUEST_FINISH)
+                        {
+                            // The held products are paid (the missing-items dialog's diamonds are the client's 339); a limited
+                            // order pays its diamonds, a normal one its product.
+                            Warehouse_info held = island.warehouse.pro_list.Find(i => i.product_id == order.need_item.need_id);
+                            AddItem(island.warehouse, order.need_item.need_id, -(long)Math.Min(held == null ? 0 : held.product_count, order.need_item.need_num));
+                            Reward(user, order.reward_item.reward_id, order.reward_item.reward_num);
+                        }
+                        else if (act.act_type == BLACK_TICKET_REQUEST_TYPE.BLACK_TICKET_REQUEST_DEL && limited)
+                        {
+                            // The client's price of deleting a limited order (BlackMarketModel.Delete_LimitOrder_Cost).
+                            user.Info.money.diamond = Add(user.Info.money.diamond, -15);
+                        }
+                        else if (act.act_type == BLACK_TICKET_REQUEST_TYPE.BLACK_TICKET_REQUEST_SKIP_NORMAL_TIME)
+                        {
+                            // The client's price: a diamond for every 5 minutes left (ComUtil.GetSkipDiamondByTime).
+                            user.Info.money.diamond = Add(user.Info.money.diamond, -(long)((Math.Max(order.normal_create_time, Island.Now()) - Island.Now() + 299) / 300));
+                        }
+                        // A limited order and a skipped or made normal one give way to a new order; a finished or deleted normal
+                        // one waits half an hour for it.
+                        bool waits = !limited && (act.act_type == BLACK_TICKET_REQUEST_TYPE.BLACK_TICKET_REQUEST_FINISH || act.act_type == BLACK_TICKET_REQUEST_TYPE.BLACK_TICKET_REQUEST_DEL);
+                        orders[orders.IndexOf(order)] = order = BlackOrder(user, act.market_type, act.only_id);
+                        if (waits)
+                        {
+                            order.status = BLACK_MARKET_STATUS.BLACK_STATUS_DEL_OR_FINISH;
+                            order.normal_del_time = Island.Now();
+                            order.normal_create_time = Island.Now() + 1800;
+                        }
+                    }
+                    ((Black_tikcet_response)reply).black_market = Messages.Copy(order);
+                }
+                break;
+            case 517:
+                {
+                    // A ship's box is filled, helped, thanked or collected, or the ship sent or called back; the reply carries the ship.
+                    Intermediate_Ticket_Request act = (Intermediate_Ticket_Request)request;
+                    Intermediate_Ticket_Boat boat = Boats(user).Find(b => b.boat_index == act.boat_index);
+                    Ticket_Box box = boat == null || act.box_index >= boat.current_ticket.Count ? null : boat.current_ticket[(int)act.box_index];
+                    if (boat == null)
+                    {
+                        break;
+                    }
+                    switch (act.type)
+                    {
+                        case INTERMEDIATE_TICKET_REQUEST_TYPE.INTERMEDIATE_REQUEST_TYPE_FILL:
+                            FillBox(user, box, act.use_diamond);
+                            boat.fill_count++;
+                            break;
+                        case INTERMEDIATE_TICKET_REQUEST_TYPE.INTERMEDIATE_REQUEST_TYPE_HELP:
+                            boat.request_help = true;
+                            boat.help_index = act.box_index + 1;
+                            break;
+                        case INTERMEDIATE_TICKET_REQUEST_TYPE.INTERMEDIATE_REQUEST_TYPE_THANKS:
+                            // The thanks pays the client's friendship points (IntermediateOrderUICtrl.LIKE_MOUNT).
+                            box.thanks_flag = true;
+                            user.Info.money.friend_score += 20;
+                            break;
+                        case INTERMEDIATE_TICKET_REQUEST_TYPE.INTERMEDIATE_REQUEST_TYPE_SEND:
+                            uint seconds;
+                            tables.ShipBoxes(LevelOf(user), out seconds);
+                            boat.status = INTERMEDIATE_TICKET_STATUS.INTERMEDIATE_TICKET_STATUS_SENDING;
+                            boat.time = Island.Now() + seconds;
+                            break;
+                        case INTERMEDIATE_TICKET_REQUEST_TYPE.INTERMEDIATE_REQUEST_TYPE_SKIP:
+                            // The client's price: a diamond for every 5 minutes left (ComUtil.GetSkipDiamondByTime).
+                            user.Info.money.diamond = Add(user.Info.money.diamond, -(long)((Math.Max(boat.time, Island.Now()) - Island.Now() + 299) / 300));
+                            boat.status = INTERMEDIATE_TICKET_STATUS.INTERMEDIATE_TICKET_STATUS_REBACK;
+                            boat.time = 0;
+                            break;
+                        case INTERMEDIATE_TICKET_REQUEST_TYPE.INTERMEDIATE_REQUEST_TYPE_GET:
+                            box.get_flag = true;
+                            Reward(user, box.reward_product_id, box.reward_product_count);
+                            // With every filled box collected, the ship waits with a new order.
+                            if (!boat.current_ticket.Exists(b => b.fill_flag && !b.get_flag))
+                            {
+                                user.Tickets.boat_list[user.Tickets.boat_list.IndexOf(boat)] = boat = NewBoat(user, boat.boat_index);
+                            }
+                            break;
+                    }
+                    ((Intermediate_Ticket_Response)reply).ticket = Messages.Copy(boat);
+                }
+                break;
             case 345:
                 {
                     Client_request_act_plot_animation_ticket plot = (Client_request_act_plot_animation_ticket)request;
@@ -705,12 +865,28 @@ public class GameServer
                     user.Tickets.primary_ticket_list.Add(ticket);
                 }
                 break;
+            case 349:
+            case 359:
+                {
+                    // A map chest created (349) is kept at its grid until removed (359); grids 0 and 1 only carry
+                    // the times of the next big and medium chest.
+                    Client_request_act_randomrewards_ticket act = (Client_request_act_randomrewards_ticket)request;
+                    Randomrewards_info random = user.Tickets.random_ticket_list ?? (user.Tickets.random_ticket_list = new Randomrewards_info());
+                    random.items_list.RemoveAll(r => r.grid == act.grid);
+                    if (cmd == 349 && act.grid > 1)
+                    {
+                        random.items_list.Add(new Randomrewards_items_info { grid = act.grid, type = act.type });
+                    }
+                    random.big_time = act.big_time != 0 ? act.big_time : random.big_time;
+                    random.medium_time = act.medium_time != 0 ? act.medium_time : random.medium_time;
+                }
+                break;
             case 369:
             case 371:
                 {
-                    Highorder_info order = (Highorder_info)request;
-                    user.Tickets.high_ticket_list.RemoveAll(h => h.order_id == order.order_id);
-                    user.Tickets.high_ticket_list.Add(order);
+                    // The user's one plane: its order as the client last sent it.
+                    user.Tickets.high_ticket_list.Clear();
+                    user.Tickets.high_ticket_list.Add((Highorder_info)request);
                 }
                 break;
             case 1025:
@@ -747,6 +923,7 @@ public class GameServer
                     data.user_id = friend.user_id;
                     if (other != null)
                     {
+                        Boats(other);
                         data.game_data = Messages.Copy(other.Island);
                         data.ticket_info = Messages.Copy(other.Tickets);
                         data.achivement = Messages.Copy(other.Island.achivement);
@@ -764,6 +941,10 @@ public class GameServer
                         {
                             ((Friend_help_data)reply).reproducible.Add(Messages.Copy(tree));
                         }
+                        // And the friend's ships, for helping fill a box.
+                        Boats(other).ForEach(b => ((Friend_help_data)reply).boat_list.Add(Messages.Copy(b)));
+                        // And the friend's plane, for helping fill a cargo box.
+                        ((Friend_help_data)reply).high_ticket_list = other.Tickets.high_ticket_list.Count == 0 ? null : Messages.Copy(other.Tickets.high_ticket_list[0]);
                     }
                 }
                 break;
@@ -961,6 +1142,75 @@ public class GameServer
                 break;
         }
         return reply;
+    }
+
+    /// <summary>The user's black market orders: from when the black market (60008) is finished, three normal orders and a limited one.</summary>
+    Black_market_ticket_info BlackMarket(User user)
+    {
+        if (user.Tickets.black_market_list == null && user.Island.special.Exists(s => s.id == 60008 && s.status == Factory_status.FACTORY_STATUS_IDLE))
+        {
+            user.Tickets.black_market_list = new Black_market_ticket_info();
+            for (uint slot = 0; slot < 3; slot++)
+            {
+                user.Tickets.black_market_list.black_market.Add(BlackOrder(user, BLACK_MARKET_TYPE.BLACK_MARKET_NORMAL, slot));
+            }
+            user.Tickets.black_market_list.black_market.Add(BlackOrder(user, BLACK_MARKET_TYPE.BLACK_MARKET_LIMITED, 0));
+        }
+        return user.Tickets.black_market_list ?? new Black_market_ticket_info();
+    }
+
+    /// <summary>A new order for a black market slot: a normal one open at once, a limited one waiting to be started (an hour to finish).</summary>
+    Black_market_ticket BlackOrder(User user, BLACK_MARKET_TYPE type, uint slot)
+    {
+        uint[] row = tables.UndergroundOrder(type == BLACK_MARKET_TYPE.BLACK_MARKET_LIMITED, LevelOf(user), slot);
+        Black_market_ticket order = new Black_market_ticket();
+        order.market_type = type;
+        order.only_id = slot;
+        order.need_item = new Need_item { need_id = row[0], need_num = row[1] };
+        order.reward_item = new Reward_item { reward_id = row[2], reward_num = row[3] };
+        order.status = type == BLACK_MARKET_TYPE.BLACK_MARKET_LIMITED ? BLACK_MARKET_STATUS.BLACK_STATUS_DEFAULT : BLACK_MARKET_STATUS.BLACK_STATUS_IDLE;
+        order.limited_need_time = type == BLACK_MARKET_TYPE.BLACK_MARKET_LIMITED ? 3600u : 0u;
+        return order;
+    }
+
+    /// <summary>The user's ships: one waits at every finished port (60004), a new one with the ship order table's boxes for the user's level.</summary>
+    List<Intermediate_Ticket_Boat> Boats(User user)
+    {
+        foreach (Game_data_special_building_info port in user.Island.special)
+        {
+            if (port.id == 60004 && port.status == Factory_status.FACTORY_STATUS_IDLE && !user.Tickets.boat_list.Exists(b => b.boat_index == port.only_id))
+            {
+                user.Tickets.boat_list.Add(NewBoat(user, port.only_id));
+            }
+        }
+        return user.Tickets.boat_list;
+    }
+
+    Intermediate_Ticket_Boat NewBoat(User user, uint index)
+    {
+        uint seconds;
+        Intermediate_Ticket_Boat boat = new Intermediate_Ticket_Boat();
+        boat.boat_index = index;
+        boat.status = INTERMEDIATE_TICKET_STATUS.INTERMEDIATE_TICKET_STATUS_WAITTING;
+        boat.current_ticket.AddRange(tables.ShipBoxes(LevelOf(user), out seconds));
+        return boat;
+    }
+
+    /// <summary>
+    /// A box filled by the user: its products leave the warehouse and its exp is earned; with diamonds, the
+    /// products the warehouse lacks are paid at their diamond price, as the client's missing-items dialog charges.
+    /// </summary>
+    void FillBox(User user, Ticket_Box box, bool diamonds)
+    {
+        Warehouse_info held = user.Island.warehouse.pro_list.Find(i => i.product_id == box.need_product_id);
+        uint have = Math.Min(held == null ? 0 : held.product_count, box.need_product_count);
+        if (diamonds)
+        {
+            user.Info.money.diamond = Add(user.Info.money.diamond, -(long)(tables.DiamondPrice(box.need_product_id) * (box.need_product_count - have)));
+        }
+        AddItem(user.Island.warehouse, box.need_product_id, -(long)(diamonds ? have : box.need_product_count));
+        user.Info.money.exp += box.reward_exp;
+        box.fill_flag = true;
     }
 
     /// <summary>The casino table's entries, one prize each.</summary>

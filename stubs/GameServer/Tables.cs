@@ -122,6 +122,39 @@ public class Tables
         return new uint[] { 0, 0 };
     }
 
+    /// <summary>
+    /// A ship's boxes from the ship order table's row of the level (the table runs from level 5 to 45):
+    /// one box for each product and count of the row, paying the row's rewards in turn, exp and friendship points.
+    /// </summary>
+    public List<RALREREL.Ticket_Box> ShipBoxes(uint level, out uint seconds)
+    {
+        List<RALREREL.Ticket_Box> boxes = new List<RALREREL.Ticket_Box>();
+        seconds = 0;
+        foreach (JsonElement row in Rows("IntermediaOrderSerialize"))
+        {
+            if (U(row, "level") != Math.Max(5, Math.Min(45, level)))
+            {
+                continue;
+            }
+            List<uint> items = Us(row, "items");
+            List<uint> rewards = Us(row, "rewarditems");
+            for (int i = 0; i + 1 < items.Count; i += 2)
+            {
+                RALREREL.Ticket_Box box = new RALREREL.Ticket_Box();
+                box.need_product_id = items[i];
+                box.need_product_count = items[i + 1];
+                box.reward_product_id = At(rewards, i % rewards.Count);
+                box.reward_product_count = At(rewards, i % rewards.Count + 1);
+                box.reward_exp = U(row, "exp");
+                box.reward_friend_point = U(row, "fiendPoint");
+                boxes.Add(box);
+            }
+            seconds = U(row, "time");
+            break;
+        }
+        return boxes;
+    }
+
     /// <summary>The friendship points for watering a building (its renewable row's reward_friendship, by biologicalId).</summary>
     public uint HelpFriendship(uint buildingId)
     {
@@ -140,6 +173,25 @@ public class Tables
             }
         }
         return 0;
+    }
+
+    /// <summary>
+    /// A black market order from the underground order table (need product and count, reward product and count): of the
+    /// rows up to the level, those paying diamonds (150017) are limited orders, the others normal ones; the slot picks one.
+    /// </summary>
+    public uint[] UndergroundOrder(bool limited, uint level, uint slot)
+    {
+        List<uint[]> orders = new List<uint[]>();
+        foreach (JsonElement row in Rows("UndergroundOrderSerialize"))
+        {
+            List<uint> items = Us(row, "items");
+            List<uint> rewards = Us(row, "rewardItems");
+            if (U(row, "level") <= level && (At(rewards, 0) == 150017) == limited)
+            {
+                orders.Add(new uint[] { At(items, 0), At(items, 1), At(rewards, 0), At(rewards, 1) });
+            }
+        }
+        return orders.Count == 0 ? new uint[4] : orders[(int)(slot % orders.Count)];
     }
 
     /// <summary>The diamonds a product costs (its productinfo row's diamondPrices).</summary>

@@ -167,7 +167,20 @@ namespace UnityEngine
 
         public void Play(string stateName, int layer, float normalizedTime) { state = stateName; playedAt = Time.time - normalizedTime; }
 
-        public void SetTrigger(string name) { triggers.Add(name); }
+        // A clip's end events as a prefab description gives them ("values": {"events": ["Trigger:method"]}, "Entry"
+        // for the state the object starts in when it becomes active): the state calls the method on the object's
+        // scripts when its second of animator time is over.
+        [SerializeField] string[] events;
+
+        public void SetTrigger(string name) { triggers.Add(name); Fire(name); }
+
+        internal void Fire(string state)
+        {
+            foreach (var e in events ?? new string[0])
+                if (e.StartsWith(state + ":"))
+                    foreach (var owner in GetComponents<MonoBehaviour>())
+                        if (Messages.FindByName(owner.GetType(), e.Substring(state.Length + 1)) != null) owner.Invoke(e.Substring(state.Length + 1), 1f / speed);
+        }
 
         public void ResetTrigger(string name) { triggers.Remove(name); }
 

@@ -284,6 +284,7 @@ namespace UnityEngine
                     if (becameLive) { if (go.IsLive) Wake(mb); }
                     else if (mb.enableCalled) Disable(mb, true);
                 }
+                else if (c is Animator animator && becameLive && go.IsLive && animator.enabled) animator.Fire("Entry");
             foreach (var child in go.transform.children.ToArray()) Walk(child.gameObject, becameLive, false);
         }
 

@@ -189,6 +189,9 @@ namespace UnityEngine
                     if (c.ValueKind == JsonValueKind.Object && c.TryGetProperty("values", out sizes))
                     {
                         Json.Fill(added, sizes);
+                        // An engine component's inspector value kept behind a property (an Image's "sprite") is set through it.
+                        foreach (var v in sizes.EnumerateObject())
+                            if (t.Assembly == typeof(Object).Assembly && t.GetProperty(v.Name) is PropertyInfo p && p.CanWrite) p.SetValue(added, Json.Convert(v.Value, p.PropertyType, 0));
                         var kept = new HashSet<string>(sizes.EnumerateObject().Where(v => v.Value.ValueKind == JsonValueKind.Null).Select(v => v.Name));
                         if (kept.Count > 0) Placeholders.KeptNull.Add(added, kept);
                     }

@@ -213,8 +213,9 @@ namespace DG.Tweening
             // Children not reached yet go back to their start, latest first, so earlier ones win.
             for (int i = children.Count - 1; i >= 0; i--)
                 if (time < children[i].Key) children[i].Value.Seek(time - children[i].Key);
+            // At the end every child reaches its own end (time - start can fall a rounding short of it).
             foreach (var c in children)
-                if (time >= c.Key && !c.Value.killed) c.Value.Seek(time - c.Key);
+                if (time >= c.Key && !c.Value.killed) c.Value.Seek(f >= 1f ? c.Value.FullDuration : time - c.Key);
         }
 
         internal override void Stop()
