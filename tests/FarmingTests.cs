@@ -9,16 +9,6 @@ public class FarmingTests
     const int Field = 230036;
 
 
-    static void Tap(int grid)
-    {
-        Vector2 point = MainScene.GridToScreen(grid);
-        Host.TouchDown(0, point);
-        Host.Frame();
-        Host.TouchUp(0);
-        Host.Frame();
-        MainScene.Wait(1);
-    }
-
     /// <summary>Drags a UI object out of its panel and over a map grid, then lets go.</summary>
     static void DragOnto(Component dragged, int grid)
     {
@@ -45,7 +35,7 @@ public class FarmingTests
     /// <summary>Plants wheat on the field (from idle), as the player drags the seed.</summary>
     static void Plant(int grid)
     {
-        Tap(grid);
+        GameSession.Tap(grid);
         DragOnto(Seed(101001), grid);
         MainScene.Wait(5, () => PlantingfieldModel.BothPlantDict[grid].State == Farmland_status.FARMLAND_STATUS_PLANTING);
     }
@@ -68,7 +58,7 @@ public class FarmingTests
     public void ASeedAboveThePlayersLevelShowsItsLockAndPlantsNothing()
     {
         GameSession.Start();
-        Tap(230048);
+        GameSession.Tap(230048);
         TintFieldImageButton locked = UIMgr.Instance.GetUI("PlantingfieldUI").GetComponentsInChildren<TintFieldImageButton>().First(s => !s.IsLock);
         Assert.True(TableMgr.Instance.GetProductinInfoById(locked.KeyValue).UnLevel > GamePlayerModel.UserData.Level);
 
@@ -89,7 +79,7 @@ public class FarmingTests
         Plant(230042);
         int diamonds = GamePlayerModel.UserData.Diamond;
 
-        Tap(230042);
+        GameSession.Tap(230042);
         SkipImageCommon skip = UIMgr.Instance.GetUI("PlantingfieldUI").GetComponentInChildren<SkipImageCommon>();
         Assert.True(Host.Click(GameSession.PathOf(skip.myComponent.transform)));
         MainScene.Wait(5, () => PlantingfieldModel.BothPlantDict[230042].State == Farmland_status.FARMLAND_STATUS_RIPE);
@@ -99,7 +89,7 @@ public class FarmingTests
 
         // The panel goes on to the next growing field, if any; the ripe one is tapped again.
         GameSession.Start();
-        Tap(230042);
+        GameSession.Tap(230042);
         Assert.Equal(0, PlantingfieldUICtrl.UIType);
 
         int wheat = WarehouseModel.GetItemCount(101001);
@@ -125,7 +115,7 @@ public class FarmingTests
         int feed = WarehouseModel.GetItemCount(111001);
         int milk = WarehouseModel.GetItemCount(103001);
         int diamonds = GamePlayerModel.UserData.Diamond;
-        Tap(Pen);
+        GameSession.Tap(Pen);
         Assert.True(UIMgr.Instance.isOpenUI("PanelFarmUICtrl"));
 
         Host.Click("PanelFarmUICtrl/Cow0");
@@ -150,7 +140,7 @@ public class FarmingTests
         GameSession.Start();
         int gold = GamePlayerModel.UserData.Gold;
         int count = FarmDataModel.GetFarmDataByGridID(Pen).BiologyDict.Count;
-        Tap(Pen);
+        GameSession.Tap(Pen);
 
         Assert.True(Host.Click("PanelFarmUICtrl/extendButton"));
         MainScene.Wait(3, () => FarmDataModel.GetFarmDataByGridID(Pen).BiologyDict.Count > count);
@@ -166,21 +156,21 @@ public class FarmingTests
     {
         GameSession.Start();
         int bait = WarehouseModel.GetItemCount(101001);
-        Tap(Spot);
+        GameSession.Tap(Spot);
         DragOnto(Seed(102001), Spot);
         MainScene.Wait(5, () => PlantingfieldModel.BothPlantDict[Spot].State == Farmland_status.FARMLAND_STATUS_PLANTING);
 
         Assert.Equal(Farmland_status.FARMLAND_STATUS_PLANTING, PlantingfieldModel.BothPlantDict[Spot].State);
         Assert.Equal(bait - 2, WarehouseModel.GetItemCount(101001));
 
-        Tap(Spot);
+        GameSession.Tap(Spot);
         SkipImageCommon skip = UIMgr.Instance.GetUI("PlantingfieldUI").GetComponentInChildren<SkipImageCommon>();
         Assert.True(Host.Click(GameSession.PathOf(skip.myComponent.transform)));
         MainScene.Wait(5, () => PlantingfieldModel.BothPlantDict[Spot].State == Farmland_status.FARMLAND_STATUS_RIPE);
         Assert.Equal(Farmland_status.FARMLAND_STATUS_RIPE, PlantingfieldModel.BothPlantDict[Spot].State);
 
         int fish = WarehouseModel.GetItemCount(102001);
-        Tap(Spot);
+        GameSession.Tap(Spot);
         Assert.Equal(0, PlantingfieldUICtrl.UIType);
         DragOnto(UIMgr.Instance.GetUI("PlantingfieldUI").GetComponentInChildren<HarvestDrag>(), Spot);
         MainScene.Wait(5, () => PlantingfieldModel.BothPlantDict[Spot].State == Farmland_status.FARMLAND_STATUS_IDLE);
@@ -207,7 +197,7 @@ public class FarmingTests
         RenewableResourcesStruct tree = PlayerDate.Instance.RenewableResourcesInstance.GetBioData(260028)[0];
         int fruit = WarehouseModel.GetItemCount(tree.data.productId);
         int count = tree.curCount;
-        Tap(260028);
+        GameSession.Tap(260028);
         Assert.True(UIMgr.Instance.isOpenUI("PanelRenewResourcesUI"));
 
         DragToolOver(260028, () => WarehouseModel.GetItemCount(tree.data.productId) > fruit);
@@ -221,7 +211,7 @@ public class FarmingTests
     {
         GameSession.Start();
         int saws = WarehouseModel.GetItemCount(113002);
-        Tap(260036);
+        GameSession.Tap(260036);
         Assert.True(UIMgr.Instance.isOpenUI("PanelRenewResourcesUI"));
 
         DragToolOver(260036, () => WarehouseModel.GetItemCount(113002) < saws);

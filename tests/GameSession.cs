@@ -101,6 +101,17 @@ public static class GameSession
         return c.transform.parent == null ? c.name : PathOf(c.transform.parent) + "/" + c.name;
     }
 
+    /// <summary>A tap on a map grid, as a finger puts it down and lifts it, and a second for what it opens.</summary>
+    public static void Tap(int grid)
+    {
+        Vector2 point = MainScene.GridToScreen(grid);
+        Host.TouchDown(0, point);
+        Host.Frame();
+        Host.TouchUp(0);
+        Host.Frame();
+        MainScene.Wait(1);
+    }
+
     /// <summary>A device id no earlier start has used, so its first login creates a new player.</summary>
     public static string NewDevice()
     {

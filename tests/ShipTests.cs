@@ -17,16 +17,6 @@ public class ShipTests
     const INTERMEDIATE_TICKET_STATUS AtSea = INTERMEDIATE_TICKET_STATUS.INTERMEDIATE_TICKET_STATUS_SENDING;
     const INTERMEDIATE_TICKET_STATUS Back = INTERMEDIATE_TICKET_STATUS.INTERMEDIATE_TICKET_STATUS_REBACK;
 
-    static void Tap(int grid)
-    {
-        Vector2 point = MainScene.GridToScreen(grid);
-        Host.TouchDown(0, point);
-        Host.Frame();
-        Host.TouchUp(0);
-        Host.Frame();
-        MainScene.Wait(1);
-    }
-
     // Materials, gold, exp and diamonds as the player would have earned or spent them: on the client, told to the server.
     static void Give(int productId, int count)
     {
@@ -78,7 +68,7 @@ public class ShipTests
         }
         Give(APPlayerDaterEnum.gold, IMPORTANT_DATA_TYPE.IMPORTANT_DATA_TYPE_MONEY, 500);
         SetDiamonds(GamePlayerModel.UserData.Diamond + 10);
-        Tap(Harbour);
+        GameSession.Tap(Harbour);
         Assert.True(Host.Pointer("UIRoot/PanelInfoUICtrl/wrBtn", "click"));
         MainScene.Wait(2);
         Assert.True(Host.Click("SkipImageCommonUI(Clone)/myComponent/myComponent"));
@@ -151,6 +141,8 @@ public class ShipTests
 
         IntermediateBoxData missing = FirstEmptyBox(ui);
         Give(missing.NeedProductId, -WarehouseModel.GetItemCount(missing.NeedProductId));
+        // The server counts the missing items from its own stock, which earlier client-only changes may have left higher.
+        GameSession.Player.Island.warehouse.pro_list.RemoveAll(i => i.product_id == missing.NeedProductId);
         SetDiamonds(100);
         uint serverDiamonds = GameSession.Player.Info.money.diamond;
         int price = TableMgr.Instance.GetProductinInfoById(missing.NeedProductId).diamondPrices * missing.NeedProductCount;
@@ -259,7 +251,7 @@ public class ShipTests
             Assert.True(Host.Click(GameSession.PathOf(row.connecAndVisitBtn.transform)));
             Assert.True(MainScene.Wait(5, () => UIMgr.Instance.isOpenUI("PanelFriendMainUI") && APFriendIsLandModel.Instance.CurrentActiveFriendId == friend.Id));
 
-            Tap(Harbour);
+            GameSession.Tap(Harbour);
             Assert.True(MainScene.Wait(3, () => UIMgr.Instance.isOpenUI("IntermediateOrderUI")));
             MainScene.Wait(1);
             FillFirstEmptyBox();

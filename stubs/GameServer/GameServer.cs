@@ -384,16 +384,19 @@ public class GameServer
                     Clinet_request_help_friend help = (Clinet_request_help_friend)request;
                     User other = users.Get(help.dest_user_id);
                     Game_data_reproducible tree = other == null ? null : other.Island.reproducible.Find(r => r.grid == help.id);
+                    Server_response_help_status notice = new Server_response_help_status();
+                    notice.type = help.type;
+                    notice.grid = help.id;
+                    notice.helper_id = user.Id;
+                    notice.helper_icon = user.Info.@base.icon_index;
+                    notice.helper_url = "";
+                    notice.helper_name = user.Info.@base.name ?? "";
                     if (help.type == CLIENT_REQUEST_HELP_TYPE.CLIENT_REQUEST_HELP_TYPE_RENEWABLE && tree != null)
                     {
                         tree.status = Reproducible_status.REPRODUCIBLE_STATUS_GROWING;
                         tree.help = false;
                         // The helper keeps the friendship points the client adds (read back at login).
                         user.Info.money.friend_score += tables.HelpFriendship(tree.id);
-                        Server_response_help_status notice = new Server_response_help_status();
-                        notice.type = help.type;
-                        notice.grid = help.id;
-                        notice.helper_id = user.Id;
                         Notify(other, 1034, notice);
                     }
                     // Filling a friend's ship box: the helper pays it and earns its exp and friendship points, and its owner, if online, hears who helped (1034).
@@ -404,16 +407,9 @@ public class GameServer
                         FillBox(user, box, help.use_diamond != 0);
                         user.Info.money.friend_score += box.reward_friend_point;
                         box.helper_id = user.Id;
-                        box.helper_icon = user.Info.@base.icon_index;
-                        box.helper_name = user.Info.@base.name ?? "";
-                        Server_response_help_status notice = new Server_response_help_status();
-                        notice.type = help.type;
-                        notice.grid = help.id;
+                        box.helper_icon = notice.helper_icon;
+                        box.helper_name = notice.helper_name;
                         notice.box_id = help.sub_id;
-                        notice.helper_id = user.Id;
-                        notice.helper_icon = box.helper_icon;
-                        notice.helper_url = "";
-                        notice.helper_name = box.helper_name;
                         Notify(other, 1034, notice);
                     }
                     // Filling a friend's plane box (its index in id; the helper's client pays the items and earns the
@@ -423,16 +419,9 @@ public class GameServer
                     {
                         cargo.type = HIGH_ORDER_BOX_TYPE.ORDER_BOX_COMPLETE;
                         cargo.helper_id = user.Id;
-                        cargo.helper_icon = user.Info.@base.icon_index;
-                        cargo.helper_name = user.Info.@base.name ?? "";
+                        cargo.helper_icon = notice.helper_icon;
+                        cargo.helper_name = notice.helper_name;
                         cargo.helper_url = "";
-                        Server_response_help_status notice = new Server_response_help_status();
-                        notice.type = help.type;
-                        notice.grid = help.id;
-                        notice.helper_id = user.Id;
-                        notice.helper_icon = cargo.helper_icon;
-                        notice.helper_url = "";
-                        notice.helper_name = cargo.helper_name;
                         Notify(other, 1034, notice);
                     }
                 }
