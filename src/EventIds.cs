@@ -126,7 +126,7 @@ public static class EventID
     public const ushort HomePageMode_HandleStateSwitch_ShowNowMovableBuilding = 6098;
     public const ushort GMMgr_GetEditBuilding = 6099;
     public const ushort BOX_PRODUCE_OVER = 134;
-    public const ushort UP_DATE_HARVEST_NUMBER = 6101;
+    public const ushort UP_DATE_HARVEST_NUMBER = 48;
     public const ushort Id_Event_Warehouse_Update = 6102;
     public const ushort Id_Event_Mission_PanelDailyMission = 6103;
     public const ushort ID_SHOW_UPGRADECONDITIONUICTRL = 81;

@@ -54,6 +54,8 @@ public class FarmUICtrl : UGUIUIBase
                 biologies[i].InitSkeletonAnimator();
             }
         }
+        //三个栏位之后每个扩建价格一个栏位，买满后不能再扩建
+        extendButton.gameObject.SetActive(farmData.BiologyDict.Count - 3 < farmData.BiologyInfo.expandGold.Length);
     }
 
     private void OnAnimalClick(FarmBiology biology)

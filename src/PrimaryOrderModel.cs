@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using RALREREL;
 
@@ -268,10 +269,11 @@ public static class PrimaryOrderModel
     {
         int playerUnlockTaskCount = TableMgr.Instance.GetUnlockPrimaryIndex(playerLevel);
         // Slot indices up to and including the unlock value are filled, so a value of 2 covers
-        // slots 1 and 2 (slot 0 is the story slot, which takes no normal order).
+        // slots 1 and 2 (slot 0 is the story slot, which takes no normal order). A slot whose
+        // create request is still waiting for the server is not requested again.
         for (int i = 1; i < MAX_TASK_COUNT; i++)
         {
-            if( i <= playerUnlockTaskCount && !taskDataDict.ContainsKey(i) )
+            if( i <= playerUnlockTaskCount && !taskDataDict.ContainsKey(i) && !cachedNewTaskData.Values.Any(t => t.Position == i) )
             {
                 PrimaryTaskData taskData = GetNextNormalTaskData(i);
                 int requestMsgID = NetMgr.SendCreatePrimaryOrder((uint)taskData.Position,

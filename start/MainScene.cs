@@ -19,13 +19,13 @@ public static class MainScene
         typeof(ResMgr), typeof(AppMgr), typeof(SoundMgr), typeof(BGMMgr), typeof(PlayerDate), typeof(TableMgr),
         typeof(UIMgr), typeof(NetMgr), typeof(EntranceSceneCtrl), typeof(UIEventManger), typeof(BuildingManager),
         typeof(MapMgr), typeof(TerrMap), typeof(APCallBack), typeof(ThirdPartyPaymentModel), typeof(DebugUI),
-        typeof(ActivityMode), typeof(NotificationMgr), typeof(Uniyt3DSDK), typeof(GameSystem),
+        typeof(ActivityMode), typeof(NotificationMgr), typeof(Uniyt3DSDK), typeof(GameSystem), typeof(TipFlyManager),
     };
 
     static readonly Type[] miningManagers =
     {
         typeof(ResMgr), typeof(AppMgr), typeof(SoundMgr), typeof(BGMMgr), typeof(TableMgr), typeof(UIMgr),
-        typeof(NetMgr), typeof(EntranceSceneCtrl), typeof(APCallBack),
+        typeof(NetMgr), typeof(EntranceSceneCtrl), typeof(APCallBack), typeof(MiningGameMode),
     };
 
     public static Transform UIRoot { get; private set; }
@@ -48,7 +48,7 @@ public static class MainScene
         if (!mining)
         {
             UnityEngine.Object.Instantiate(Resources.Load<GameObject>("AccountUI"), ui.transform).name = "AccountUI";
-            Child(ui, "TutorialUI").AddComponent<TutorialUICtrl>();
+            UnityEngine.Object.Instantiate(Resources.Load<GameObject>("TutorialUI"), ui.transform).name = "TutorialUI";
         }
         if (mining)
         {

@@ -34,6 +34,8 @@ public static class Program
             }
             MainScene.Wait(0.2f);
         }
+        // The player leaves the game: it goes to the background, as a device tells it.
+        Host.ApplicationPause(true);
         return 0;
     }
 

@@ -56,6 +56,8 @@ public class BlackMarketTests
         // Collecting the finished building asks for the orders (305) before the market opens.
         Assert.Contains("ID 305(", output.Substring(output.IndexOf("ID 289(")));
         Assert.Contains("[PanelBlackUI]\n", output);
+        // The limited orders' complete buttons set up their shine on blank art.
+        Assert.DoesNotContain("Exception", output);
         // The first order takes two bread for two nails; the skip of its half-hour wait costs 6 diamonds, the fourth slot 10.
         Assert.Equal(3u, Count(user, 111002));
         Assert.Equal(2u, Count(user, 113003));

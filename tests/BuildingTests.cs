@@ -55,6 +55,8 @@ public class BuildingTests
         Assert.Contains("gold 300,", output);
         Assert.DoesNotContain("[PanelGameEditorUI]", output);
         Assert.Equal(260050u, Bakery(device).grid);
+        // Kept with the three production boxes the game gives a new factory, for the next start.
+        Assert.Equal(3, Bakery(device).grid_list.Count);
     }
 
     [Fact]
@@ -101,6 +103,8 @@ public class BuildingTests
         Assert.Contains("\"recyle_id\":50001,\"grid\":260050", output);
         Assert.Equal(50001u, Player(device).Island.decorate.Single(d => d.grid == 260050).id);
         Assert.Empty(Player(device).Island.recyle_info);
+        // Placed again, the flower bed gives its +2 prosperity, which the Prosperous achievement counts.
+        Assert.Equal(2u, Player(device).Island.achivement.townhall_achievement_items_list.Single(a => a.achievement_type == (uint)AchievementType.Prosperous).achievement_total_score);
         Assert.Contains("gold 500,", output);
         // Once the placement is cancelled the map takes taps as the main screen does again.
         Assert.Contains("[PanelFarmUICtrl]", output);

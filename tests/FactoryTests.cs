@@ -173,6 +173,7 @@ public class FactoryTests
         Assert.True(Host.Click("UIRoot/FactoryUI/addBoxButton/addBoxButton"));
 
         Assert.True(MainScene.Wait(3, () => GamePlayerModel.UserData.Diamond < diamonds));
+        Assert.Equal(boxes + 1, FactoryModel.BuildingDataDict[Mill].BoxDataList.Count);
         Assert.Equal(serverBoxes + 1, GameSession.Player.Island.factory.Single(f => f.grid == Mill).count);
         Assert.Equal(serverBoxes + 1, (uint)GameSession.Player.Island.factory.Single(f => f.grid == Mill).grid_list.Count);
         CloseMill();

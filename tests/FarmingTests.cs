@@ -53,6 +53,9 @@ public class FarmingTests
         Assert.Equal(gold - 1, GamePlayerModel.UserData.Gold);
         Assert.Equal("FARMLAND_STATUS_PLANTING", Island.Get(ServerField(Field), "status").ToString());
         Assert.False(UIMgr.Instance.isOpenUI("PlantingfieldUI"));
+        // The main screen's gold counter rolls to the new total.
+        MainScene.Wait(1);
+        Assert.Equal((gold - 1).ToString(), PanelMainUICtrl.instance.coinText.text);
     }
     [Fact]
     public void ASeedAboveThePlayersLevelShowsItsLockAndPlantsNothing()
@@ -148,6 +151,13 @@ public class FarmingTests
         Assert.Equal(count + 1, FarmDataModel.GetFarmDataByGridID(Pen).BiologyDict.Count);
         Assert.Equal(gold - 100, GamePlayerModel.UserData.Gold);
         Assert.True(Host.FindPath("PanelFarmUICtrl/Cow" + count).activeInHierarchy);
+
+        // The table's second and last price (200) fills the pen at five: the fifth is shown and no slot is left to buy.
+        Assert.True(Host.Click("PanelFarmUICtrl/extendButton"));
+        MainScene.Wait(3, () => FarmDataModel.GetFarmDataByGridID(Pen).BiologyDict.Count > count + 1);
+        Assert.Equal(gold - 300, GamePlayerModel.UserData.Gold);
+        Assert.True(Host.FindPath("PanelFarmUICtrl/Cow4").activeInHierarchy);
+        Assert.False(Host.Click("PanelFarmUICtrl/extendButton"));
     }
     const int Spot = 230054;
 

@@ -40,6 +40,8 @@ public class FriendTests
         string list = After(output, "clicked " + Main + "friendButton");
         Assert.Contains("[PanelFriendUI]\n", list);
         Assert.Contains("  Neighbour\n  Visit\n", list.Substring(0, list.IndexOf("[PanelMainUI]")));
+        // The count leaves out the player and the official friend.
+        Assert.Contains("[PanelFriendUI]\n  1/50\n", list);
         string recommended = After(output, "clicked " + Friends + "TwoBtnGameObject/Tab2/f1");
         Assert.DoesNotContain("Neighbour", recommended.Substring(0, recommended.IndexOf("[PanelMainUI]")));
         Assert.Contains("  Connect\n", recommended.Substring(0, recommended.IndexOf("[PanelMainUI]")));
@@ -90,7 +92,8 @@ public class FriendTests
             "click " + Friends + "TwoBtnGameObject/Tab0/g1", "wait 1", "ui", "quit");
 
         string before = After(output, "clicked " + Main + "friendButton");
-        Assert.DoesNotContain("Visit", before.Substring(0, before.IndexOf("[PanelMainUI]")));
+        // Removed, the Neighbour is no longer counted (the player and the official friend never are).
+        Assert.Contains("[PanelFriendUI]\n  0/50\n", before.Substring(0, before.IndexOf("[PanelMainUI]")));
         Assert.Contains(Neighbour, user.Friends);
         string after = After(output, "clicked " + Friends + "TwoBtnGameObject/Tab0/g1");
         Assert.Contains("  Neighbour\n  Visit\n", after.Substring(0, after.IndexOf("[PanelMainUI]")));

@@ -18,7 +18,9 @@ public class OrderTests
         int need = 140 - GamePlayerModel.UserData.Exp;
         if (need > 0)
         {
-            GamePlayerModel.ChangePlayerData(APPlayerDaterEnum.exp, need);
+            // In two gains back to back: the second level-up comes while the first one's orders are still asked for.
+            GamePlayerModel.ChangePlayerData(APPlayerDaterEnum.exp, need / 2);
+            GamePlayerModel.ChangePlayerData(APPlayerDaterEnum.exp, need - need / 2);
             NetMgr.SendActImportantData(IMPORTANT_DATA_TYPE.IMPORTANT_DATA_TYPE_EXP, (uint)need, CLIENT_REQUEST_ACT_TDATA_YPE.CLIENT_REQUEST_ACT_TDATA_YPE_ADD, CLIENT_REQUEST_IMPROTANT_DATA_TYPE.CLIENT_RANDOM_NULL);
             // Each level reached shows its level-up screen (and the story panel) in turn: close them all.
             while (MainScene.Wait(3, () => UIMgr.Instance.isOpenUI("LevelUpUI") || UIMgr.Instance.isOpenUI("PanelDrama")))
@@ -61,6 +63,9 @@ public class OrderTests
     public void CompletingAnOrderWithItemsPaysItsRewardAndBringsTheNextOrder()
     {
         OpenBoard();
+        // Each slot was asked for once, so the board holds the orders the server keeps.
+        foreach (PrimaryTaskData slot in PrimaryOrderModel.TaskDataDict.Values)
+            Assert.Equal(GameSession.Player.Tickets.primary_ticket_list.Single(t => t.position == slot.Position).number, (uint)slot.TaskID);
         PrimaryTaskData task = PrimaryOrderModel.TaskDataDict[1];
         foreach (PrimaryTaskRequireData need in task.RequireDataList)
             Give(need.ItemID, need.RequireCount);

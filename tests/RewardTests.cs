@@ -32,6 +32,8 @@ public class RewardTests
         Assert.Contains("level 1,", output);
         Assert.DoesNotContain("[PanelDailyrewardUI]", output);
         Assert.Contains("diamonds " + (diamonds + 2) + ",", output);
+        // The main screen's diamond counter shows it too.
+        Assert.Contains("\n  " + (diamonds + 2) + "\n", output);
     }
 
     [Fact]
@@ -77,6 +79,8 @@ public class RewardTests
         Assert.Contains("ID 2050", output);
         Assert.Contains("no button UIRoot/DailyTaskUI/myTaskPanel0/finishBtn", output);
         Assert.Contains("[DailyTaskUI]", output);
+        // The screen's own total score shows the claimed task's points.
+        Assert.DoesNotContain("Total score: 0\n", output);
         Assert.Contains("gold " + (gold + 30) + ",", output);
         Assert.False(user.DailyTasks.task_list.Single(t => t.task_id == 1004).complete);
         RALREREL.Daily_task_info video = user.DailyTasks.task_list.Single(t => t.task_id == 1012);
@@ -116,15 +120,24 @@ public class RewardTests
         harvest.achievement_type = (uint)AchievementType.Abumperharvest;
         harvest.achievement_total_score = 10;
         user.Island.achivement.townhall_achievement_items_list.Add(harvest);
+        // The rows after it in type order up to Richman, finished too: row 32, reached by dragging the list. From level 3 the two collections raise no level-up over the screen.
+        for (uint type = 2; type <= (uint)AchievementType.Richman; type++)
+            user.Island.achivement.townhall_achievement_items_list.Add(new Townhall_achievement_items_info { achievement_type = type, achievement_total_score = type == (uint)AchievementType.Richman ? 10u : 0u });
+        user.Info.money.exp = 60;
         uint diamonds = user.Info.money.diamond, exp = user.Info.money.exp;
+        const string List = "UIRoot/TownHallUI/itemWrapContent/scrollRect";
 
         string output = GameSession.Run(device, "wait 20", "click UIRoot/PanelMainUI/pepleIconGameObjectButton/pepleIconGameObjectButton", "wait 2",
-            "click UIRoot/TownHallUI/itemWrapContent/content/content/00/collectButton/collectButton", "wait 3", "ui", "quit");
+            "click " + List + "/content/00/collectButton/collectButton", "wait 3", "ui",
+            "pointer " + List + " begindrag", "pointer " + List + " drag -1200 0", "pointer " + List + " enddrag", "click " + List + "/content/32/collectButton/collectButton", "wait 3", "quit");
 
-        Assert.Contains("clicked UIRoot/TownHallUI/itemWrapContent/content/content/00/collectButton/collectButton", output);
+        Assert.Contains("clicked " + List + "/content/00/collectButton/collectButton", output);
         Assert.Equal(1u, ServerStage(user, AchievementType.Abumperharvest));
+        Assert.Equal(1u, ServerStage(user, AchievementType.Richman));
         Assert.True(user.Info.money.diamond > diamonds);
         Assert.True(user.Info.money.exp > exp);
+        // The rows are listed in type order, each named for its type: Amazingefficiency (2) before AcePilot (4).
+        Assert.True(output.IndexOf("Amazingefficiency") < output.IndexOf("Ace Pilot"));
     }
 
     static uint ServerStage(User user, AchievementType type)

@@ -90,15 +90,20 @@ public class StoryTests
         // The favour of NPC 200100 has reached level 1 (as orders raise it) with no scene seen yet.
         var npc = user.Tickets.plot_ticket_list.plot_animation_list.Single(n => n.npc_id == 200100);
         npc.npc_level = 1;
+        // Into level 2, so the scene's exp reward brings no level-up screen over it.
+        user.Info.money.exp = 20;
         string prefs = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Host.PrefsFolder), device, "playerprefs.json");
         System.IO.File.WriteAllText(prefs, System.IO.File.ReadAllText(prefs).Replace("\"ints\":{", "\"ints\":{\"friendCurrentNpcId\":200100,"));
         long gold = user.Info.money.money;
 
-        string output = GameSession.Run(device, "wait 20", "click UIRoot/PanelMainUI/storymissionsButton/storymissionsButton", "wait 2", "ui", "quit");
+        string output = GameSession.Run(device, "wait 20", "click UIRoot/PanelMainUI/storymissionsButton/storymissionsButton", "wait 2", "ui",
+            "click UIRoot/PanelDrama/Mask", "wait 2", "ui", "quit");
 
         Assert.Contains("[PanelDrama]", output);
         Assert.Equal(1u, npc.npc_index);
         Assert.Equal(gold + 50, (long)user.Info.money.money);
+        // The scene's last tap closes it.
+        Assert.DoesNotContain("[PanelDrama]", output.Substring(output.IndexOf("clicked UIRoot/PanelDrama/Mask")));
     }
 
     /// <summary>From the start view: two map drags bring the oil well (grid 120048) on screen, then a tap on it.</summary>
@@ -139,14 +144,18 @@ public class StoryTests
         GameSession.Start();
         string device = GameSession.NewDevice();
         const string dialog = "click UIRoot/TutorialUI/tutorialDialogButton/tutorialDialogButton";
+        const string seed = "pointer UIRoot/PlantingfieldUI/Planting/Viewport/content/00 ";
 
         GameSession.Run(device, "wait 20", dialog, "wait 1", dialog, "wait 1", "quit");
         string saved = GameSession.Users.All.Single(u => u.Key.Contains(device)).Island.guidance_info;
-        string second = GameSession.Run(device, "wait 20", dialog, "wait 1", "quit");
+        // The planting steps (5 to 8): the seed dragged over the four fields.
+        string second = GameSession.Run(device, "wait 20", dialog, "wait 2", dialog, "wait 2", seed + "down", seed + "begindrag", seed + "drag 0 60",
+            seed + "drag 230030", seed + "drag 230036", seed + "drag 230042", seed + "drag 230048", seed + "up", "wait 2", "quit");
 
         Assert.Contains("\"Limit\":2,", saved);
         Assert.Contains("NextStep，当前值为：3", second);
-        Assert.Contains("\"Limit\":3,", GameSession.Users.All.Single(u => u.Key.Contains(device)).Island.guidance_info);
+        Assert.DoesNotContain("Exception", second);
+        Assert.Contains("\"Limit\":9,", GameSession.Users.All.Single(u => u.Key.Contains(device)).Island.guidance_info);
     }
 
     [Fact]
@@ -204,5 +213,9 @@ public class StoryTests
         Assert.Equal(19 * 12 - 2, pyramid.GetProperty("obstacleBlockData").GetArrayLength());
         Assert.Equal(3, output.Split('\n').Count(l => l.StartsWith("enter on " + block)));
         Assert.DoesNotContain("Exception", output);
+        // A start that read the cache saves its digs when the game goes to the background.
+        RunMiningGame(data, commands.ToArray());
+        pyramid = System.Text.Json.JsonDocument.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(data, "PyramidCacheData.Json"))).RootElement;
+        Assert.True(pyramid.GetProperty("obstacleBlockData").GetArrayLength() < 19 * 12 - 2);
     }
 }

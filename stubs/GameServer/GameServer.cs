@@ -265,7 +265,13 @@ public class GameServer
                 foreach (Client_request_build_info info in ((Client_request_build)request).list)
                 {
                     uint seconds = tables.BuildSeconds(info.building_id, Island.Count(island, info.building_id) + 1);
-                    Island.Add(island, info.type, info.grid, info.building_id, (Building_direction)(int)info.direction, seconds);
+                    object building = Island.Add(island, info.type, info.grid, info.building_id, (Building_direction)(int)info.direction, seconds);
+                    // A new pen or factory has three animals or boxes, as the client gives its new ones (Building_Farming, Building_Factory InitData).
+                    if (building is Game_data_livestock_info || building is Game_data_factory_info)
+                    {
+                        Island.Set(building, "count", 3);
+                        Island.AddBoxes(building);
+                    }
                 }
                 break;
             case 289:
@@ -965,6 +971,11 @@ public class GameServer
                             info.recommend_list.Add(item);
                         }
                     }
+                    // The client counts the official friend (id 9999) in every friend list and leaves it out of the rankings.
+                    Friends_module_items_info official = new Friends_module_items_info();
+                    official.user_id = 9999;
+                    official.icon_link = "0";
+                    info.friends_module_items_list.Add(official);
                 }
                 break;
             case 2055:

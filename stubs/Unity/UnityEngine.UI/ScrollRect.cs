@@ -40,7 +40,7 @@ namespace UnityEngine.UI
         public Vector2 velocity { get; set; }
         public ScrollRectEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
 
-        /// <summary>Kept as set (0..1 on each axis); nothing measures the content.</summary>
+        /// <summary>Kept as set, or as a drag measures the content (0..1 on each axis).</summary>
         public Vector2 normalizedPosition
         {
             get { return m_NormalizedPosition; }
@@ -73,8 +73,13 @@ namespace UnityEngine.UI
             if (!vertical) d.y = 0f;
             if (content != null) content.anchoredPosition = content.anchoredPosition + d;
             velocity = d / Mathf.Max(Time.deltaTime, 1E-04f);
-            m_OnValueChanged.Invoke(m_NormalizedPosition);
+            // As Unity measures the content (a child of this view, anchored at one point): 0 at its start, 1 at its end.
+            Rect view = ((RectTransform)transform).rect;
+            Vector2 hidden = content.rect.size - view.size, shift = -content.offsetMin - new Vector2(content.anchorMin.x * view.width, content.anchorMin.y * view.height);
+            normalizedPosition = new Vector2(Measure(shift.x, hidden.x), Measure(shift.y, hidden.y));
         }
+
+        static float Measure(float shift, float hidden) { return hidden > 0f ? shift / hidden : shift > 0f ? 1f : 0f; }
 
         public virtual void OnEndDrag(PointerEventData eventData)
         {

@@ -111,8 +111,9 @@ namespace UnityEngine
         {
             if (!placeholder || destroyed || type.IsAbstract || !typeof(Component).IsAssignableFrom(type) || type.Assembly != typeof(Component).Assembly) return null;
             var added = AddComponent(type);
-            // The unwritten prefab's image shows its art: a blank sprite named after the object.
+            // The unwritten prefab's image or sprite renderer shows its art: a blank sprite named after the object.
             if (added is UI.Image image && image.sprite == null) image.sprite = new Sprite { name = name };
+            if (added is SpriteRenderer renderer) renderer.sprite = new Sprite { name = name };
             return added;
         }
 

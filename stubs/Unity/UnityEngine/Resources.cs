@@ -17,6 +17,7 @@ namespace UnityEngine
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
         static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
         static readonly List<KeyValuePair<GameObject, string[]>> clicks = new List<KeyValuePair<GameObject, string[]>>();
+        static readonly List<Tuple<Component, FieldInfo, string>> rootRefs = new List<Tuple<Component, FieldInfo, string>>();
 
         internal static void ClearCache() { index = null; cache.Clear(); }
 
@@ -134,6 +135,12 @@ namespace UnityEngine
                         click.Key.GetComponent<UI.Button>().onClick.persistentCalls.Add(new Events.PersistentCall { target = t.gameObject.GetComponent(type), method = click.Value[1] });
                     }
                     clicks.Clear();
+                    foreach (var r in rootRefs)
+                    {
+                        var part = go.transform.Find(r.Item3);
+                        r.Item2.SetValue(r.Item1, r.Item2.FieldType == typeof(GameObject) ? part.gameObject : typeof(Transform).IsAssignableFrom(r.Item2.FieldType) ? part : (object)part.GetComponent(r.Item2.FieldType));
+                    }
+                    rootRefs.Clear();
                     return go;
                 }
             }
@@ -163,7 +170,14 @@ namespace UnityEngine
                     string typeName = c.ValueKind == JsonValueKind.String ? c.GetString() : c.GetProperty("type").GetString();
                     var t = FindType(typeName);
                     if (t == null) { Debug.LogError("Resources: no component type " + typeName); continue; }
-                    var added = go.AddComponent(t);
+                    var added = (Component)Cloner.Construct(t);
+                    go.AttachRaw(added);
+                    // Fields given a part counted from the description's root ("/path": a row's field for the screen it sits in)
+                    // get no blank part; they are set once the whole prefab is built.
+                    var fromRoot = c.ValueKind == JsonValueKind.Object && c.TryGetProperty("refs", out sizes) ? new HashSet<string>(sizes.EnumerateObject().Where(r => r.Value.ValueKind == JsonValueKind.String && r.Value.GetString().StartsWith("/")).Select(r => r.Name)) : null;
+                    if (fromRoot != null && fromRoot.Count > 0) Placeholders.KeptNull.Add(added, fromRoot);
+                    Placeholders.Fill(added, 0);
+                    Host.Added(added);
                     if (c.ValueKind == JsonValueKind.Object && c.TryGetProperty("sizes", out sizes))
                         foreach (var size in sizes.EnumerateObject())
                             if (size.Value.ValueKind == JsonValueKind.Array) Placeholders.Size(added, size.Name, size.Value.EnumerateArray().Select(n => n.GetString()).ToArray());
@@ -173,6 +187,7 @@ namespace UnityEngine
                         foreach (var r in sizes.EnumerateObject())
                         {
                             var f = t.GetField(r.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                            if (fromRoot.Contains(r.Name)) { rootRefs.Add(Tuple.Create(added, f, r.Value.GetString())); continue; }
                             // A component array field takes a list of paths ({"field": ["a", "b/c"]}).
                             if (r.Value.ValueKind == JsonValueKind.Array)
                             {
