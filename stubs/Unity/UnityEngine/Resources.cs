@@ -137,8 +137,7 @@ namespace UnityEngine
                     clicks.Clear();
                     foreach (var r in rootRefs)
                     {
-                        var part = go.transform.Find(r.Item3);
-                        r.Item2.SetValue(r.Item1, r.Item2.FieldType == typeof(GameObject) ? part.gameObject : typeof(Transform).IsAssignableFrom(r.Item2.FieldType) ? part : (object)part.GetComponent(r.Item2.FieldType));
+                        r.Item2.SetValue(r.Item1, Part(go.transform.Find(r.Item3), r.Item2.FieldType));
                     }
                     rootRefs.Clear();
                     return go;
@@ -146,6 +145,12 @@ namespace UnityEngine
             }
             var bytes = File.ReadAllBytes(file);
             return new TextAsset(bytes) { name = name };
+        }
+
+        /// <summary>A described part as a field of this type takes it: its object, its transform or its component.</summary>
+        static object Part(Transform part, Type fieldType)
+        {
+            return fieldType == typeof(GameObject) ? part.gameObject : typeof(Transform).IsAssignableFrom(fieldType) ? part : (object)part.GetComponent(fieldType);
         }
 
         static void Build(GameObject go, JsonElement e)
@@ -197,8 +202,7 @@ namespace UnityEngine
                                 f.SetValue(added, array);
                                 continue;
                             }
-                            var part = go.transform.Find(r.Value.GetString());
-                            f.SetValue(added, f.FieldType == typeof(GameObject) ? part.gameObject : typeof(Transform).IsAssignableFrom(f.FieldType) ? part : (object)part.GetComponent(f.FieldType));
+                            f.SetValue(added, Part(go.transform.Find(r.Value.GetString()), f.FieldType));
                         }
                     // Plain inspector values of the component ({"type": "X", "values": {"field": value}}).
                     if (c.ValueKind == JsonValueKind.Object && c.TryGetProperty("values", out sizes))
