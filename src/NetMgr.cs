@@ -429,15 +429,14 @@ public class NetMgr : EventNodeThreadSafety, IEventListener {
             item = callbackDict[flow];
             item.cmd = msgData.cmd;
             item.msg = msg;
-            postCallbackQueue.Enqueue(item);
             callbackDict.Remove(flow);
         }
         else {
             item = new CallbackItem();
             item.cmd = msgData.cmd;
             item.msg = msg;
-            postCallbackQueue.Enqueue(item);
         }
+        CallbackItem reply = item;
 
         // Push handlers stay registered and are reused. The same CallbackItem instance is
         // overwritten and re-queued on every push, so its msg belongs to the latest packet only.
@@ -445,7 +444,6 @@ public class NetMgr : EventNodeThreadSafety, IEventListener {
             item = serverPushCallbackDict[msgData.cmd];
             item.cmd = msgData.cmd;
             item.msg = msg;
-            postCallbackQueue.Enqueue(item);
         }
 
         // cmd 256 marks a finished login. The first success and a reconnect success set different
@@ -460,6 +458,13 @@ public class NetMgr : EventNodeThreadSafety, IEventListener {
             }
         }
         NetAPI.ReceiveManage(msgData.cmd, msg, item);
+
+        // Queued only once NetAPI has set isSucceed: this runs on NetClient's thread, and
+        // FixedUpdate may call a queued callback at any moment.
+        postCallbackQueue.Enqueue(reply);
+        if (item != reply) {
+            postCallbackQueue.Enqueue(item);
+        }
     }
 
     /// <summary>

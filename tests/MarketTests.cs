@@ -67,12 +67,16 @@ public class MarketTests
             "pointer " + Box + " down", "wait 2",
             "pointer " + Box + " down", "wait 2", "click OnePanel", "click addPriceButton/addPriceButton",
             "click sellProuctButton/sellProuctButton", "wait 2", "ui",
-            "pointer " + Box + " down", "wait 1", "click shelveConsumptionDiamondButton/shelveConsumptionDiamondButton", "wait 2",
+            "pointer " + Box + " down", "wait 1", "ui", "click shelveConsumptionDiamondButton/shelveConsumptionDiamondButton", "wait 2", "ui",
             "click addNewBoxButton/addNewBoxButton", "wait 2", "ui", "quit");
 
         string onSale = output.Substring(output.IndexOf("clicked sellProuctButton"));
         Assert.Contains("X16", onSale);
         Assert.Contains("x5", onSale);
+        // The take-back prompt is filled with the slot's count, and once taken back the shelf shows the slot empty.
+        string takeBack = output.Substring(output.LastIndexOf("down on " + Box));
+        Assert.Contains("  X5\n", takeBack.Substring(0, takeBack.IndexOf("clicked shelveConsumptionDiamondButton")));
+        Assert.DoesNotContain("x5\n  Choose an item", takeBack.Substring(takeBack.IndexOf("clicked shelveConsumptionDiamondButton")));
         Assert.Equal(2015u, user.Info.money.money);
         Assert.Equal(COMMODITY_STATUS.COMMODITY_STATUS_IDLE, user.Stall.list.Single(s => s.position == 0).status);
         Assert.Equal(10u, Count(user, Wheat));
