@@ -222,8 +222,7 @@ public class FarmingTests
         GameSession.Start();
         int saws = WarehouseModel.GetItemCount(113002);
         // The fruit's exp can level the player up: its screen opens once the exp bar has filled.
-        while (MainScene.Wait(3, () => UIMgr.Instance.isOpenUI("LevelUpUI")))
-            GameSession.Start();
+        GameSession.CloseLevelUps();
         GameSession.Tap(260036);
         Assert.True(UIMgr.Instance.isOpenUI("PanelRenewResourcesUI"));
 

@@ -112,6 +112,13 @@ public static class GameSession
         MainScene.Wait(1);
     }
 
+    /// <summary>Closes each level-up screen (and the story panel it can bring) as the exp bar reaches a level.</summary>
+    public static void CloseLevelUps()
+    {
+        while (MainScene.Wait(3, () => UIMgr.Instance.isOpenUI("LevelUpUI") || UIMgr.Instance.isOpenUI("PanelDrama")))
+            Start();
+    }
+
     /// <summary>A device id no earlier start has used, so its first login creates a new player.</summary>
     public static string NewDevice()
     {

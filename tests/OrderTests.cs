@@ -23,8 +23,7 @@ public class OrderTests
             GamePlayerModel.ChangePlayerData(APPlayerDaterEnum.exp, need - need / 2);
             NetMgr.SendActImportantData(IMPORTANT_DATA_TYPE.IMPORTANT_DATA_TYPE_EXP, (uint)need, CLIENT_REQUEST_ACT_TDATA_YPE.CLIENT_REQUEST_ACT_TDATA_YPE_ADD, CLIENT_REQUEST_IMPROTANT_DATA_TYPE.CLIENT_RANDOM_NULL);
             // Each level reached shows its level-up screen (and the story panel) in turn: close them all.
-            while (MainScene.Wait(3, () => UIMgr.Instance.isOpenUI("LevelUpUI") || UIMgr.Instance.isOpenUI("PanelDrama")))
-                GameSession.Start();
+            GameSession.CloseLevelUps();
         }
         Assert.True(Host.Click(GameSession.PathOf(PanelMainUICtrl.instance.theprimaryorderButton)));
         Assert.True(MainScene.Wait(2, () => UIMgr.Instance.isOpenUI("PrimaryOrderUI")));

@@ -63,8 +63,7 @@ public class ShipTests
         if (need > 0)
         {
             Give(APPlayerDaterEnum.exp, IMPORTANT_DATA_TYPE.IMPORTANT_DATA_TYPE_EXP, need);
-            while (MainScene.Wait(3, () => UIMgr.Instance.isOpenUI("LevelUpUI") || UIMgr.Instance.isOpenUI("PanelDrama")))
-                GameSession.Start();
+            GameSession.CloseLevelUps();
         }
         Give(APPlayerDaterEnum.gold, IMPORTANT_DATA_TYPE.IMPORTANT_DATA_TYPE_MONEY, 500);
         SetDiamonds(GamePlayerModel.UserData.Diamond + 10);
