@@ -35,6 +35,8 @@ public class IslandRow
     public uint status { get; set; }
     // Animals or production boxes (livestock, factory).
     public uint count { get; set; }
+    // The crop a field grows (plant).
+    public uint product { get; set; }
 }
 
 public class DailyRewardRow
@@ -242,6 +244,10 @@ public class UserStore
             if (row.status != 0)
             {
                 Island.Set(building, "status", row.status);
+            }
+            if (row.product != 0)
+            {
+                Island.Set(building, "product_id", row.product);
             }
             if (row.count != 0)
             {
