@@ -196,6 +196,25 @@ public class FactoryTests
         Assert.True(MainScene.Wait(3, () => WarehouseModel.GetItemCount(101001) == stock - stock / 2));
         Assert.Equal(gold + stock / 2 * item.ItemData.SellPrice, GamePlayerModel.UserData.Gold);
         Assert.Equal(kept - (uint)(stock / 2), GameSession.Player.Island.warehouse.pro_list.Single(i => i.product_id == 101001).product_count);
+
+        // With 15 kinds the list's ten rows don't hold them all: a drag on a row brings up the 15th, and it sells.
+        foreach (int kind in WarehouseModel.ItemDataDict.Keys.Take(15))
+            Give(kind, 2);
+        const string Row = "UIRoot/WarehouseUI/itemWrapContent/scrollRect/content/";
+        Assert.True(Host.Pointer(Row + "09", "down"));
+        Host.Pointer(Row + "09", "begindrag");
+        for (int i = 0; i < 3; i++)
+            Assert.True(Host.Pointer(Row + "09", "drag", new Vector2(-100, 0)));
+        Host.Pointer(Row + "09", "enddrag");
+        Host.Pointer(Row + "09", "up");
+        WarehouseItemData fifteenth = WarehouseModel.PlayerItemList[14];
+        stock = fifteenth.Count;
+        gold = GamePlayerModel.UserData.Gold;
+        Assert.True(Host.Click(Row + "14/itemButton/itemButton"));
+        MainScene.Wait(1);
+        Assert.True(Host.Click("UIRoot/WarehouseUI/sellButton/sellButton"));
+        Assert.True(MainScene.Wait(3, () => fifteenth.Count < stock));
+        Assert.Equal(gold + (stock - fifteenth.Count) * fifteenth.SellPrice, GamePlayerModel.UserData.Gold);
         Assert.True(Host.Click("UIRoot/WarehouseUI/closeButton/closeButton"));
         Assert.True(MainScene.Wait(3, () => !UIMgr.Instance.isOpenUI("WarehouseUI")));
     }
