@@ -7,7 +7,7 @@ public class FriendTests
 {
     const string Main = "UIRoot/PanelMainUI/";
     const string Friends = "UIRoot/PanelFriendUI/Body/";
-    const string FriendRow = Friends + "FriendScroll/FriendPanel/content/content/";
+    const string FriendRow = Friends + "FriendScroll/FriendPanel/scrollRect/content/";
     const string Island = "UIRoot/PanelFriendMainUI/";
     const uint Neighbour = 1001;
 
