@@ -40,25 +40,49 @@ public class FriendTests
         string list = After(output, "clicked " + Main + "friendButton");
         Assert.Contains("[PanelFriendUI]\n", list);
         Assert.Contains("  Neighbour\n  Visit\n", list.Substring(0, list.IndexOf("[PanelMainUI]")));
+        // The official friend (9999) comes first, before the Neighbour, named, with its level.
+        Assert.Contains("  10\n  Island Guide\n  Visit\n", list.Substring(0, list.IndexOf("  Neighbour\n")));
         // The count leaves out the player and the official friend.
         Assert.Contains("[PanelFriendUI]\n  1/50\n", list);
         string recommended = After(output, "clicked " + Friends + "TwoBtnGameObject/Tab2/f1");
         Assert.DoesNotContain("Neighbour", recommended.Substring(0, recommended.IndexOf("[PanelMainUI]")));
+        Assert.DoesNotContain("Island Guide", recommended.Substring(0, recommended.IndexOf("[PanelMainUI]")));
         Assert.Contains("  Connect\n", recommended.Substring(0, recommended.IndexOf("[PanelMainUI]")));
         Assert.Contains("clicked " + Friends + "TwoBtnGameObject/Tab1/d1", output);
         Assert.DoesNotContain("[PanelFriendUI]", After(output, "clicked " + Friends + "Close"));
     }
 
     [Fact]
-    public void VisitingTheNeighbourShowsTheirIslandAndBackReturnsHome()
+    public void VisitingTheOfficialFriendAndTheNeighbourShowsTheirIslandsAndBackReturnsHome()
     {
-        User user;
-        string output = RunAtLevel5(out user,
+        // A player of level 7, past the forced tutorial, with only the section that visits the official friend (VisitNPCIsland) to do.
+        string device = GameSession.NewDevice();
+        GameSession.Start();
+        User user = GameSession.Users.Create(device);
+        user.Info.money.exp = 910;
+        user.Island.guidance_info = "{\"Limit\":76,\"ExtendPlantField\":1014,\"IntermediateOrder\":2020,\"RequestFriendHelp\":3003,\"UpgradeWarehouse\":4005,\"TradeMarket\":5002,"
+            + "\"AdvancedOrder\":6003,\"OilWell\":7002,\"BlackMarket\":8002,\"ExtendTerrain\":9001,\"RenewResources\":10006,\"VisitNPCIsland\":11000,\"Operahouse\":12005}";
+        const string dialog = "click UIRoot/TutorialUI/tutorialDialogButton/tutorialDialogButton";
+        string output = GameSession.Run(device, new[] { "wait 20" }.Concat(Enumerable.Repeat("click UIRoot/PanelDrama/Mask", 8)).Concat(new[] {
+            "wait 2", dialog, "wait 1",
             "click " + Main + "friendButton/friendButton", "wait 3",
             "click " + FriendRow + "01/connecAndVisitBtn", "wait 4", "ui",
-            "click " + Island + "BackButton", "wait 3", "ui");
+            dialog, "wait 1", dialog, "wait 1", dialog, "wait 1", dialog, "wait 1",
+            "click " + Island + "BackButton", "wait 3",
+            "click " + Main + "friendButton/friendButton", "wait 3",
+            "click " + FriendRow + "02/connecAndVisitBtn", "wait 4", "ui",
+            "click " + Island + "BackButton", "wait 3", "ui", "quit" }).ToArray());
 
-        string visit = After(output, "clicked " + FriendRow + "01/connecAndVisitBtn");
+        string official = After(output, "clicked " + FriendRow + "01/connecAndVisitBtn");
+        Assert.Contains("[PanelFriendMainUI]\n", official);
+        Assert.Contains("  10\n  Island Guide\n", official);
+        // The tutorial goes from its first step to its end through the visit, each step saved (513; the login's copy is escaped).
+        foreach (int step in new[] { 11001, 11002, 11003, 11004, 11005, 11006, 11008 })
+            Assert.Contains("\"VisitNPCIsland\":" + step + ",", output);
+        Assert.Contains("\"VisitNPCIsland\":11008", user.Island.guidance_info);
+        Assert.DoesNotContain("Exception", output);
+
+        string visit = After(output, "clicked " + FriendRow + "02/connecAndVisitBtn");
         Assert.Contains("ID 1027(", output);
         Assert.Contains("[PanelFriendMainUI]\n", visit);
         Assert.Contains("  10\n  Neighbour\n", visit);
@@ -75,7 +99,7 @@ public class FriendTests
         User user;
         string output = RunAtLevel5(out user,
             "click " + Main + "friendButton/friendButton", "wait 3",
-            "click " + FriendRow + "01/connecAndVisitBtn", "wait 4",
+            "click " + FriendRow + "02/connecAndVisitBtn", "wait 4",
             "click " + Island + "likeButton/likeButton", "wait 2", "ui",
             "click " + Island + "addButton", "wait 2",
             "click UIRoot/PanelInfoUICtrl/deleteleft/deleteYes", "wait 2", "ui");
@@ -238,7 +262,7 @@ public class FriendTests
         User user;
         string output = RunAtLevel5(out user,
             "click " + Main + "friendButton/friendButton", "wait 3",
-            "click " + FriendRow + "01/connecAndVisitBtn", "wait 4",
+            "click " + FriendRow + "02/connecAndVisitBtn", "wait 4",
             "tap 260028", "wait 3",
             "click " + Island + "BackButton", "wait 3", "ui");
 

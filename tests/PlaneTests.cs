@@ -113,7 +113,7 @@ public class PlaneTests
             Assert.True(Assert.Single(neighbour.Tickets.high_ticket_list).box_list[1].is_required_help);
 
             string help = Run(helper, "click UIRoot/PanelMainUI/friendButton/friendButton", "wait 3",
-                "click UIRoot/PanelFriendUI/Body/FriendScroll/FriendPanel/content/content/01/connecAndVisitBtn", "wait 5",
+                "click UIRoot/PanelFriendUI/Body/FriendScroll/FriendPanel/content/content/02/connecAndVisitBtn", "wait 5",
                 "tap " + Airport, "wait 2", "click " + Plane + "BoxObj/1", "click " + Plane + "ensureBtn", "wait 3");
 
             Assert.Contains("ID 1031(0x407)的消息, 消息内容：{\"dest_user_id\":" + neighbour.Id + ",\"type\":2,\"id\":1,", help);

@@ -962,7 +962,12 @@ public class GameServer
                         item.flourish = other.Info.money.flourish;
                         item.thumbs_up = other.Info.money.app_count;
                         item.task_score = other.Info.money.task_score;
-                        if (user.Friends.Contains(other.Id))
+                        if (other == users.OfficialUser)
+                        {
+                            // The client counts the official friend (id 9999) in every friend list, first (its tutorial points at that row).
+                            info.friends_module_items_list.Insert(0, item);
+                        }
+                        else if (user.Friends.Contains(other.Id))
                         {
                             info.friends_module_items_list.Add(item);
                         }
@@ -971,11 +976,6 @@ public class GameServer
                             info.recommend_list.Add(item);
                         }
                     }
-                    // The client counts the official friend (id 9999) in every friend list and leaves it out of the rankings.
-                    Friends_module_items_info official = new Friends_module_items_info();
-                    official.user_id = 9999;
-                    official.icon_link = "0";
-                    info.friends_module_items_list.Add(official);
                 }
                 break;
             case 2055:
@@ -1193,6 +1193,8 @@ public class GameServer
         boat.boat_index = index;
         boat.status = INTERMEDIATE_TICKET_STATUS.INTERMEDIATE_TICKET_STATUS_WAITTING;
         boat.current_ticket.AddRange(tables.ShipBoxes(LevelOf(user), out seconds));
+        boat.request_help = user.HelpBox != 0;
+        boat.help_index = user.HelpBox;
         return boat;
     }
 
@@ -1289,6 +1291,8 @@ public class GameServer
     Leaderboards_Info Ranking(User user, Func<User, uint> score)
     {
         List<User> all = new List<User>(users.All);
+        // The official friend is no player to rank (the client leaves it out of its friend rankings too).
+        all.Remove(users.OfficialUser);
         all.Sort((a, b) => score(b).CompareTo(score(a)));
         Leaderboards_Info info = new Leaderboards_Info();
         info.top_10_list = new Top10_Leaderboards_Info();

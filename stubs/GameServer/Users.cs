@@ -55,6 +55,8 @@ public class DailyTaskRow
 
 public class UserSettings
 {
+    // A fixed user id (the official friend's, which the client knows); 0 takes the next one.
+    public uint id { get; set; }
     public string device { get; set; } = "";
     public string name { get; set; } = "";
     public uint icon_index { get; set; }
@@ -73,12 +75,16 @@ public class UserSettings
     public List<uint> primary { get; set; } = new List<uint>();
     // The free casino spins at the start (Game_data.free_gambling_count).
     public uint casinoFreeSpins { get; set; }
+    // The box (from 1) of the harbour's ships that asks friends to fill it (Intermediate_Ticket_Boat.help_index); 0 none.
+    public uint helpBox { get; set; }
 }
 
 public class ServerSettings
 {
     public UserSettings newUser { get; set; } = new UserSettings();
     public UserSettings secondUser { get; set; } = new UserSettings();
+    // The official friend, first in every friend list, whose island the VisitNPCIsland tutorial visits.
+    public UserSettings officialUser { get; set; } = new UserSettings();
     public bool newUserHasSecondAsFriend { get; set; } = true;
     public uint warehouseCapacity { get; set; } = 50;
     // The slots a stall starts with, numbered from 0 (the client opens 0..2 when the stall is built).
@@ -135,6 +141,8 @@ public class User
     public Action<int, object> Push;
     // The day's tasks and their progress, given on the first request of the session's day.
     public Daily_task DailyTasks;
+    // The box a new ship of the harbour asks friends to fill (its settings' helpBox).
+    public uint HelpBox;
 }
 
 public class UserStore
@@ -156,11 +164,20 @@ public class UserStore
         {
             Create(settings.secondUser.device, settings.secondUser);
         }
+        if (Find(settings.officialUser.device) == null)
+        {
+            Create(settings.officialUser.device, settings.officialUser);
+        }
     }
 
     public User SecondUser
     {
         get { return Find(settings.secondUser.device); }
+    }
+
+    public User OfficialUser
+    {
+        get { return Find(settings.officialUser.device); }
     }
 
     public IEnumerable<User> All
@@ -203,7 +220,7 @@ public class UserStore
     User Create(string key, UserSettings start)
     {
         User user = new User();
-        user.Id = nextId++;
+        user.Id = start.id != 0 ? start.id : nextId++;
         user.Key = key;
         user.Info = new User_info();
         user.Info.money = new User_money_info();
@@ -221,6 +238,7 @@ public class UserStore
         user.Island.warehouse.capacity = settings.warehouseCapacity;
         user.Island.guidance_info = start.guidance;
         user.Island.free_gambling_count = start.casinoFreeSpins;
+        user.HelpBox = start.helpBox;
         foreach (StallRow row in start.warehouse)
         {
             Warehouse_info item = new Warehouse_info();
