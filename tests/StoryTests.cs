@@ -139,23 +139,57 @@ public class StoryTests
     }
 
     [Fact]
-    public void TutorialStepsTakenAreSavedAndTheNextLoginGoesOnFromThem()
+    public void TutorialStepsTakenAreSavedAndTheNextLoginGoesOnFromThemToTheEndOfTheForcedTutorial()
     {
         GameSession.Start();
         string device = GameSession.NewDevice();
-        const string dialog = "click UIRoot/TutorialUI/tutorialDialogButton/tutorialDialogButton";
-        const string seed = "pointer UIRoot/PlantingfieldUI/Planting/Viewport/content/00 ";
+        const string dialog = "click UIRoot/TutorialUI/tutorialDialog/tutorialDialogButton", wait = "wait 2";
+        const string seed = "pointer UIRoot/PlantingfieldUI/Planting/Viewport/content/00 ", farm = "click UIRoot/PanelFarmUICtrl/";
+        const string sickle = "pointer UIRoot/PlantingfieldUI/harvest/Sickle/HarvestDrag ", recipe = "pointer UIRoot/FactoryUI/PredfWuPingParent/";
+        const string shop = "click UIRoot/PanelTheShopUICtrl/", townHall = "UIRoot/TownHallUI/";
 
         GameSession.Run(device, "wait 20", dialog, "wait 1", dialog, "wait 1", "quit");
         string saved = GameSession.Users.All.Single(u => u.Key.Contains(device)).Island.guidance_info;
         // The planting steps (5 to 8): the seed dragged over the four fields.
-        string second = GameSession.Run(device, "wait 20", dialog, "wait 2", dialog, "wait 2", seed + "down", seed + "begindrag", seed + "drag 0 60",
-            seed + "drag 230030", seed + "drag 230036", seed + "drag 230042", seed + "drag 230048", seed + "up", "wait 2", "quit");
+        var commands = new System.Collections.Generic.List<string> { "wait 20", "click UIRoot/PanelDrama/Mask", "click UIRoot/PanelDrama/Mask", dialog, wait, dialog, wait,
+            seed + "down", seed + "begindrag", seed + "drag 0 60", seed + "drag 230030", seed + "drag 230036", seed + "drag 230042", seed + "drag 230048", seed + "up", wait };
+        commands.AddRange(Enumerable.Repeat(new[] { dialog, wait }, 4).SelectMany(c => c));
+        // Each cow fed, then each pressed and finished with diamonds, then each milked.
+        foreach (string cow in new[] { "Cow0", "Cow1", "Cow2" })
+            commands.AddRange(new[] { farm + cow, wait, dialog, wait });
+        commands.AddRange(new[] { dialog, wait });
+        foreach (string cow in new[] { "Cow0", "Cow1", "Cow2" })
+            commands.AddRange(new[] { farm + cow, wait, dialog, wait, dialog, wait, farm + "skipButton", wait, dialog, wait });
+        commands.AddRange(new[] { dialog, wait, dialog, wait });
+        foreach (string cow in new[] { "Cow0", "Cow1", "Cow2" })
+            commands.AddRange(new[] { farm + cow, wait, dialog, wait });
+        // The crops ripen on their own time through the skip steps; the sickle reaps the six fields, with the level-up between.
+        commands.AddRange(new[] { dialog, wait, dialog, wait, dialog, "wait 8", "click UIRoot/TutorialUI/FieldClick/nextStepButton/nextStepButton", wait, dialog, wait,
+            sickle + "down", sickle + "begindrag", sickle + "drag 230030", wait, sickle + "drag 230036", wait, sickle + "enddrag", sickle + "up", "wait 3",
+            "click UIRoot/LevelUpUI/closeButton/closeButton", wait, "click UIRoot/TutorialUI/ReapField4/reActiveButton/reActiveButton", wait,
+            sickle + "down", sickle + "begindrag", sickle + "drag 230042", wait, sickle + "drag 230048", wait, sickle + "drag 230024", wait, sickle + "drag 230018", wait,
+            sickle + "enddrag", sickle + "up", "wait 3", "click UIRoot/LevelUpUI/closeButton/closeButton", wait });
+        // The shop's factory page, then the feed mill: its recipe with the missing corn bought, skipped and collected.
+        commands.AddRange(new[] { dialog, wait, "click UIRoot/PanelMainUI/buildingthestoreButton/buildingthestoreButton", wait, shop + "factoryButton/factoryButton", wait,
+            shop + "wrapContent/content/content/00/backGround/backGround", wait, "click Btn_EditorOk", wait, "click Btn_EditorCancel", wait });
+        commands.AddRange(Enumerable.Repeat(new[] { dialog, wait }, 6).SelectMany(c => c));
+        commands.AddRange(new[] { "click UIRoot/TutorialUI/OpenWineFactory/nextStepButton/nextStepButton", wait, dialog, wait,
+            recipe + "PredfWuPingParent/PredfWuPing(Clone)/One down", recipe + "One begindrag", recipe + "One drag 0 500", recipe + "One up",
+            recipe + "PredfWuPingParent/PredfWuPing(Clone)/One enddrag", wait, "pointer UIRoot/PanelInfoUICtrl/stuffBtn click", "wait 3" });
+        commands.AddRange(Enumerable.Repeat(new[] { dialog, wait }, 3).SelectMany(c => c));
+        commands.AddRange(new[] { "click UIRoot/FactoryUI/diamondSkipButton/diamondSkipButton", "wait 3", "pointer UIRoot/FactoryUI/1/1 enter", "wait 3" });
+        // The order steps, then the town hall, where the player names itself.
+        commands.AddRange(Enumerable.Repeat(new[] { dialog, wait }, 9).SelectMany(c => c));
+        commands.AddRange(new[] { "click " + townHall + "editNameButton/editNameButton", wait, "type " + townHall + "nameInputField/nameInputField Tester",
+            "click " + townHall + "editNameConfirmButton/editNameConfirmButton", "wait 3", dialog, wait, "quit" });
+        string second = GameSession.Run(device, commands.ToArray());
 
         Assert.Contains("\"Limit\":2,", saved);
         Assert.Contains("NextStep，当前值为：3", second);
+        Assert.Contains("\"Limit\":9,", second);
         Assert.DoesNotContain("Exception", second);
-        Assert.Contains("\"Limit\":9,", GameSession.Users.All.Single(u => u.Key.Contains(device)).Island.guidance_info);
+        // The forced tutorial ended, and the next login reads it as done.
+        Assert.Contains("\"Limit\":76,", GameSession.Users.All.Single(u => u.Key.Contains(device)).Island.guidance_info);
     }
 
     [Fact]
