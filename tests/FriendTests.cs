@@ -62,7 +62,7 @@ public class FriendTests
         user.Info.money.exp = 910;
         user.Island.guidance_info = "{\"Limit\":76,\"ExtendPlantField\":1014,\"IntermediateOrder\":2020,\"RequestFriendHelp\":3003,\"UpgradeWarehouse\":4005,\"TradeMarket\":5002,"
             + "\"AdvancedOrder\":6003,\"OilWell\":7002,\"BlackMarket\":8002,\"ExtendTerrain\":9001,\"RenewResources\":10006,\"VisitNPCIsland\":11000,\"Operahouse\":12005}";
-        const string dialog = "click UIRoot/TutorialUI/tutorialDialogButton/tutorialDialogButton";
+        const string dialog = "click UIRoot/TutorialUI/tutorialDialog/tutorialDialogButton";
         string output = GameSession.Run(device, new[] { "wait 20" }.Concat(Enumerable.Repeat("click UIRoot/PanelDrama/Mask", 8)).Concat(new[] {
             "wait 2", dialog, "wait 1",
             "click " + Main + "friendButton/friendButton", "wait 3",
