@@ -233,7 +233,7 @@ public class ShipTests
         User player = GameSession.Player;
         User friend = GameSession.Users.Create(GameSession.NewDevice());
         friend.Info.money.exp = 300;
-        friend.Island.special.Single(s => s.id == 60004).status = Factory_status.FACTORY_STATUS_IDLE;
+        friend.Island.special.Single(s => s.grid == Harbour).status = Factory_status.FACTORY_STATUS_IDLE;
         Intermediate_Ticket_Boat boat = new Intermediate_Ticket_Boat { boat_index = 0, status = Waiting, request_help = true, help_index = 1 };
         boat.current_ticket.Add(new Ticket_Box { need_product_id = 101001, need_product_count = 3, reward_product_id = 150016, reward_product_count = 150, reward_exp = 25, reward_friend_point = 2 });
         friend.Tickets.boat_list.Add(boat);

@@ -156,6 +156,24 @@ public class StoryTests
         Assert.Contains("NextStep，当前值为：3", second);
         Assert.DoesNotContain("Exception", second);
         Assert.Contains("\"Limit\":9,", GameSession.Users.All.Single(u => u.Key.Contains(device)).Island.guidance_info);
+
+        // The later sections' steps that point an arrow show it and are saved (as the shared game steps into them).
+        var arrows = new[] { (TutorialSection.ExtendPlantField, new[] { 1002, 1004, 1008, 1010 }), (TutorialSection.IntermediateOrder, new[] { 2001, 2004, 2006, 2008, 2011, 2014, 2019 }),
+            (TutorialSection.RequestFriendHelp, new[] { 3001 }), (TutorialSection.UpgradeWarehouse, new[] { 4002, 4004 }), (TutorialSection.TradeMarket, new[] { 5001 }),
+            (TutorialSection.AdvancedOrder, new[] { 6002 }), (TutorialSection.OilWell, new[] { 7001 }), (TutorialSection.BlackMarket, new[] { 8001 }),
+            (TutorialSection.RenewResources, new[] { 10001, 10003 }), (TutorialSection.Operahouse, new[] { 12001, 12003 }) };
+        foreach (var (section, steps) in arrows)
+            foreach (int step in steps)
+            {
+                TutorialModel.SetStep(step, section);
+                Assert.Equal(step, TutorialUICtrl.Instance.GetSectionActiveIndicator(section).index);
+                Assert.True(MainScene.Wait(2, () => GameSession.Player.Island.guidance_info.Contains("\"" + section + "\":" + step)));
+            }
+        // The other harbour (only id 1) of the new island is the one step 2019 asks for.
+        GameSession.Tap(140058);
+        Assert.True(MainScene.Wait(2, () => GameSession.Player.Island.guidance_info.Contains("\"IntermediateOrder\":2020")));
+        foreach (var (section, steps) in arrows)
+            TutorialModel.SetStep(TutorialModel.tutorialIndexEndDict[section] + 1, section);
     }
 
     [Fact]
