@@ -198,8 +198,7 @@ public class FactoryTests
         Assert.Equal(kept - (uint)(stock / 2), GameSession.Player.Island.warehouse.pro_list.Single(i => i.product_id == 101001).product_count);
 
         // With 15 kinds the list's ten rows don't hold them all: a drag on a row brings up the 15th, and it sells.
-        // (Not the saw: the stump test uses up the player's only one.)
-        foreach (int kind in WarehouseModel.ItemDataDict.Keys.Where(k => k != 113002).Take(15))
+        foreach (int kind in WarehouseModel.ItemDataDict.Keys.Take(15))
             Give(kind, 2);
         const string Row = "UIRoot/WarehouseUI/itemWrapContent/scrollRect/content/";
         Assert.True(Host.Pointer(Row + "09", "down"));

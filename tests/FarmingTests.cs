@@ -228,8 +228,8 @@ public class FarmingTests
 
         DragToolOver(260036, () => WarehouseModel.GetItemCount(113002) < saws);
 
-        Assert.Equal(1, saws);
-        Assert.Equal(0, WarehouseModel.GetItemCount(113002));
+        // One saw is used up (the shared player can have gained more in the tests before).
+        Assert.Equal(saws - 1, WarehouseModel.GetItemCount(113002));
         Assert.Null(ServerField(260036));
     }
 
