@@ -16,7 +16,7 @@ public static class Program
             if (args[i] == "--scene")
                 sceneName = args[i + 1];
         MainScene.Build(sceneName);
-        MainScene.Wait(1f);
+        MainScene.Wait(0.5f);
         string line;
         while ((line = Console.ReadLine()) != null)
         {

@@ -164,11 +164,17 @@ public class StoryTests
         foreach (string cow in new[] { "Cow0", "Cow1", "Cow2" })
             commands.AddRange(new[] { farm + cow, wait, dialog, wait });
         // The crops ripen on their own time through the skip steps; the sickle reaps the six fields, with the level-up between.
-        commands.AddRange(new[] { dialog, wait, dialog, wait, dialog, "wait 8", "click UIRoot/TutorialUI/FieldClick/nextStepButton/nextStepButton", wait, dialog, wait,
-            sickle + "down", sickle + "begindrag", sickle + "drag 230030", wait, sickle + "drag 230036", wait, sickle + "enddrag", sickle + "up", "wait 3",
-            "click UIRoot/LevelUpUI/closeButton/closeButton", wait, "click UIRoot/TutorialUI/ReapField4/reActiveButton/reActiveButton", wait,
-            sickle + "down", sickle + "begindrag", sickle + "drag 230042", wait, sickle + "drag 230048", wait, sickle + "drag 230024", wait, sickle + "drag 230018", wait,
-            sickle + "enddrag", sickle + "up", "wait 3", "click UIRoot/LevelUpUI/closeButton/closeButton", wait });
+        commands.AddRange(new[] { dialog, wait, dialog, wait, dialog, "wait 20", "click UIRoot/TutorialUI/FieldClick/nextStepButton/nextStepButton", wait, dialog, wait });
+        string[] fields = { "230030", "230036", "230042", "230048", "230024", "230018" };
+        // The level-up screen closes the fields' screen when it comes; the shown reap step's arrow opens it again.
+        for (int i = 0; i < 2; i++)
+        {
+            commands.AddRange(new[] { sickle + "down", sickle + "begindrag" });
+            commands.AddRange(fields.SelectMany(f => new[] { sickle + "drag " + f, wait }));
+            commands.AddRange(new[] { sickle + "enddrag", sickle + "up", "wait 3", "click UIRoot/LevelUpUI/closeButton/closeButton", wait });
+            commands.AddRange(Enumerable.Range(1, 6).Select(n => "click UIRoot/TutorialUI/ReapField" + n + "/reActiveButton/reActiveButton"));
+            commands.Add(wait);
+        }
         // The shop's factory page, then the feed mill: its recipe with the missing corn bought, skipped and collected.
         commands.AddRange(new[] { dialog, wait, "click UIRoot/PanelMainUI/buildingthestoreButton/buildingthestoreButton", wait, shop + "factoryButton/factoryButton", wait,
             shop + "wrapContent/content/content/00/backGround/backGround", wait, "click Btn_EditorOk", wait, "click Btn_EditorCancel", wait });
