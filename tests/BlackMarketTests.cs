@@ -17,11 +17,7 @@ public class BlackMarketTests
         User user = GameSession.Users.Create(GameSession.NewDevice());
         user.Info.money.exp = 2850;
         user.Info.money.diamond = 100;
-        object market = Island.Add(user.Island, CLIENT_REQUEST_TYPE.CLIENT_REQUEST_TYPE_SPECIAL, Grid, 60008, Building_direction.DIRECTION_NORTH, 0);
-        if (built)
-        {
-            Island.SetStatusNamed(market, "BUILDING");
-        }
+        Island.SetStatusNamed(user.Island.special.Single(b => b.id == 60008), built ? "BUILDING" : "IDLE");
         user.Island.warehouse.pro_list.Clear();
         foreach (uint product in new uint[] { 111002, 101002, 102001, 103001, 111001 })
             user.Island.warehouse.pro_list.Add(new Warehouse_info { product_id = product, product_count = 5 });

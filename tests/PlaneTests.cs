@@ -19,16 +19,16 @@ public class PlaneTests
         User user = GameSession.Users.Create(GameSession.NewDevice());
         user.Info.money.exp = 2850;
         user.Info.money.diamond = 100;
-        AddAirport(user);
+        FinishAirport(user);
         user.Island.warehouse.pro_list.Clear();
         foreach (uint[] box in Cargo)
             user.Island.warehouse.pro_list.Add(new Warehouse_info { product_id = box[0], product_count = box[1] + 1 });
         return user;
     }
 
-    static void AddAirport(User user)
+    static void FinishAirport(User user)
     {
-        Island.Add(user.Island, CLIENT_REQUEST_TYPE.CLIENT_REQUEST_TYPE_SPECIAL, Airport, 60005, Building_direction.DIRECTION_NORTH, 0);
+        user.Island.special.Single(b => b.id == 60005).status = Factory_status.FACTORY_STATUS_IDLE;
     }
 
     static string Run(User user, params string[] commands)
@@ -104,7 +104,7 @@ public class PlaneTests
     {
         User helper = NewPlayer();
         User neighbour = GameSession.Users.SecondUser;
-        AddAirport(neighbour);
+        FinishAirport(neighbour);
         uint friendship = neighbour.Info.money.friend_score;
         try
         {
@@ -135,7 +135,7 @@ public class PlaneTests
         }
         finally
         {
-            neighbour.Island.special.RemoveAll(s => s.grid == Airport);
+            neighbour.Island.special.Single(s => s.grid == Airport).status = Factory_status.FACTORY_STATUS_LOCK;
             neighbour.Tickets.high_ticket_list.Clear();
         }
     }

@@ -209,9 +209,13 @@ public class StoryTests
                 Assert.Equal(step, TutorialUICtrl.Instance.GetSectionActiveIndicator(section).index);
                 Assert.True(MainScene.Wait(2, () => GameSession.Player.Island.guidance_info.Contains("\"" + section + "\":" + step)));
             }
-        // The other harbour (only id 1) of the new island is the one step 2019 asks for.
-        GameSession.Tap(140058);
-        Assert.True(MainScene.Wait(2, () => GameSession.Player.Island.guidance_info.Contains("\"IntermediateOrder\":2020")));
+        // The new island's other harbour (only id 1), airport and black market are the ones that steps 2019, 6002 and 8001 ask for.
+        foreach (var (grid, step) in new[] { (140058, "\"IntermediateOrder\":2020"), (280040, "\"AdvancedOrder\":6003"), (280030, "\"BlackMarket\":8002") })
+        {
+            GameSession.Tap(grid);
+            Assert.True(MainScene.Wait(2, () => GameSession.Player.Island.guidance_info.Contains(step)));
+            Host.Pointer("UIRoot/PanelInfoUICtrl/wareClose", "click");
+        }
         foreach (var (section, steps) in arrows)
             TutorialModel.SetStep(TutorialModel.tutorialIndexEndDict[section] + 1, section);
     }
