@@ -76,6 +76,13 @@ public class FarmUICtrl : UGUIUIBase
             skipBiology = data;
             skipDiamondText.text = ComUtil.GetSkipDiamondByTime((int)(data.BiologyProductTime - GameData.mServerTimestamp)).ToString();
             skipImagePanel.SetActive(true);
+            //引导：按下加速，加速面板已打开
+            if (TutorialModel.CurrentIndex == TutorialModel.Index_PressCow1 || TutorialModel.CurrentIndex == TutorialModel.Index_PressCow2
+                || TutorialModel.CurrentIndex == TutorialModel.Index_PressCow3)
+            {
+                TutorialModel.NextStep(TutorialSection.Limit);
+                TutorialModel.NextStep(TutorialSection.Limit);
+            }
         }
     }
 
@@ -145,6 +152,11 @@ public class FarmUICtrl : UGUIUIBase
             biology.BiologyCurrenStatus = Biological_status.BIOLOGICAL_STATUS_RUNNING;
             FarmDataModel.CountDown(currentGridID, biology);
             ChangeState();
+            //引导：喂足第几头仙牛由TutorialModel按喂食数校正
+            if (TutorialModel.CurrentIndex >= TutorialModel.Index_FeedCow1 && TutorialModel.CurrentIndex <= TutorialModel.Index_FeedCow3)
+            {
+                TutorialModel.NextStep(TutorialSection.Limit);
+            }
         }
     }
 
@@ -168,6 +180,11 @@ public class FarmUICtrl : UGUIUIBase
                 PlayerDate.Instance.SendEvent(55, currentGridID, tipIndex);
             }
             ChangeState();
+            //引导：收获仙牛
+            if (TutorialModel.CurrentIndex >= TutorialModel.Index_CollectMilkGuideAnimation && TutorialModel.CurrentIndex <= TutorialModel.Index_CollectMilk3)
+            {
+                TutorialModel.NextStep(TutorialSection.Limit);
+            }
         }
     }
 
@@ -188,6 +205,12 @@ public class FarmUICtrl : UGUIUIBase
             }
             FarmDataModel.FeedOver(new[] { currentGridID, biology.BiologyPosIndex });
             ChangeState();
+            //引导：仙牛立刻产奶
+            if (TutorialModel.CurrentIndex == TutorialModel.Index_SkipCow1 || TutorialModel.CurrentIndex == TutorialModel.Index_SkipCow2
+                || TutorialModel.CurrentIndex == TutorialModel.Index_SkipCow3)
+            {
+                TutorialModel.NextStep(TutorialSection.Limit);
+            }
         }
     }
 

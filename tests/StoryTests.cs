@@ -146,52 +146,51 @@ public class StoryTests
         const string dialog = "click UIRoot/TutorialUI/tutorialDialog/tutorialDialogButton", wait = "wait 2";
         const string seed = "pointer UIRoot/PlantingfieldUI/Planting/Viewport/content/00 ", farm = "click UIRoot/PanelFarmUICtrl/";
         const string sickle = "pointer UIRoot/PlantingfieldUI/harvest/Sickle/HarvestDrag ", recipe = "pointer UIRoot/FactoryUI/PredfWuPingParent/";
-        const string shop = "click UIRoot/PanelTheShopUICtrl/", townHall = "UIRoot/TownHallUI/";
+        const string shop = "click UIRoot/PanelTheShopUICtrl/", townHall = "UIRoot/TownHallUI/", levelUp = "click UIRoot/LevelUpUI/closeButton/closeButton";
 
+        // Each dialog taken by a tap, and one tap more: a tap that lands while a dialog still slides in is lost, and the action step after the dialogs shows none to take it.
+        System.Func<int, System.Collections.Generic.IEnumerable<string>> talk = n => Enumerable.Repeat(new[] { dialog, wait }, n + 1).SelectMany(c => c);
         GameSession.Run(device, "wait 20", dialog, "wait 1", dialog, "wait 1", "quit");
         string saved = GameSession.Users.All.Single(u => u.Key.Contains(device)).Island.guidance_info;
-        // The planting steps (5 to 8): the seed dragged over the four fields.
-        var commands = new System.Collections.Generic.List<string> { "wait 20", "click UIRoot/PanelDrama/Mask", "click UIRoot/PanelDrama/Mask", dialog, wait, dialog, wait,
+        // The planting steps (4 to 8): no dialog shows, and the seed dragged over the four fields moves them on.
+        var commands = new System.Collections.Generic.List<string> { "wait 20", "click UIRoot/PanelDrama/Mask", "click UIRoot/PanelDrama/Mask", dialog, wait, dialog, wait, dialog,
             seed + "down", seed + "begindrag", seed + "drag 0 60", seed + "drag 230030", seed + "drag 230036", seed + "drag 230042", seed + "drag 230048", seed + "up", wait };
-        commands.AddRange(Enumerable.Repeat(new[] { dialog, wait }, 4).SelectMany(c => c));
-        // Each cow fed, then each pressed and finished with diamonds, then each milked.
+        commands.AddRange(talk(5));
+        // Each cow fed, then each pressed and finished with diamonds, then each milked: the level-up ends the wait for level 2.
         foreach (string cow in new[] { "Cow0", "Cow1", "Cow2" })
-            commands.AddRange(new[] { farm + cow, wait, dialog, wait });
-        commands.AddRange(new[] { dialog, wait });
+            commands.AddRange(new[] { farm + cow, wait });
+        commands.AddRange(talk(1));
         foreach (string cow in new[] { "Cow0", "Cow1", "Cow2" })
-            commands.AddRange(new[] { farm + cow, wait, dialog, wait, dialog, wait, farm + "skipButton", wait, dialog, wait });
-        commands.AddRange(new[] { dialog, wait, dialog, wait });
+            commands.AddRange(new[] { farm + cow, wait, farm + "skipButton", wait });
+        commands.AddRange(talk(1));
         foreach (string cow in new[] { "Cow0", "Cow1", "Cow2" })
-            commands.AddRange(new[] { farm + cow, wait, dialog, wait });
-        // The crops ripen on their own time through the skip steps; the sickle reaps the six fields, with the level-up between.
-        commands.AddRange(new[] { dialog, wait, dialog, wait, dialog, "wait 20", "click UIRoot/TutorialUI/FieldClick/nextStepButton/nextStepButton", wait, dialog, wait });
-        string[] fields = { "230030", "230036", "230042", "230048", "230024", "230018" };
-        // The level-up screen closes the fields' screen when it comes; the shown reap step's arrow opens it again.
-        for (int i = 0; i < 2; i++)
-        {
-            commands.AddRange(new[] { sickle + "down", sickle + "begindrag" });
-            commands.AddRange(fields.SelectMany(f => new[] { sickle + "drag " + f, wait }));
-            commands.AddRange(new[] { sickle + "enddrag", sickle + "up", "wait 3", "click UIRoot/LevelUpUI/closeButton/closeButton", wait });
-            commands.AddRange(Enumerable.Range(1, 6).Select(n => "click UIRoot/TutorialUI/ReapField" + n + "/reActiveButton/reActiveButton"));
-            commands.Add(wait);
-        }
-        // The shop's factory page, then the feed mill: its recipe with the missing corn bought, skipped and collected.
-        commands.AddRange(new[] { dialog, wait, "click UIRoot/PanelMainUI/buildingthestoreButton/buildingthestoreButton", wait, shop + "factoryButton/factoryButton", wait,
-            shop + "wrapContent/content/content/00/backGround/backGround", wait, "click Btn_EditorOk", wait, "click Btn_EditorCancel", wait });
-        commands.AddRange(Enumerable.Repeat(new[] { dialog, wait }, 6).SelectMany(c => c));
-        commands.AddRange(new[] { "click UIRoot/TutorialUI/OpenWineFactory/nextStepButton/nextStepButton", wait, dialog, wait,
-            recipe + "PredfWuPingParent/PredfWuPing(Clone)/One down", recipe + "One begindrag", recipe + "One drag 0 500", recipe + "One up",
-            recipe + "PredfWuPingParent/PredfWuPing(Clone)/One enddrag", wait, "pointer UIRoot/PanelInfoUICtrl/stuffBtn click", "wait 3" });
-        commands.AddRange(Enumerable.Repeat(new[] { dialog, wait }, 3).SelectMany(c => c));
-        commands.AddRange(new[] { "click UIRoot/FactoryUI/diamondSkipButton/diamondSkipButton", "wait 3", "pointer UIRoot/FactoryUI/1/1 enter", "wait 3" });
-        // The order steps, then the town hall, where the player names itself.
-        commands.AddRange(Enumerable.Repeat(new[] { dialog, wait }, 9).SelectMany(c => c));
+            commands.AddRange(new[] { farm + cow, wait });
+        // The crops ripen on their own time through the skip steps; the sickle reaps the six fields.
+        commands.AddRange(new[] { "wait 3", levelUp, wait });
+        commands.AddRange(talk(2).Concat(new[] { "wait 20", "click UIRoot/TutorialUI/FieldClick/nextStepButton/nextStepButton", wait }).Concat(talk(1)));
+        commands.AddRange(new[] { sickle + "down", sickle + "begindrag" });
+        commands.AddRange(new[] { "230030", "230036", "230042", "230048", "230024", "230018" }.SelectMany(f => new[] { sickle + "drag " + f, wait }));
+        // The shop's factory page: the bakery placed where the tutorial points, its build skipped with a diamond, then its bread baked, skipped and collected.
+        commands.AddRange(new[] { sickle + "enddrag", sickle + "up", "wait 3" });
+        commands.AddRange(talk(1).Concat(new[] { "click UIRoot/PanelMainUI/buildingthestoreButton/buildingthestoreButton", wait,
+            shop + "factoryButton/factoryButton", wait, shop + "wrapContent/content/content/00/backGround/backGround", wait }).Concat(talk(1)));
+        commands.AddRange(new[] { "click Btn_EditorOk", "wait 3", "click SkipImageCommonUI(Clone)/myComponent/myComponent", "wait 3" });
+        commands.AddRange(talk(2).Concat(new[] { "click UIRoot/TutorialUI/OpenWineFactory/nextStepButton/nextStepButton", wait }).Concat(talk(1)));
+        commands.AddRange(new[] { recipe + "PredfWuPingParent/PredfWuPing(Clone)/One down", recipe + "One begindrag", recipe + "One drag 0 500", recipe + "One up",
+            recipe + "PredfWuPingParent/PredfWuPing(Clone)/One enddrag", wait });
+        commands.AddRange(talk(1).Concat(new[] { "click UIRoot/FactoryUI/diamondSkipButton/diamondSkipButton", "wait 3", "pointer UIRoot/FactoryUI/1/1 enter", "wait 3", levelUp, wait }));
+        // The order steps, where the bread is delivered, then the town hall, where the player names itself.
+        commands.AddRange(talk(4).Concat(new[] { "click UIRoot/PrimaryOrderUI/completeTaskButton/completeTaskButton", "wait 3" }).Concat(talk(3)));
         commands.AddRange(new[] { "click " + townHall + "editNameButton/editNameButton", wait, "type " + townHall + "nameInputField/nameInputField Tester",
-            "click " + townHall + "editNameConfirmButton/editNameConfirmButton", "wait 3", dialog, wait, "quit" });
+            "click " + townHall + "editNameConfirmButton/editNameConfirmButton", "wait 3" });
+        commands.AddRange(talk(1).Concat(new[] { "quit" }));
         string second = GameSession.Run(device, commands.ToArray());
 
         Assert.Contains("\"Limit\":2,", saved);
         Assert.Contains("NextStep，当前值为：3", second);
+        // At step 4 no dialog shows, so its tap lands on nothing and the step waits for the seed.
+        string planting = second.Substring(second.IndexOf("NextStep，当前值为：4"));
+        Assert.InRange(planting.IndexOf("no button " + dialog.Substring(6)), 0, planting.IndexOf("NextStep，当前值为：5"));
         Assert.Contains("\"Limit\":9,", second);
         Assert.DoesNotContain("Exception", second);
         // The forced tutorial ended, and the next login reads it as done.
@@ -207,6 +206,7 @@ public class StoryTests
             {
                 TutorialModel.SetStep(step, section);
                 Assert.Equal(step, TutorialUICtrl.Instance.GetSectionActiveIndicator(section).index);
+                Assert.False(TutorialUICtrl.Instance.tutorialDialog.gameObject.activeSelf);
                 Assert.True(MainScene.Wait(2, () => GameSession.Player.Island.guidance_info.Contains("\"" + section + "\":" + step)));
             }
         // The new island's other harbour (only id 1), airport and black market are the ones that steps 2019, 6002 and 8001 ask for.
