@@ -91,7 +91,7 @@ public class StoryTests
         var npc = user.Tickets.plot_ticket_list.plot_animation_list.Single(n => n.npc_id == 200100);
         npc.npc_level = 1;
         // Into level 2, so the scene's exp reward brings no level-up screen over it.
-        user.Info.money.exp = 20;
+        user.Info.money.exp = 10;
         string prefs = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Host.PrefsFolder), device, "playerprefs.json");
         System.IO.File.WriteAllText(prefs, System.IO.File.ReadAllText(prefs).Replace("\"ints\":{", "\"ints\":{\"friendCurrentNpcId\":200100,"));
         long gold = user.Info.money.money;
