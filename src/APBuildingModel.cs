@@ -808,9 +808,8 @@ public class APBuildingModel : EventNode, IMode, IEventListener
             bool temp = true;
             for (int k = 0; k < buildingIdList.Length; k++)
             {
-                // The test reads cell values[i], not buildingIdList[k], so every pass of the inner
-                // loop checks the same single cell.
-                if (GameData.gridItemInfo[values[i]].GetBuidingAttribute() || (!GameData.gridItemInfo[values[i]].IsBuiltType(_building.needTerr)) || GameData.gridItemInfo[values[i]].CheckTerrainAttribute() != 1)
+                // Every cell of the footprint must be free and suit the terrain.
+                if (GameData.gridItemInfo[buildingIdList[k]].GetBuidingAttribute() || (!GameData.gridItemInfo[buildingIdList[k]].IsBuiltType(_building.needTerr)) || GameData.gridItemInfo[buildingIdList[k]].CheckTerrainAttribute() != 1)
                 {
                     temp = false;
                     break;
