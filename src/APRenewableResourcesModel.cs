@@ -184,10 +184,13 @@ public class APRenewableResourcesModel : EventNode, IMode, IEventListener
                         mBiologicalDic[(int)param1][j] = newRenewableResourcesStruct;
                     }
 
-                    // Only entry [0] is re-added under the new grid. Any further entries in the
-                    // list are dropped when the old key is removed.
-                    AddBiologicalBase((int)param2, mBiologicalDic[(int)param1][0]);
+                    // Every entry in the list is re-added under the new grid after the old key is
+                    // removed.
                     mBiologicalDic.Remove((int)param1);
+                    for (int j = 0; j < list.Count; j++)
+                    {
+                        AddBiologicalBase((int)param2, list[j]);
+                    }
                 }
                 break;
         }
