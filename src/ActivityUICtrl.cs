@@ -42,6 +42,11 @@ public class ActivityUICtrl : UGUIUIBase,IEventListener
 
     void Update () { }
 
+    protected override void OnDestroy()
+    {
+        APCallBack.Event_ActicitRechargeSuccess -= Event_ActicitRechargeSuccess;
+    }
+
     public bool HandleEvent(int id, object param1 = null, object param2 = null)
     {
         return false;
