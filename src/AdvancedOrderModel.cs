@@ -141,6 +141,13 @@ public static class AdvancedOrderModel
     public static void InitData(List<Highorder_info> highOrderInfo)
     {
         IsWatchingVideo = false;
+        foreach (AdvancedPlaneData oldPlaneData in planeDataDict.Values)
+        {
+            if (oldPlaneData.EndTimeDelay != null)
+            {
+                TimeDelay.DetachTimeDelay(oldPlaneData.EndTimeDelay);
+            }
+        }
         planeDataDict.Clear();
         // The grid comes from building ID 60005. Every lookup in this class uses that same grid as
         // the key of the self plane.
@@ -219,10 +226,10 @@ public static class AdvancedOrderModel
                             // SendBuildingState shows this value.
                             planeData.EndTime += (long)delayTime;
                             // EndTime was already pushed forward by delayTime on the line above,
-                            // so this wait runs to the server end time plus two delays. Example:
+                            // so this wait runs to the server end time plus one delay. Example:
                             // server end 1000, delay 7200, so EndTime becomes 8200 and the
-                            // callback fires at 15400.
-                            planeData.EndTimeDelay = TimeDelay.Delay(planeData.EndTime + (long)delayTime - GameData.mServerTimestamp, HighOrderCallBack, planeData);
+                            // callback fires at 8200.
+                            planeData.EndTimeDelay = TimeDelay.Delay(planeData.EndTime - GameData.mServerTimestamp, HighOrderCallBack, planeData);
                         }
                         //初始化最后一次订单是否完成
                         if (judgeOrderComplete(planeData))
@@ -902,10 +909,9 @@ public static class AdvancedOrderModel
                         {
                             friendPlaneData.PlaneState = PlaneState.waitNext;
                             friendPlaneData.EndTime += (long)delayTime;
-                            // The delay is added twice here as well, once to EndTime on the line
-                            // above and again in this wait. So the friend's callback fires one
-                            // delayTime after the EndTime that is displayed.
-                            friendPlaneData.EndTimeDelay = TimeDelay.Delay(friendPlaneData.EndTime + (long)delayTime - GameData.mServerTimestamp, FriendHighOrderCallBack, friendPlaneData);
+                            // The delay is added once, to EndTime on the line above. So the
+                            // friend's callback fires at the EndTime that is displayed.
+                            friendPlaneData.EndTimeDelay = TimeDelay.Delay(friendPlaneData.EndTime - GameData.mServerTimestamp, FriendHighOrderCallBack, friendPlaneData);
                         }
                     }
                     else
@@ -981,9 +987,8 @@ public static class AdvancedOrderModel
                 TrackEntry trackEntry = friendPlane.planeAnimation.state.SetAnimation(0, "working-1", false);
                 trackEntry.TimeScale = 0;
 
-                // This passes the friend's grid to PlaneCallBack, which reads the self plane
-                // dictionaries at that grid.
-                TimeDelay.Delay(1.5f, PlaneCallBack, planeData.GridID);
+                // FriendPlaneCallBack unfreezes the friend plane's takeoff animation.
+                TimeDelay.Delay(1.5f, FriendPlaneCallBack, planeData.GridID);
                 SendBuildingState(planeData);
 
                 isPlaneStationCanBeClick = false;
@@ -1020,6 +1025,14 @@ public static class AdvancedOrderModel
                 }).SetEase(Ease.Linear);
                 SendBuildingState(planeData);
                 break;
+        }
+    }
+    private static void FriendPlaneCallBack(object obj)
+    {
+        if (friendPlane != null)
+        {
+            TrackEntry trackEntry = friendPlane.planeAnimation.state.SetAnimation(0, "working-1", false);
+            trackEntry.TimeScale = 1;
         }
     }
     /// <summary>
