@@ -1893,6 +1893,10 @@ public class AdvancedUICtrl : UGUIUIBase, IEventListener
     }
     protected override void OnDestroy()
     {
+        AdvancedOrderModel.Event_PlaneTimeUp -= PlaneTimeUp;
+        AdvancedOrderModel.Event_SomeOneHelpMe -= SomeOneHelpMe;
+        AdvancedOrderModel.Event_DataInitialized -= InitData;
+        PlayerDate.Event_ResetUI -= ResetDictionary;
         DetachEventListener(
             new ushort[] { 79 },
             this);
