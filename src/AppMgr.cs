@@ -87,8 +87,14 @@ public class AppMgr : EventNode
             GameData.mServerTimestamp += _tmps;
         }
         
-        GameData.mServerTimestampLong += (int)(RealTime.deltaTime*1000);
-        GameData.mLocalTimestampLong += (int)(Time.deltaTime * 1000);
+        mServerMsRemainder += RealTime.deltaTime * 1000;
+        int _serverMs = (int)mServerMsRemainder;
+        mServerMsRemainder -= _serverMs;
+        GameData.mServerTimestampLong += _serverMs;
+        mLocalMsRemainder += Time.deltaTime * 1000;
+        int _localMs = (int)mLocalMsRemainder;
+        mLocalMsRemainder -= _localMs;
+        GameData.mLocalTimestampLong += _localMs;
         
         Timer.Update();
         TimeDelay.Update();
@@ -214,6 +220,8 @@ public class AppMgr : EventNode
     //捕获屏幕图片
 	public  Sprite JieTu;
 	private float mTime = 1;
+	private float mServerMsRemainder;
+	private float mLocalMsRemainder;
 	IEnumerator<WaitForEndOfFrame> GetShotSprite(Rect rect)
 	{
 		
