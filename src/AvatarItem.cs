@@ -112,6 +112,11 @@ public class AvatarItem : MonoBehaviour
 		GamePlayerModel.UserData.Delegate_LevelChanged += Player_Event_LevelChanged;
 	}
 
+	void OnDestroy()
+	{
+		GamePlayerModel.UserData.Delegate_LevelChanged -= Player_Event_LevelChanged;
+	}
+
 	private void RefreshUnlock()
 	{
 		if (avatarID == 0)
