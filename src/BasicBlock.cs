@@ -562,8 +562,11 @@ public class BasicBlock
         }
      
         // At zero life the object is destroyed and its data is dropped from the shared list. The
-        // branches below assume pyr_GameObject exists; at zero life with no object they are still
-        // reached.
+        // branches below assume pyr_GameObject exists, so nothing is done without one.
+        if (pyr_GameObject == null)
+        {
+            return;
+        }
         if (selfData.Life==0 && pyr_GameObject!=null)
         {
             //消失
