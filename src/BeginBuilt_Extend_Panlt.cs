@@ -39,6 +39,10 @@ public class BeginBuilt_Extend_Panlt : BeginBuiltBase, IEventListener
         }, this);
         base.Extend_Panlt_InitData(_info, _mTime, _putTime, _pos, callBack, timeCall);
         // Needs mSkele, which the base only sets in my-player mode; other modes leave it null.
+        if (mSkele == null)
+        {
+            return;
+        }
         if (_mTime <= 0)
         {
             var trace = mSkele.AnimationState.SetAnimation(0, "idle", true);
