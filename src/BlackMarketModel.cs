@@ -489,6 +489,10 @@ public static class BlackMarketModel
             RALREREL.Black_tikcet_response tikcet_response = data as RALREREL.Black_tikcet_response;
             LimitOrderData limitTemp = LimitOrderData.ParseFromServerToClient(tikcet_response.black_market);
             if (limitOrderDic[limitTemp.OnlyId].OnlyId == limitTemp.OnlyId) {
+                if (limitOrderDic[limitTemp.OnlyId].OrderTimer != null) {
+                    TimeDelay.DetachTimeDelay(limitOrderDic[limitTemp.OnlyId].OrderTimer);
+                    limitOrderDic[limitTemp.OnlyId].OrderTimer = null;
+                }
                 limitOrderDic[limitTemp.OnlyId] = limitTemp;
                 if (Event_CompleteOrDeleteLimitOrderSucceed != null) {
                     Event_CompleteOrDeleteLimitOrderSucceed(limitTemp, false);
