@@ -56,11 +56,15 @@ public class Building_DecorationSkeleton : Building_Decorations
 
     private void AnimationCycle()
     {
-        // Switches clip every 10 to 19 seconds. The timer re-arms itself indefinitely, and the
-        // shown code never cancels it.
+        // Switches clip every 10 to 19 seconds. The timer re-arms itself until the skeleton
+        // has been destroyed.
         rangeIndex = UnityEngine.Random.Range(10, 20);
         Timer.AddDelayFunc(rangeIndex, delegate
         {
+            if (mSkeleton == null)
+            {
+                return;
+            }
             if (mSkeleton.AnimationName == "working-1")
             {
                 mSkeleton.AnimationState.AddAnimation(0, "working-2", true, 0);
