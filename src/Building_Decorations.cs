@@ -55,6 +55,10 @@ public class Building_Decorations : Building_Outline, IEventListener
                                                              43,
                                                              5
                                                          }, this);
+            if (mBuildingInfo.carryEffect != "0" && GameData.curPlayerModel == PlayerModel.HostModel)
+            {
+                BuildingManager.Instance.DetachEventListener(new ushort[] { 1 }, this);
+            }
         }
     }
 
