@@ -161,11 +161,30 @@ public class Building_Fisher : Building_Outline, IEventListener
     public override void AnimatiorChange(object obj)
     {
         int[] objArray;
-        // A plain int, as passed from InitDataForDB, is treated as {product 0, state 1}, whatever
-        // the value of the int.
+        // A plain int, as passed from InitDataForDB, is the server's Farmland_status (1 idle,
+        // 2 planting, 3 ripe). It is mapped to TianState, as Building_Tian does for event 47, and
+        // the product comes from the field data. A visited friend's spot stays idle, as before.
         if (obj is int)
         {
-            objArray = new int[2] { 0, 1 };
+            int state = (int)TianState.idle;
+            int product = 0;
+            if (GameData.curPlayerModel != PlayerModel.FirendModel)
+            {
+                switch ((RALREREL.Farmland_status)(int)obj)
+                {
+                    case RALREREL.Farmland_status.FARMLAND_STATUS_PLANTING:
+                        state = (int)TianState.wroking2;
+                        break;
+                    case RALREREL.Farmland_status.FARMLAND_STATUS_RIPE:
+                        state = (int)TianState.ripe;
+                        break;
+                }
+                if (PlantingfieldModel.BothPlantDict.ContainsKey(mGridId))
+                {
+                    product = PlantingfieldModel.BothPlantDict[mGridId].ProductID;
+                }
+            }
+            objArray = new int[2] { product, state };
         }
         else
         {
@@ -229,6 +248,17 @@ public class Building_Fisher : Building_Outline, IEventListener
         allowsNumber = _buildingInfo.mAllowsNumber;
         mOnlyId = _buildingInfo.mOnlyId;
         AnimatiorChange(_buildingInfo.mState);
+    }
+
+    public override void SetBuildingLayer(int[] allGridList, int _grid)
+    {
+        base.SetBuildingLayer(allGridList, _grid);
+        // InitDataForDB runs before TerrMap places the building, so a bubble made there is moved
+        // to the placed spot here.
+        if (bubble != null)
+        {
+            bubble.ShowTip(mCacheTransfrom.position + MathUtilLite.mHarves_Tip_PosByGrid(mBuildingInfo.buildingId));
+        }
     }
 
     public override void SetBuildingColor(Color _color)
