@@ -20,6 +20,11 @@ public class Building_OrderSquare : BuildingBase, IEventListener
     }
     protected override void RegisterEvent()
     {
+        if (mSkeleton != null)
+        {
+            PrimaryOrderModel.Event_TaskListStateChanged -= PrimaryOrderTaskListStateChanged;
+            PrimaryOrderModel.Event_TaskListStateChanged += PrimaryOrderTaskListStateChanged;
+        }
         if (GameData.curPlayerModel == PlayerModel.FirendModel)
         {
             return;
@@ -28,6 +33,7 @@ public class Building_OrderSquare : BuildingBase, IEventListener
     }
     protected override void UnRegisterEvent()
     {
+        PrimaryOrderModel.Event_TaskListStateChanged -= PrimaryOrderTaskListStateChanged;
         if (GameData.curPlayerModel == PlayerModel.FirendModel)
         {
             return;
@@ -81,7 +87,8 @@ public class Building_OrderSquare : BuildingBase, IEventListener
         mGridId = _buildingInfo.mGrid;
         mDir = _buildingInfo.mDir;
         mOnlyId = _buildingInfo.mOnlyId;
-        // This subscribes on every InitDataForDB call and no unsubscribe is shown in this class.
+        // This subscribes once per building; UnRegisterEvent removes the subscription.
+        PrimaryOrderModel.Event_TaskListStateChanged -= PrimaryOrderTaskListStateChanged;
         PrimaryOrderModel.Event_TaskListStateChanged += PrimaryOrderTaskListStateChanged;
     }
     public override void InitDataForReconnection(ExistBuildingInfo _buildingInfo)
