@@ -102,8 +102,9 @@ public class Building_TerrExtend : BuildingBase, IEventListener
                 {
                     if (buildingState == (int)InitialBuildingState.FinishedStatus)//完成
                     {
-                        // Finishing sends no isNetRequesting check of its own; the guard in
-                        // LockBuildingEventResponse runs before the panel that leads here.
+                        // A confirm that arrives while a finish request is still pending is
+                        // consumed without sending another request.
+                        if (isNetRequesting) return true;
                         isNetRequesting = true;
                         NetMgr.Client_Request_Finish_Extend(mGridId, mData.itmes, RequestFinishExtendCallBack);
                     }
