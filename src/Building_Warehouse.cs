@@ -28,11 +28,14 @@ public class Building_Warehouse : BuildingBase , IEventListener
         else
         {
             BuildingManager.Instance.AttachEventListener(new ushort[] { 43, 45 }, (IEventListener)this);
+            WarehouseModel.Event_LevelUp -= RefreshBuildingLevel;
+            WarehouseModel.Event_LevelUp += RefreshBuildingLevel;
         }
     }
 
     protected override void UnRegisterEvent()
     {
+        WarehouseModel.Event_LevelUp -= RefreshBuildingLevel;
         if (GameData.curPlayerModel == PlayerModel.FirendModel)
         {
             if (BuildingManager.Instance)
@@ -85,7 +88,6 @@ public class Building_Warehouse : BuildingBase , IEventListener
         mDir = _buildingInfo.mDir;
         mOnlyId = _buildingInfo.mOnlyId;
         allowsNumber = 1;
-        WarehouseModel.Event_LevelUp += RefreshBuildingLevel;
     }
     
     public override void InitDataForReconnection(ExistBuildingInfo _buildingInfo)
