@@ -50,6 +50,7 @@ public class CaptureUICtrl : UGUIUIBase
     public Image saveTextImge;
 
     private string capturedFilePath;
+    private Texture2D capturedTexture;
 
     private bool isAnimating;
     private bool isNameVisible;
@@ -408,6 +409,11 @@ public class CaptureUICtrl : UGUIUIBase
         RenderTexture.active = null;
         Destroy(rt);
 
+        if (capturedTexture != null)
+        {
+            Destroy(capturedTexture);
+        }
+        capturedTexture = tex;
         capturedRawImage.texture = tex;
         RectTransform oRectTransform = GetComponent<RectTransform>();
         // The preview background starts 20 units larger than this panel in each direction, then
