@@ -94,7 +94,7 @@ public static class DailyRewardModel
         {
             DailyRewardBoxData dailyRewardBoxData = rewardList[currentDay];
             // For 150018 a random chest item goes to the warehouse, but if the roll lands on
-            // 150016 or 150017 the method falls through and pays from the box's own amount and ID.
+            // 150016 or 150017 the method falls through and pays the rolled gold or diamonds.
             if(dailyRewardBoxData.RewardId == 150018)
             {
                 KeyValuePair<int, int> reward = TableMgr.Instance.randomchestById(150018);
@@ -103,6 +103,11 @@ public static class DailyRewardModel
                     WarehouseModel.AddItemWithFlyAnimation(reward.Key, reward.Value, Camera.main.GetComponent<Transform>().position, default(Vector2));
                     return;
                 }
+                DailyRewardBoxData rolledReward = new DailyRewardBoxData();
+                rolledReward.Day = dailyRewardBoxData.Day;
+                rolledReward.RewardId = reward.Key;
+                rolledReward.Rewardmount = reward.Value;
+                dailyRewardBoxData = rolledReward;
             }
 
             if (dailyRewardBoxData.RewardId == 150016)
