@@ -472,8 +472,7 @@ public class FactoryModel
 
     /// <summary>
     /// Server reply to a diamond skip. Completes the first running box, detaches its timer and
-    /// starts the next waiting box. Returns the skipped product id, 0 if none was found, or -1 if
-    /// the output is full.
+    /// starts the next waiting box. Returns the skipped product id, or 0 if none was found.
     /// </summary>
     public static int UseDiamondSkipProcessProCallBack(object data)
     {
@@ -523,7 +522,7 @@ public class FactoryModel
                     if (buildingDataDict[grid].ProList.Count >= 6)
                     {
                         boxList[i].IsStart = false;
-                        return -1;
+                        break;
                     }
                     else
                     {
