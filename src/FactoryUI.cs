@@ -418,10 +418,10 @@ public class FactoryUI_AnimationComponents : EventNode, IEventListener
     public void FactoryAniamtion()
     {
         ///产出箱子的位置
-        curBoxList[0].boxRectTransform.DOSizeDelta(new Vector2(PRODUCED_SPINE_POS, BOX_Y_POS), 1f);//产出箱子
+        curBoxList[0].boxRectTransform.DOLocalMove(new Vector2(PRODUCED_SPINE_POS, BOX_Y_POS), 1f);//产出箱子
         for (int i = 1; i < curBoxList.Count - 1; i++)//后放箱子
         {
-            curBoxList[i].boxRectTransform.DOSizeDelta(new Vector2(WAIT_START_POS + (i - 1) * WAIT_BOX_SPACE, BOX_Y_POS), 1f);//产出箱子
+            curBoxList[i].boxRectTransform.DOLocalMove(new Vector2(WAIT_START_POS + (i - 1) * WAIT_BOX_SPACE, BOX_Y_POS), 1f);//产出箱子
         }
     }
     #region 箱子查询
@@ -701,8 +701,8 @@ public class FactoryUI_AnimationComponents : EventNode, IEventListener
         {
             AddWaitProuct(KeyID, curBoxList[0].transform.position);
             base.StopCoroutine("HandleTrackEntryDelegate");
-            // This assumes a tween was stored for slot 0 earlier.
-            currentBoxTweenerArray[0].Kill(false);
+            // Slot 0 may have no tween stored yet.
+            if (currentBoxTweenerArray[0] != null) currentBoxTweenerArray[0].Kill(false);
             PlayeAnimationWithLiset(curBoxList[0], AnimaString[1], 1);
             curBoxList[0].boxAnimator.Play("Up");
             Self.BoxStatusChanged(0);
@@ -718,7 +718,7 @@ public class FactoryUI_AnimationComponents : EventNode, IEventListener
             {
                 Self.isClose = true;
                 base.StopCoroutine("HandleTrackEntryDelegate");
-                currentBoxTweenerArray[0].Kill(false);
+                if (currentBoxTweenerArray[0] != null) currentBoxTweenerArray[0].Kill(false);
                 GameData.AddOneGoodsAndExpNoXianZhi(KeyID, outPut, curBoxList[0].transform.position, 6, transform);
                 PlayeAnimationWithLiset(curBoxList[0], AnimaString[1], 1);
                 curBoxList[0].boxAnimator.Play("Up");
