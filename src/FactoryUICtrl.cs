@@ -484,7 +484,7 @@ public class FactoryUICtrl : UGUIUIBase, IEventListener
 			return;
 		}
 		GameDef.IsDragForFactory = false;
-		if (_itme.isProCanDrag)
+		if (_itme.isProCanDrag && recipeTips != null)
 		{
 			FactoryUI_AnimationComponents.instance.ExitReadyToBuiltBox();
 			recipeTips.gameObject.SetActive(false);
@@ -572,15 +572,19 @@ public class FactoryUICtrl : UGUIUIBase, IEventListener
 		}
 		if (_itme.isProCanDrag)
 		{
-			recipeTips.gameObject.SetActive(false);
+			if (recipeTips != null)
+			{
+				recipeTips.gameObject.SetActive(false);
+			}
 			FactoryUI_AnimationComponents.instance.ExitReadyToBuiltBox();
 		}
-		else
+		else if (lockRecipeTips != null)
 		{
 			lockRecipeTips.gameObject.SetActive(false);
 		}
-		// Tips are hidden before the request check, so a drop while waiting still clears them.
-		if (isNetRequesting)
+		// Tips are hidden before the request check, so a drop while waiting still clears them. A press
+		// that came while a request was pending made no tip, and its drop counts for nothing.
+		if (isNetRequesting || (_itme.isProCanDrag && recipeTips == null))
 		{
 			return;
 		}
