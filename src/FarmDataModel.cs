@@ -192,6 +192,17 @@ public static class FarmDataModel
     {
         // Removing the entry first means the ContainsKey check below always passes, so calling
         // this replaces any existing farm on that grid with a fresh one.
+        FarmData oldFarmData;
+        if (farmDataDic.TryGetValue(newGridID, out oldFarmData))
+        {
+            foreach (FarmBiologyData oldBiologyData in oldFarmData.BiologyDict.Values)
+            {
+                if (oldBiologyData.ProductDelayTimer != null)
+                {
+                    TimeDelay.DetachTimeDelay(oldBiologyData.ProductDelayTimer);
+                }
+            }
+        }
         farmDataDic.Remove(newGridID);
         if (!farmDataDic.ContainsKey(newGridID))
         {
