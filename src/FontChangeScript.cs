@@ -30,6 +30,10 @@ public class FontChangeScript : MonoBehaviour
 			mText.font = GameDef.currentlagfont;
 	}
 
+	void OnDestroy(){
+		GameDef.FontChange_Event -= SetFont;
+	}
+
 	public void SetFont(Font font )
 	{ 
 		if (mText == null) {
