@@ -66,7 +66,7 @@ public class GamePlayerData
 			if( value != icon )
 			{
 				//save the users facebook avatar id
-				PlayerProfile.SaveFaceBookHeadID( icon );
+				PlayerProfile.SaveFaceBookHeadID( value );
 				
 				icon = value;
 				if( Delegate_IconChanged != null )
