@@ -95,7 +95,7 @@ public class GameSystem : MonoBehaviour
         if (Advertisement.IsReady(placementID))
         {
             // Pause timeout reconnect stays off while the ad plays; HandleShowResult turns it back
-            // on only when a result callback was attached.
+            // on when the ad result arrives.
             NetMgr.Instance.DisablePauseTimeoutReconnect = true;
 
             if (method != null)
@@ -108,7 +108,8 @@ public class GameSystem : MonoBehaviour
             }
             else
             {
-                Advertisement.Show(placementID);
+                callbackMethod = null;
+                Advertisement.Show(placementID, new ShowOptions { resultCallback = HandleShowResult });
             }
         }
 
