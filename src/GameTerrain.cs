@@ -208,6 +208,7 @@ public class GameTerrain : MonoBehaviour
 
 		bothPathPoint.Clear();
 		pathLoss.Clear();
+		pathTagert.Clear();
 		InitBlock();
 
 		float random = UnityEngine.Random.Range(0.3F, 0.5F);
@@ -1072,9 +1073,8 @@ public class GameTerrain : MonoBehaviour
 			}
 		}
 
-		// These bounds use hAndW, but the background grid is hAndW+2 wide, so the outer ring never
-		// checks neighbours past hAndW-1.
-		if (i + 1 < hAndW.x)
+		// These bounds use hAndW+2, the size of the background grid.
+		if (i + 1 < hAndW.x + 2)
 		{
 			Bkey = GetKeyValue(i + 1, j);
 			if (bothTerrainBlock[Bkey].BlockData.SelfType == BackgroundBlockType.Grass)
@@ -1083,7 +1083,7 @@ public class GameTerrain : MonoBehaviour
 			}
 		}
 
-		if (j + 1 < hAndW.y)
+		if (j + 1 < hAndW.y + 2)
 		{
 			Bkey = GetKeyValue(i, j + 1);
 			if (bothTerrainBlock[Bkey].BlockData.SelfType == BackgroundBlockType.Grass)
