@@ -132,6 +132,16 @@ public class IconLoadCache : MonoBehaviour
         else
         {
             Debug.LogWarning("加载失败：" + imageURL);
+            downloadingAvatar.Remove(hashcode);
+            List<Image> waiting;
+            if (imageCacheDict.TryGetValue(hashcode, out waiting))
+            {
+                foreach (var image in waiting)
+                {
+                    imageHashCodeCacheDict.Remove(image);
+                }
+                imageCacheDict.Remove(hashcode);
+            }
         }
     }
 
