@@ -38,6 +38,7 @@ public class IntermediaOrderSerialize : ScriptableObject, ISerializationCallback
 	/// given index is kept; later rows with that index are only logged.
 	/// </summary>
 	public void OnAfterDeserialize() {
+		intermediateOrderDict.Clear();
 		foreach (var item in mIntermediaOrders)
 		{
  			if(intermediateOrderDict.ContainsKey(item.index)){
