@@ -367,7 +367,7 @@ public class IntermediateBox : MonoBehaviour
                 requireBoxFilled.SetActive(false);
                 HelpFriendMessage.SetActive(true);
             } else {
-                requireBoxFilled.SetActive(true);
+                requireBoxFilled.SetActive(!boxData.IsEmpty);
                 HelpFriendMessage.SetActive(false);
             }
         }
