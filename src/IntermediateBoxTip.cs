@@ -62,9 +62,9 @@ public class IntermediateBoxTip : MonoBehaviour
 		// by 40 and the position shifts by 20.
 		bgNewSize = new Vector2(bgCachedSize.x, bgCachedSize.y - requestHelpButton.sizeDelta.y);
 		bgNewPosition = new Vector2 (bgCachedPosition.x, bgCachedPosition.y- requestHelpButton.sizeDelta.y /2);
-		// Here the button height comes off the shadow's x size, not its y size, while its position
-		// still moves by half the height on y.
-		shadowNewSize = new Vector2(shadowCachedSize.x- requestHelpButton.sizeDelta.y, shadowCachedSize.y);
+		// The shadow follows the same rule: the button height comes off its y size, while its position
+		// moves by half the height on y.
+		shadowNewSize = new Vector2(shadowCachedSize.x, shadowCachedSize.y- requestHelpButton.sizeDelta.y);
 		shadownNewPosition = new Vector2(shadownCachedPosition.x, shadownCachedPosition.y- requestHelpButton.sizeDelta.y * 0.5f);
 	}
 
