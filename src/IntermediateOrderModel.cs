@@ -151,9 +151,13 @@ public static class IntermediateOrderModel
 				{
 					// Any earlier timer is detached first so a ship never has two return callbacks
 					// pending.
-					if (shipData.BackInTimeDelay != null)
+					IntermediateShip oldShip;
+					if (GameData.curPlayerModel != PlayerModel.FirendModel
+						&& shipDict.TryGetValue(shipData.ShipID, out oldShip)
+						&& oldShip.ShipData != null && oldShip.ShipData.BackInTimeDelay != null)
 					{
-						TimeDelay.DetachTimeDelay(shipData.BackInTimeDelay);
+						TimeDelay.DetachTimeDelay(oldShip.ShipData.BackInTimeDelay);
+						oldShip.ShipData.BackInTimeDelay = null;
 					}
 
 					// No return timer is started in friend mode, because ShipBackInTimeUp reads
@@ -629,7 +633,7 @@ public static class IntermediateOrderModel
 			{
 				foreach (var shipItem in shipDict)
 				{
-					if (shipItem.Value.ShipData.ShipID == gid)
+					if (shipItem.Value.ShipData != null && shipItem.Value.ShipData.ShipID == gid)
 					{
 						shipItem.Value.ShipData.BoxDict[boxid].HelperId = (int)serverResult.helper_id;
 						shipItem.Value.ShipData.BoxDict[boxid].HelperIcon = (int)serverResult.helper_icon;
