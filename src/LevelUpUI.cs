@@ -154,7 +154,7 @@ public class LevelUpUI : UGUIUIBase
             objFather.GetComponent<GridLayoutGroup>().cellSize = new Vector2(140, 140);
         }
         // Surplus cells are hidden. Cells that already exist below unlock.Length are not
-        // re-activated here for reward slots, only for unlock slots later.
+        // re-activated here, but when the reward and unlock slots are filled later.
         if (objFather.transform.childCount >= unlock.Length)
         {
             for (int i = 0; i < objFather.transform.childCount; i++)
@@ -197,6 +197,7 @@ public class LevelUpUI : UGUIUIBase
             newText[i].enabled = false;
             rewardNameText[i].text = n2[i] + "";
             showImages[i].transform.localScale = Vector3.one * 0.9f;
+            objFather.transform.GetChild(i).gameObject.SetActive(true);
         }
 
         float x = 0;
