@@ -332,6 +332,7 @@ public class MapMgr : EventNode, IEventListener
         Tweener t = MoveCamera(_pos);
         t.OnComplete(delegate()
         {
+            isCameraMoving = false;
             PlayEnterGameCameraScaleIn();
         });
     }
@@ -806,8 +807,10 @@ public class MapMgr : EventNode, IEventListener
         switch (id)
         {
             case EventID.MapMgr_SetMapOperationAsDragMap:
-            case EventID.MapMgr_SetMapOperationAsDragObject:
                 mapOperation = MapOperation.DragMap;
+                break;
+            case EventID.MapMgr_SetMapOperationAsDragObject:
+                mapOperation = MapOperation.DragObject;
                 break;
         }
         return false;
