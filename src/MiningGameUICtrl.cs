@@ -108,7 +108,7 @@ public class MiningGameUICtrl : UGUIUIBase
     }
 
     /// <summary>
-    /// After this runs, all three buttons share shovelButtonDown for press, while release keeps the
+    /// After this runs, each button uses its own per-tool press handler, and release keeps the
     /// per-tool handlers set in Awake.
     /// </summary>
     protected override void OnCreate()
@@ -117,8 +117,8 @@ public class MiningGameUICtrl : UGUIUIBase
         randButton.onClick.AddListener(OnRandButtonClick);
         helpButton.onClick.AddListener(OnHelpButtonClick);
         EventTriggerListener.Get(shovelButton.gameObject).onDown = shovelButtonDown;
-        EventTriggerListener.Get(explosiveBucketButton.gameObject).onDown = shovelButtonDown;
-        EventTriggerListener.Get(remoteBombButton.gameObject).onDown = shovelButtonDown;
+        EventTriggerListener.Get(explosiveBucketButton.gameObject).onDown = ExplosiveBucketButtonDown;
+        EventTriggerListener.Get(remoteBombButton.gameObject).onDown = RemoteBombButtonDown;
     }
 
     protected override void OnShow(object param1)
