@@ -545,6 +545,7 @@ public class NetAPI
                 // The loading flag is cleared before the status is examined, so any login reply
                 // ends the pending request, whether it succeeded or failed.
                 LoadingUI.isNetRequesting = false;
+                isSucceed = false;
                 // Both a normal login and a login that created a new user count as success. Only
                 // these two mark the login done and send OperateOver.
                 if (login_reply_msg.status == protos.game_protobuf.Login_Status.LOGIN_SUCCESS ||
