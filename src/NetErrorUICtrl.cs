@@ -35,9 +35,10 @@ public class NetErrorUICtrl : UGUIUIBase, IEventListener
     {
         titleText.text = TableMgr.GetLanguageValue(624);
         confirmButtonText.text = TableMgr.GetLanguageValue(302);
-        // Only 5002 is subscribed here, so 5003 and 5004 reach HandleEvent only if they are
-        // registered elsewhere.
+        // 5002, 5003 and 5004 are all subscribed here, so each of them reaches HandleEvent.
         NetMgr.Instance.AttachEventListener(5002, this);
+        NetMgr.Instance.AttachEventListener(5003, this);
+        NetMgr.Instance.AttachEventListener(5004, this);
     }
 
     public void Initialize(string errorMessage, bool reconnectEnabled)
