@@ -101,6 +101,16 @@ public static class OilWellDataModel
     public static void AddNewOilWell(int newGridID)
     {
         // 保险起见把新gridID已经存在的油井数据先清除
+        if (oilWellDataDic.ContainsKey(newGridID))
+        {
+            foreach (var drillData in oilWellDataDic[newGridID].DrillDict.Values)
+            {
+                if (drillData.ProductDelayTimer != null)
+                {
+                    TimeDelay.DetachTimeDelay(drillData.ProductDelayTimer);
+                }
+            }
+        }
         oilWellDataDic.Remove(newGridID);
         // The Remove just above makes this check always true; it keeps the add from throwing on a
         // duplicate key.
@@ -136,9 +146,19 @@ public static class OilWellDataModel
         if (oilWellDataDic.ContainsKey(oldGridID))
         {
             // Add throws if newGridID is already a key, so the target ID must be free before
-            // calling. The drills' pending timers still carry the old grid ID.
-            oilWellDataDic.Add(newGridID, oilWellDataDic[oldGridID]);
+            // calling. The drills' pending timers are restarted with the new grid ID.
+            OilWellData movedData = oilWellDataDic[oldGridID];
+            oilWellDataDic.Add(newGridID, movedData);
             oilWellDataDic.Remove(oldGridID);
+            movedData.GridID = newGridID;
+            foreach (var drillData in movedData.DrillDict.Values)
+            {
+                if (drillData.ProductDelayTimer != null && drillData.CurrentDrillStatus == Drill_status.DRILL_STATUS_RUNNING)
+                {
+                    TimeDelay.DetachTimeDelay(drillData.ProductDelayTimer);
+                    OilWellCountDown(newGridID, drillData);
+                }
+            }
         }
         else
         {
