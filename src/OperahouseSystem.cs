@@ -370,9 +370,9 @@ public class OperahouseSystem : EventNode, IEventListener, IMode
 				{
 					OperahouseSystem.Event_GetBuff(this.BuffType);
 				}
-				// This stores the server's finish time as a raw number, not a remaining duration.
+				// This stores the remaining seconds until the server's finish time.
 				// The timers and events above were already built from the fixed 1200-second value.
-				this.OverTimeMainUI = (float)((int)server_response_theatre.buff_finish_time);
+				this.OverTimeMainUI = (float)((int)server_response_theatre.buff_finish_time - GameData.mServerTimestamp);
 				UIEventManger.Instance.SendEvent(142, new OperahouseSystemStruct(this.BuffType, this.JiShiOpen.GetRemainingTime(), this.GetCurrenTypeString(), this.JiShiOpenMianUI.GetRemainingTime(), base.transform), true);
 				UIEventManger.Instance.SendEvent(146, null, null);
 				if (this.BuffType <= 4 && this.BuffType != 1 && this.BuffType > 1)
