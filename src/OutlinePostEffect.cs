@@ -46,6 +46,7 @@ public class OutlinePostEffect : PostEffectBase
 
     Material shapeFillMaterial;
     Material shapeFillAndShakeMaterial;
+    List<Material> drawMaterials = new List<Material>();
 
     void Awake()
     {
@@ -83,6 +84,12 @@ public class OutlinePostEffect : PostEffectBase
     private void OnDestroy()
     {
         RenderTexture.ReleaseTemporary(renderTexture);
+        RenderTexture.ReleaseTemporary(renderTextureOutline);
+        foreach (Material drawMaterial in drawMaterials)
+        {
+            DestroyImmediate(drawMaterial);
+        }
+        drawMaterials.Clear();
         if (shapeFillMaterial)
         {
             DestroyImmediate(shapeFillMaterial);
@@ -132,6 +139,11 @@ public class OutlinePostEffect : PostEffectBase
     {
         // Each rebuild starts from a cleared black target and redraws every target.
         commandBuffer.Clear();
+        foreach (Material drawMaterial in drawMaterials)
+        {
+            Destroy(drawMaterial);
+        }
+        drawMaterials.Clear();
         commandBuffer.SetRenderTarget(renderTexture);
         commandBuffer.ClearRenderTarget(true, true, Color.black);
         foreach (GameObject item in targetObjects)
@@ -151,8 +163,14 @@ public class OutlinePostEffect : PostEffectBase
             // Renderers that are not shaking use the plain fill with their own texture.
             if (building_Shake == null || !building_Shake.IsShaking)
             {
-                material = instance.shapeFillMaterial;
+                material = new Material(instance.shapeFillMaterial);
+                drawMaterials.Add(material);
                 material.SetTexture("_MainTex", item.sharedMaterial.mainTexture);
+                if (building_Shake != null)
+                {
+                    building_Shake.Event_IsShakingChanged -= instance.BuildingShake_Event_IsShakingChanged;
+                    building_Shake.Event_IsShakingChanged += instance.BuildingShake_Event_IsShakingChanged;
+                }
             }
             else
             {
