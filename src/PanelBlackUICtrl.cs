@@ -461,7 +461,8 @@ public class PanelBlackUICtrl : UGUIUIBase, IEventListener
     private void OnNormalOrderChanged(NormalOrderData orderdata)
     {
         var normalOrder = GetNormalOrderUI(orderdata.OnlyId);
-        normalOrder.Data = orderdata;
+        if (normalOrder != null)
+            normalOrder.Data = orderdata;
     }
     private void ShowRedPoint(bool isShow)
     {
