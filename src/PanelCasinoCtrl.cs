@@ -607,6 +607,10 @@ public class PanelCasinoCtrl : UGUIUIBase, IEventListener
                 }
             }
         }
+        else
+        {
+            isNetRequesting = false;
+        }
     }
 
     void playFun(RALREREL.Server_Response_Gambling res)
@@ -920,13 +924,13 @@ public class PanelCasinoCtrl : UGUIUIBase, IEventListener
                     return false;
                 }
 
-                isNetRequesting = true;
-
                 // The reply is ignored unless the buy prompt was opened by this panel.
                 if (((APItemModelStruct)param1).CurrentListener != transform)
                 {
                     return false;
                 }
+
+                isNetRequesting = true;
 
                 RALREREL.GAMBLING_GAME_TYPE gameType = (gameIndex == 0 ? RALREREL.GAMBLING_GAME_TYPE.GAMBLING_GAME_TYPE_RUSSIAN_TABLE : RALREREL.GAMBLING_GAME_TYPE.GAMBLING_GAME_TYPE_INVEST_SLOT);
                 NetMgr.CasinoRequestActTicket(gameType, RALREREL.GAMBLING_ACTION_TYPE.GAMBLING_ACTION_TYPE_USE_DIAMOND, CasinoCallBack);
