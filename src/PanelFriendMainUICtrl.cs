@@ -168,7 +168,7 @@ public class PanelFriendMainUICtrl : UGUIUIBase, IEventListener
 		HelpCountBtn.GetListener().onUp = new EventTriggerListener.VoidDelegate(OnPinterUp);
 		HelpCountBtn.GetListener().onExit = new EventTriggerListener.VoidDelegate(OnPinterExit);
 		FindNextHelpBtn.GetListener().onClick = new EventTriggerListener.VoidDelegate(FindNextHelpStuffFunction);
-		// These are static events, so the handlers stay registered when the panel is destroyed.
+		// These are static events, so the handlers are removed again in OnDestroy.
 		APFriendIsLandModel.Event_HelpCountMinus -= new Action<int>(EventHelpCountChange);
 		APFriendIsLandModel.Event_HelpCountMinus += new Action<int>(EventHelpCountChange);
 		APFriendIsLandModel.Event_ShowFindButton -= new Action(EventShowFindButton);
@@ -194,6 +194,8 @@ public class PanelFriendMainUICtrl : UGUIUIBase, IEventListener
 	protected override void OnDestroy()
 	{
 		DetachEventListener(new ushort[] { (ushort)EventDefine.eFriend_BackToHome, (ushort)EventDefine.eFriend_AddFriendComplete }, this);
+		APFriendIsLandModel.Event_HelpCountMinus -= new Action<int>(EventHelpCountChange);
+		APFriendIsLandModel.Event_ShowFindButton -= new Action(EventShowFindButton);
 		if (UIEventManger.Instance)
 		{
 			UIEventManger.Instance.DetachEventNode(this);
