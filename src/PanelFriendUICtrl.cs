@@ -293,6 +293,7 @@ public class PanelFriendUICtrl : UGUIUIBase
         else
         {
             // On network failure the panel closes instead of showing stale content.
+            ShowContent();
             UIMgr.Instance.HideUI(UIName);
         }
     }
