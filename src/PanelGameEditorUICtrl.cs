@@ -380,8 +380,9 @@ public class PanelGameEditorUICtrl : UGUIUIBase, IEventListener
         DetachEventListener(new ushort[] { (ushort)EventId.RefreshGameEditorUIMenu,
                                            (ushort)EventId.RefreshGameEditorUIState, 
                                            (ushort)EventId.CloseGameEditorUI }, this);
-        if (EntranceSceneCtrl.Instance)
-            EntranceSceneCtrl.Instance.DetachEventNode(this);
+        LoadingUI.Event_RECONNECTION -= ResetingIsNetRequesting;
+        if (UIEventManger.Instance != null)
+            UIEventManger.Instance.DetachEventNode(this);
     }
     /// <summary>
     /// param1 must be an object[] with the GameState at index 0. For EditBuilding and
