@@ -555,6 +555,8 @@ public class PanelInfoUICtrlCtrl : UGUIUIBase,IEventListener
 		{
 			UIEventManger.Instance.DetachEventNode(this);
 		}
+
+		GamePlayerModel.Event_PlayerDataDecrease -= PlayDeleteAnimation;
 	}
 
 	private void CloseThisUI(GameObject go)
@@ -822,8 +824,8 @@ public class PanelInfoUICtrlCtrl : UGUIUIBase,IEventListener
 	public void enoughStuff(GameObject go)
 	{
 
-		// oriData is set only when OpenPanelInfo received a second parameter, and it keeps its
-		// last value across later opens that pass none.
+		// oriData is set only when OpenPanelInfo received a second parameter, and it is cleared
+		// by later opens that pass none.
 		if (oriData != null)
 		{
 			if (mStuffNeedBtn.interactable)
@@ -1110,8 +1112,12 @@ public class PanelInfoUICtrlCtrl : UGUIUIBase,IEventListener
 			//如果有生成点则赋值，没有则为null，为了保证调用时的一致性;
 			if (param2 != null)
 			{
-				// oriData is kept from an earlier call when param2 is null.
+				// oriData is cleared below when param2 is null.
 				oriData = param2;
+			}
+			else
+			{
+				oriData = null;
 			}
 			stuffNotEnoughStruct = (infoStruct)param1;
 			oriTransform = stuffNotEnoughStruct.Sendtranfrom;
@@ -1688,6 +1694,10 @@ public class PanelInfoUICtrlCtrl : UGUIUIBase,IEventListener
 							duiGou[index / 4].gameObject.SetActive(false);
 							mNeedStuffBtn[index / 4].gameObject.SetActive(true);
 						}
+					}
+					else if (stuffNotEnoughStruct.infoList[index + 1] < stuffNotEnoughStruct.infoList[index + 2])
+					{
+						isNotEnough = true;
 					}
 				}
 				if (isNotEnough)
