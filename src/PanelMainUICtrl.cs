@@ -301,12 +301,46 @@ public class PanelMainUICtrl : UGUIUIBase, IEventListener
     }
 
     /// <summary>
-    /// Only the UIEventManger listeners are detached. Static and model events attached in OnCreate
-    /// keep pointing at this instance.
+    /// The UIEventManger listeners and the static and model events attached in OnCreate are
+    /// detached.
     /// </summary>
     protected override void OnDestroy()
     {
         base.OnDestroy();
+        TownHallUICtrl.Event_choiceToggleTip -= Response_IsShowAvatar;
+        GamePlayerModel.Event_InitializeMainUIData -= InitializeAllMainUIData;
+        if (GamePlayerModel.UserData != null)
+        {
+            GamePlayerModel.UserData.Delegate_LevelChanged -= Player_Event_LevelChanged;
+            GamePlayerModel.UserData.Delegate_IconChanged -= Delegate_IconChanged;
+            GamePlayerModel.UserData.Delegate_HeadUrlChanged -= Delegate_HeadUrlChanged;
+        }
+        GamePlayerModel.Event_PlayerDataChangedNoneAnimation -= UpdateOneMainUIData;
+        if (ActivityMode.instance != null)
+        {
+            ActivityMode.instance.Event_TimeOver -= Event_ActivityTimeOver;
+            ActivityMode.instance.Event_DataInitialized -= Event_ActivityDataInitialized;
+            ActivityMode.instance.Event_UpdateTime -= Event_ActivityUpdateTime;
+        }
+        PrimaryOrderModel.Event_DataInitialized -= RefreshPrimaryOrderButtonState;
+        PrimaryOrderModel.Event_TaskListStateChanged -= PrimaryOrderModel_Event_TaskListStateChanged;
+        IntermediateOrderModel.Event_DataInitialized -= RefreshIntermediateOrderButtonState;
+        AdvancedOrderModel.Event_RefreshHighOrderButtonState -= RefreshHighOrderButtonState;
+        WarehouseModel.Event_ItemCountChanged -= Warehouse_Event_ItemCountChange;
+        WarehouseModel.Event_LevelUp -= Warehouse_Event_LevelUp;
+        LoadingUI.Event_RECONNECTION -= Reconnection_Event_Update;
+        PanelTheShopModel.Event_OnTipCountChanged -= RefreshBuildingCount;
+        floatCtrl.Event_DeleteAnimationOver -= DeleteAnimationOver;
+        if (PlayerDate.Instance != null && PlayerDate.Instance.FriendSystemInstance != null)
+        {
+            PlayerDate.Instance.FriendSystemInstance.Event_RefreshMainUIFriendRedPoint -= RefreshFriendRedPoint;
+        }
+        Event_TipFlyMoveOver -= TipFlyAnimationOver;
+        PlantingfieldUICtrl.Event_PlantingTypeChange -= Event_PlantingTypeChange;
+        GamePlayerModel.Event_PlayerDataChangeWithOutAnimation -= UpdateOneMainUIData;
+        DailyTaskDataModel.Event_RefreshGreenPointAfterFinishOneTask -= RefreshGreenPoint;
+        DailyTaskDataModel.Event_InitMainUIDailyTaskButton -= PlayDailyTaskButtonAnim;
+        DailyTaskDataModel.Event_HideDailyTaskButton -= HideDailyTaskButton;
         if(UIEventManger.Instance != null)
         {
             DetachEventListener(new ushort[]{
