@@ -240,8 +240,8 @@ public class PanelRankingUICtrl : UIBase {
         // of the other two.
         currentCanvas.sortingOrder = 1021;
 
-        // Rows are instantiated only on the first fill. Later refreshes reuse them, so rows beyond
-        // the first set's count never appear.
+        // Rows are instantiated on the first fill. Later refreshes reuse them and add rows when a
+        // set has more entries.
         if (rankingItemList.Count == 0) {
             CreatRankingItems(items);
         } else {
@@ -422,6 +422,12 @@ public class PanelRankingUICtrl : UIBase {
     /// </summary>
     /// <param name="dict"></param>
     private void RerefshRanking(Dictionary<int, RankingItemData> dict) {
+        while (rankingItemList.Count < dict.Count) {
+            RankingItem ranking = GameObject.Instantiate(itemPrefab);
+            ranking.transform.SetParent(itemPrefab.transform.parent, false);
+            ranking.Event_ItemClick += RankingItemClick;
+            rankingItemList.Add(ranking);
+        }
         for (int i = 0; i < rankingItemList.Count; i++) {
             // Rank dictionaries are keyed from 1, so row i shows rank i+1. Rows with no entry for
             // their rank are hidden instead of destroyed.
