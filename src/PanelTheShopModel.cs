@@ -342,11 +342,9 @@ public static class PanelTheShopModel
                     // the badge totals.
                     PlayerProfile.SaveDecorateBuildingIsClickValue(id, true);
                     int tableIndex = TableMgr.Instance.GetSpecialDecorateIndexById(id);
-                    // The loop runs specialDecorateDic.Count times but indexes decorateList, so
-                    // decorateList must hold at least that many entries. The new item goes in
-                    // front of the first entry with a higher special-decoration index. If no entry
-                    // is higher, it is not inserted at all.
-                    for (int i = 0; i < specialDecorateDic.Count; i++)
+                    // The new item goes in front of the first entry with a higher
+                    // special-decoration index. If no entry is higher, it is added at the end.
+                    for (int i = 0; i < decorateList.Count; i++)
                     {
                         int index = TableMgr.Instance.GetSpecialDecorateIndexById(decorateList[i].BuildingInfor.buildingId);
                         if (tableIndex < index)
@@ -355,6 +353,8 @@ public static class PanelTheShopModel
                             break;
                         }
                     }
+                    if (!decorateList.Contains(allProductShopData[id]))
+                        decorateList.Add(allProductShopData[id]);
                 }
             }
             UpdateNewUnlockTipCount();
