@@ -500,6 +500,10 @@ public class PlantingfieldModel
             }
             else
             {
+                if (WarehouseModel.GetItemCount(NeedData[i]) < NeedData[i + 1])
+                {
+                    return false;
+                }
                 continue;
             }
         }
