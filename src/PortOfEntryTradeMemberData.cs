@@ -274,8 +274,8 @@ public class PortOfEntryTradeMemberData
             discreteData.act_type = PORTOFENTRY_ACT_SEND_TYPE.PORTOFENTRY_ACT_SEND_NPC_GET;
         }
         discreteData.portofentry_goodsid = Convert.ToUInt32(tradeMemberInfo.FindProductId);
-        // Convert.ToUInt32 throws OverflowException for a negative FinishTime.
-        discreteData.portofentry_npc_time = Convert.ToUInt32(tradeMemberInfo.FinishTime);
+        // A negative FinishTime (deadline past or unset) is sent as 0.
+        discreteData.portofentry_npc_time = Convert.ToUInt32(Math.Max(0, tradeMemberInfo.FinishTime));
         return discreteData;
     }
 }
