@@ -31,7 +31,7 @@ public class PrimaryTaskData {
 
             // Initialisation waits for both values, because the table it reads depends on
             // isPlotTask. Setting either value again after both are set runs InitData again and
-            // appends more entries to requireDataList.
+            // rebuilds requireDataList.
             if (isPlotTaskSet && isTaskIDSet) {
                 InitData();
             }
@@ -204,6 +204,11 @@ public class PrimaryTaskData {
     /// element. For example, length 5 gives pairs at 0 and 2 only.
     /// </summary>
     private void InitData() {
+        foreach (var oldRequireData in requireDataList) {
+            oldRequireData.Event_IsEnoughChanged -= RequireData_Event_IsEnoughChanged;
+        }
+        requireDataList.Clear();
+
         if (isPlotTask == true) {
             if (taskID > 0) {
                 this.storyOrderData = TableMgr.Instance.getStoryOrderInfoByOrderID(taskID);
