@@ -12,6 +12,7 @@ public class PyrNpc : MonoBehaviour
     public SkeletonGraphic[] BothSpin;
     PyrNpcData data;
     SpineState state = SpineState.idle;
+    Tween restoreTween;
 
     public PyrNpcData Data
     {
@@ -44,6 +45,11 @@ public class PyrNpc : MonoBehaviour
         set
         {
             state = value;
+            if (restoreTween != null)
+            {
+                restoreTween.Kill();
+                restoreTween = null;
+            }
             switch (state)
             {
                 // Only Blacken clears track 0 before playing; the other one-shots replace the
@@ -78,7 +84,7 @@ public class PyrNpc : MonoBehaviour
         float myFloat = 0;
         // The tween only serves as a timer of length time; the tweened value and its end of 52 are
         // never read.
-        DOTween.To(() => myFloat, x => myFloat = x, 52, time).OnComplete(() =>
+        restoreTween = DOTween.To(() => myFloat, x => myFloat = x, 52, time).OnComplete(() =>
         {
             State = SpineState.idle;
         });
