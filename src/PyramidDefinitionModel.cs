@@ -126,7 +126,7 @@ public static class PyramidDefinitionModel
     /// <param name="Level">Level.</param>
     public static void GetLevelData(int Level)
     {
-        fixedDebrisPostion.Clear();
+        fixedDebrisPostion = new Dictionary<int, List<IntPostion>>();
         randDebrisMount.Clear();
         int currentStage = 0;
         // Takes the last stage whose range contains the level; with no match the stage stays 0.
@@ -139,9 +139,12 @@ public static class PyramidDefinitionModel
         }
         if (bothFixedDebrisPostion.ContainsKey(currentStage))
         {
-            // The stage's dictionary is used directly, not copied, so removals made while placing
-            // pieces empty the loaded table.
-            fixedDebrisPostion = bothFixedDebrisPostion[currentStage];
+            // The stage's table is copied, so removals made while placing pieces leave the loaded
+            // table intact.
+            foreach (var pair in bothFixedDebrisPostion[currentStage])
+            {
+                fixedDebrisPostion.Add(pair.Key, new List<IntPostion>(pair.Value));
+            }
         }
         RandomDataRandomItems(currentStage);
     }
