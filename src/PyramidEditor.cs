@@ -160,10 +160,10 @@ public class PyramidEditor : MonoBehaviour
             {
                 int x = int.Parse(main[0]);
                 int y = int.Parse(main[1]);
-                // Off-grid cells return early without clearing ChoiceBlock, so offsets collected
-                // before this point remain in it.
+                // Off-grid cells clear ChoiceBlock and return early, so no partial shape remains.
                 if (Tip.Postion_X + x < 0 || Tip.Postion_Y + y < 0 || Tip.Postion_X + x >= (int)GameTerrain.instance.hAndW.x || Tip.Postion_Y + y >= (int)GameTerrain.instance.hAndW.y)
                 {
+                    ChoiceBlock.Clear();
                     return;
                 }
                 int key = GameTerrain.GetKeyValue(Tip.Postion_X + x, Tip.Postion_Y + y);
