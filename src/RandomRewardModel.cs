@@ -312,34 +312,34 @@ public class APRandomRewardModel : EventNode, IEventListener
     /// </summary>
     void RecoverEditorDestoryCount()
     {
-        if (destroyCount == null || destroyCount.Keys.Count == 0)
+        if (destroyCount != null && destroyCount.Keys.Count > 0)
         {
-            return;
-        }
-        foreach (int key in destroyCount.Keys)
-        {
-            if(destroyCount[key] == 3)
+            foreach (int key in destroyCount.Keys)
             {
-                int id = GameData.GetRandomRewardPos(destroyCount[key]);
-                RandomStruct biolog = new RandomStruct(destroyCount[key], id);
-                AddBiologicalBase(id, biolog, false);
-            }
-            else
-            {
-                RandomStruct biolog = new RandomStruct(destroyCount[key], key);
-                AddBiologicalBase(key, biolog, false);
-                RecoverLogic(biolog, key);
+                if(destroyCount[key] == 3)
+                {
+                    int id = GameData.GetRandomRewardPos(destroyCount[key]);
+                    RandomStruct biolog = new RandomStruct(destroyCount[key], id);
+                    AddBiologicalBase(id, biolog, false);
+                }
+                else
+                {
+                    RandomStruct biolog = new RandomStruct(destroyCount[key], key);
+                    AddBiologicalBase(key, biolog, false);
+                    RecoverLogic(biolog, key);
+
+                }
+
 
             }
-
-
+            destroyCount.Clear();
         }
-        destroyCount.Clear();
 
         for (int i = 0; i < coutTime.Length; i++)
         {
             if (maxCount[i] > 0)
             {
+                TimeDelay.DetachTimeDelay(td[i]);
                 TimeSpan ts = new TimeSpan(0, 0, coutTime[i] - GameData.mServerTimestamp);
                 CreateRandomReward(i, ts);
             }
@@ -571,6 +571,7 @@ public class APRandomRewardModel : EventNode, IEventListener
         if (!JudgeIsNotMaxCount(biological.tpye))
         {
             coutTime[biological.tpye-1] = GameData.mServerTimestamp + reapTime[biological.tpye - 1];
+            TimeDelay.DetachTimeDelay(td[biological.tpye - 1]);
             td[biological.tpye - 1] = TimeDelay.Delay(reapTime[biological.tpye - 1], RandomRewardCallBack, biological.tpye - 1);
             flag = true;
         }
