@@ -401,8 +401,8 @@ public class RankingData
         //在中间
         if (tmpData.currentRanking > 1 && info.before.Count > 0 && info.after.Count > 0)
         {
-            SetDict(info.before, type, tmpData, 2);
-            tmpData.globalCheckSelfDict.Add(3, tmpData.globalItemData);
+            SetDict(info.before, type, tmpData, info.before.Count);
+            tmpData.globalCheckSelfDict.Add(tmpData.globalCheckSelfDict.Count + 1, tmpData.globalItemData);
             SetDict(info.after, type, tmpData, -1);
         }
 
