@@ -130,11 +130,11 @@ public class SceneMgr : MonoBehaviour
             // UIRootObj. Every direct child must have a Canvas.
             if (go != null && go.name.Equals(UIRootObj.name) && go != UIRootObj)
             {
-                // The child count is not re-read after SetParent here, so removing children during
-                // this loop skips some of them.
-                for (int i = 0; i < go.transform.childCount; i++)
+                // Each SetParent removes the first child, so the loop always takes index 0 until
+                // none are left.
+                while (go.transform.childCount > 0)
                 {
-                    Transform child = go.transform.GetChild(i);
+                    Transform child = go.transform.GetChild(0);
 
                     Canvas c = child.GetComponent<Canvas>();
 
