@@ -616,7 +616,7 @@ public class TerrMap : MapBase, IEventListener
 		// A held building not found in the registry came from the shop and was never placed, so it
 		// is destroyed. A registered one is returned to its lift-time direction and set down at
 		// its current grid.
-		if (null != operatingBuilding && !allBuildings.ContainsKey(operatingBuilding.mGridId))
+		if (null != operatingBuilding && !allBuildings.ContainsValue(operatingBuilding))
 		{
 			GameObject.Destroy(operatingBuilding.gameObject);
 		}
@@ -1111,6 +1111,10 @@ public class TerrMap : MapBase, IEventListener
                     v3child = transform.InverseTransformPoint((Vector3)param1);
                     v3child.z = 0.0f;
                     int gridId1 = GetGridIdByPos(v3child);
+                    if (!GameData.gridItemInfo.ContainsKey(gridId1))
+                    {
+                        return false;
+                    }
                     // The grid is written before the check. CheckIsCanPlace skips unchanged
                     // positions, so the building's grid still follows the finger.
                     operatingBuilding.mGridId = gridId1;
