@@ -348,10 +348,12 @@ return new string[] { strings, scal };
             if (episodes[i] != null)
             {
                 TerrainItemPool.instance.DesGo(episodes[i]);
+                episodes[i] = null;
             }
             if (terr[i] != null)
             {
                 TerrainItemPool.instance.DesGo(terr[i]);
+                terr[i] = null;
             }
         }
     }
@@ -382,7 +384,7 @@ return new string[] { strings, scal };
         if (_info.terr[_index] == null)
             _info.terr[_index] = TerrainItemPool.instance.GetGo();
         _info.terr[_index].InitData(_info.gridId, _index, _info._preant);
-        _info.terr[_index].SetSprite(ComUtil.GetSpriteForGameFile_AtlasBySpriteName(spName), scalX, spName[0], false, gridId);
+        _info.terr[_index].SetSprite(ComUtil.GetSpriteForGameFile_AtlasBySpriteName(spName), scalX, spName[0], false, _info.gridId);
         // Names 2000 to 2999, except 2001, get a decoration named 7000 plus the last three digits,
         // so 2013 draws "7013". It passes the first character's code plus one, e.g. 51 for a name
         // starting with "2".
@@ -391,7 +393,7 @@ return new string[] { strings, scal };
             if (_info.episodes[_index] == null)
                 _info.episodes[_index] = TerrainItemPool.instance.GetGo();
             _info.episodes[_index].InitData(_info.gridId, _index, _info._preant);
-            _info.episodes[_index].SetSprite(ComUtil.GetSpriteForGameFile_AtlasBySpriteName((7000 + _info.terr[_index].GetSpriteName_Int() % 1000).ToString()), scalX, spName[0] + 1, true, gridId);
+            _info.episodes[_index].SetSprite(ComUtil.GetSpriteForGameFile_AtlasBySpriteName((7000 + _info.terr[_index].GetSpriteName_Int() % 1000).ToString()), scalX, spName[0] + 1, true, _info.gridId);
         }
 
     }
