@@ -7,6 +7,8 @@ using DG.Tweening;
 public class TerrainPool : MonoBehaviour {
     SpriteRenderer cacheSpriteRenderer;
 
+    Material waveMaterial;
+
     public Transform cacheTransform;
 
     Vector3 pos;
@@ -35,6 +37,14 @@ public class TerrainPool : MonoBehaviour {
     public void OnUse()
     {
         gameObject.SetActive(true);
+    }
+
+    void OnDestroy()
+    {
+        if (waveMaterial != null)
+        {
+            Destroy(waveMaterial);
+        }
     }
 
     /// <summary>
@@ -117,8 +127,12 @@ public class TerrainPool : MonoBehaviour {
             }
            
             // Each wave tile gets its own material so its delay and rect do not change other
-            // tiles; this allocates one material per call.
-            Material material = new Material(GameData.mEpisodesMaterial);
+            // tiles; it is created once per tile and reused on later calls.
+            if (waveMaterial == null)
+            {
+                waveMaterial = new Material(GameData.mEpisodesMaterial);
+            }
+            Material material = waveMaterial;
             switch (int.Parse(sp.name) % 1000)
             {
                 case 2:
