@@ -96,6 +96,11 @@ public class TipLitUI : MonoBehaviour
                             recipeTipTexts[i / 2].text = ProId[i + 1].ToString();
                         }
                     }
+                    else
+                    {
+                        IsOk[i / 2] = false;
+                        recipeTipTexts[i / 2].text = String.Format("<color=#FF0000>{0}</color>", ProId[i + 1]);
+                    }
 
                 }
                 else
