@@ -459,6 +459,7 @@ public class TownHallUICtrl : UGUIUIBase, IEventListener
 	}
 	private void EventAchievementDataInitFinish()
 	{
+		this.dataList = new AchievementItemData[TownHallModel.DataDict.Count];
 		TownHallModel.DataDict.Values.CopyTo(this.dataList, 0);
 		this.itemWrapContent.Init(this.dataList.Length, this.itemWrapContent.dataCount == 0);
 		TownHallUICtrl.requestCachedDict.Clear();
