@@ -322,7 +322,7 @@ public static class TradeMarketModel
             if (box.Value.STATUS == QUABEVEX.COMMODITY_STATUS.COMMODITY_STATUS_SELLING)
             {
                 productinfo info = TableMgr.Instance.GetProductinInfoById(box.Value.ProductId);
-                if (info != null && info.UnLevel > GamePlayerModel.UserData.Level)
+                if (info != null && info.UnLevel <= GamePlayerModel.UserData.Level)
                 {
                     return true;                
                 }            
