@@ -444,6 +444,10 @@ public static class TutorialModel
             {
                 // Any parse or conversion failure of the saved string skips every tutorial instead
                 // of resuming. The catch also covers Convert.ToInt32 on bad values.
+                if (tutorialData == null)
+                {
+                    tutorialData = new JsonObject();
+                }
                 DebugSkipAllTutorial();
                 // 保存的引导信息解析错误 跳过全部引导
                 Log.Warning("引导数据解析错误  格式不对!");
