@@ -62,6 +62,7 @@ public class UIAnimCtr : MonoBehaviour
                 }
                 if (MaskTranform.Length > Index && MaskTranform[Index] != null)
                 {
+                    MaskTranform[Index].GetComponent<Image>().DOKill();
                     MaskTranform[Index].gameObject.SetActive(true);
                     // 0.5686275 is 145/255, so the mask dims to about 57% black.
                     MaskTranform[Index].GetComponent<Image>().DOColor(new Color(0, 0, 0, 0.5686275f), AnimationTime);
