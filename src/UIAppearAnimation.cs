@@ -135,6 +135,7 @@ public class UIAppearAnimation : MonoBehaviour
                 ChangBothAnimation(Tagerttransform[Index].gameObject, Will);
                 if (MaskTranform.Length > Index && MaskTranform[Index] != null)
                 {
+                    MaskTranform[Index].GetComponent<Image>().DOKill();
                     MaskTranform[Index].gameObject.SetActive(true);
                     // 145/255 gives a backdrop alpha of about 0.57.
                     MaskTranform[Index].GetComponent<Image>().DOColor(new Color(0, 0, 0, 145.0f / 255.0f), AnimationTime);
