@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -302,6 +303,7 @@ public class UIMgr : EventNode
         {
             // The next ShowUI for this name loads and creates a fresh instance.
             mUIDic.Remove(component.UIName);
+            UIStack = new Stack<KeyValuePair<string, UIBase>>(UIStack.Where(item => item.Value != component).Reverse());
             GameObject.Destroy(component.CacheGameobject);
         }
     }
