@@ -60,7 +60,11 @@ public class UIWrapContentItem : MonoBehaviour, IBeginDragHandler, IEndDragHandl
         set
         {
             index = value;
-            this.gameObject.transform.localPosition = wrapContent.GetAnchoredPositionByIndex(index);
+            if (rectTransform == null)
+            {
+                rectTransform = GetComponent<RectTransform>();
+            }
+            rectTransform.anchoredPosition = wrapContent.GetAnchoredPositionByIndex(index);
         }
     }
 
