@@ -55,6 +55,7 @@ public class floatCtrl : MonoBehaviour
     /// ends.
     /// </summary>
     private Tweener[] t = new Tweener[2];
+    private Coroutine[] destroyRoutine = new Coroutine[2];//每个槽位的隐藏计时协程
     public float high = 0.5f;//摇晃文本的偏移量
 
     void Start()
@@ -128,7 +129,7 @@ public class floatCtrl : MonoBehaviour
             }
             textRect[0].text = indexLanguage;
             textAnim[0].gameObject.SetActive(true);
-            StartCoroutine(Destroy(textAnim[0].gameObject));
+            destroyRoutine[0] = StartCoroutine(Destroy(textAnim[0].gameObject));
             //------------------------
         }
         else if (!textAnim[1].gameObject.activeSelf)
@@ -155,7 +156,7 @@ public class floatCtrl : MonoBehaviour
             }
             textRect[1].text = indexLanguage;
             textAnim[1].gameObject.SetActive(true);
-            StartCoroutine(Destroy(textAnim[1].gameObject));
+            destroyRoutine[1] = StartCoroutine(Destroy(textAnim[1].gameObject));
             //------------------------
         }
     }
@@ -203,7 +204,7 @@ public class floatCtrl : MonoBehaviour
 
             textRect[0].text = indexLanguage;
             textAnim[0].gameObject.SetActive(true);
-            StartCoroutine(Destroy(textAnim[0].gameObject));
+            destroyRoutine[0] = StartCoroutine(Destroy(textAnim[0].gameObject));
         }
         else if (!textAnim[1].gameObject.activeSelf)
         {
@@ -220,14 +221,16 @@ public class floatCtrl : MonoBehaviour
 
             textRect[1].text = indexLanguage;
             textAnim[1].gameObject.SetActive(true);
-            StartCoroutine(Destroy(textAnim[1].gameObject));
+            destroyRoutine[1] = StartCoroutine(Destroy(textAnim[1].gameObject));
         }
     }
     public void stopNow()
     {
         //强制摧毁所有channel
-        StopCoroutine(Destroy(textAnim[0].gameObject));
-        StopCoroutine(Destroy(textAnim[1].gameObject));
+        if (destroyRoutine[0] != null) StopCoroutine(destroyRoutine[0]);
+        if (destroyRoutine[1] != null) StopCoroutine(destroyRoutine[1]);
+        destroyRoutine[0] = null;
+        destroyRoutine[1] = null;
         textAnim[0].gameObject.SetActive(false);
         textAnim[1].gameObject.SetActive(false);
         // Uses the last child's child count as the bound for deleteImage; the two must match or
