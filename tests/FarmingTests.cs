@@ -165,6 +165,15 @@ public class FarmingTests
     public void FishingTakesBaitThenDiamondsFinishItAndTheSickleLandsTheFish()
     {
         GameSession.Start();
+        // Loaded from saved data as ripe, as at a login, the spot is ripe; then it is loaded idle again.
+        Building_Fisher fisher = Object.FindObjectsOfType<Building_Fisher>().First(b => b.mGridId == Spot);
+        ExistBuildingInfo saved = PlayerDate.Instance.FarmingBuildingMode.GetBuildingData(Spot);
+        int idle = saved.mState;
+        saved.mState = (int)Farmland_status.FARMLAND_STATUS_RIPE;
+        fisher.InitDataForDB(saved);
+        Assert.Equal((int)TianState.ripe, fisher.buildingState);
+        saved.mState = idle;
+        fisher.InitDataForDB(saved);
         int bait = WarehouseModel.GetItemCount(101001);
         GameSession.Tap(Spot);
         DragOnto(Seed(102001), Spot);
