@@ -21,13 +21,13 @@ public class Building_TradeMarket :BuildingBase ,IEventListener {
     {
         if (GameData.curPlayerModel != PlayerModel.FirendModel)
         {
-            BuildingManager.Instance.AttachEventListener(new ushort[] { 45, 5 }, (IEventListener)this);
-            UIEventManger.Instance.AttachEventListener(new ushort[] { 82 }, (IEventListener)this);
-            PlayerDate.Instance.AttachEventListener(new ushort[] { 143 }, (IEventListener)this);
+            BuildingManager.Instance.AttachEventListener(new ushort[] { 45, 5 }, this);
+            UIEventManger.Instance.AttachEventListener(new ushort[] { 82 }, this);
+            PlayerDate.Instance.AttachEventListener(new ushort[] { 143 }, this);
         }
         else
         {
-            BuildingManager.Instance.AttachEventListener(new ushort[] { 46 }, (IEventListener)this);
+            BuildingManager.Instance.AttachEventListener(new ushort[] { 46 }, this);
         }
     }
 
@@ -38,19 +38,19 @@ public class Building_TradeMarket :BuildingBase ,IEventListener {
         {
             if (BuildingManager.Instance != null)
             {
-                BuildingManager.Instance.DetachEventListener(new ushort[] { 45, 5 }, (IEventListener)this);
+                BuildingManager.Instance.DetachEventListener(new ushort[] { 45, 5 }, this);
             }
             if (UIEventManger.Instance != null)
             {
-                UIEventManger.Instance.DetachEventListener(new ushort[] { 82 }, (IEventListener)this);
+                UIEventManger.Instance.DetachEventListener(new ushort[] { 82 }, this);
             }
-            PlayerDate.Instance.DetachEventListener(new ushort[] { 143 }, (IEventListener)this);
+            PlayerDate.Instance.DetachEventListener(new ushort[] { 143 }, this);
         }
         else
         {
             if (BuildingManager.Instance != null)
             {
-                BuildingManager.Instance.DetachEventListener(new ushort[] { 46}, (IEventListener)this);
+                BuildingManager.Instance.DetachEventListener(new ushort[] { 46}, this);
             }
         }
     }

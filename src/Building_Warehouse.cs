@@ -23,11 +23,11 @@ public class Building_Warehouse : BuildingBase , IEventListener
     {
         if (GameData.curPlayerModel == PlayerModel.FirendModel)
         {
-            BuildingManager.Instance.AttachEventListener(new ushort[] { 47 }, (IEventListener)this);
+            BuildingManager.Instance.AttachEventListener(new ushort[] { 47 }, this);
         }
         else
         {
-            BuildingManager.Instance.AttachEventListener(new ushort[] { 43, 45 }, (IEventListener)this);
+            BuildingManager.Instance.AttachEventListener(new ushort[] { 43, 45 }, this);
             WarehouseModel.Event_LevelUp -= RefreshBuildingLevel;
             WarehouseModel.Event_LevelUp += RefreshBuildingLevel;
         }
@@ -40,14 +40,14 @@ public class Building_Warehouse : BuildingBase , IEventListener
         {
             if (BuildingManager.Instance)
             {
-                BuildingManager.Instance.DetachEventListener(new ushort[] { 47 }, (IEventListener)this);
+                BuildingManager.Instance.DetachEventListener(new ushort[] { 47 }, this);
             }
         }
         else
         {
             if (BuildingManager.Instance)
             {
-                BuildingManager.Instance.DetachEventListener(new ushort[] { 43, 45 }, (IEventListener)this);
+                BuildingManager.Instance.DetachEventListener(new ushort[] { 43, 45 }, this);
             }
         }
         

@@ -24,11 +24,11 @@ public class lBuilding_TownHall : BuildingBase , IEventListener
     {
         if (GameData.curPlayerModel == PlayerModel.FirendModel)
         {
-            BuildingManager.Instance.AttachEventListener(new ushort[] { 47 }, (IEventListener)this);
+            BuildingManager.Instance.AttachEventListener(new ushort[] { 47 }, this);
         }
         else
         {
-            BuildingManager.Instance.AttachEventListener(new ushort[] { 43, 45 }, (IEventListener)this);
+            BuildingManager.Instance.AttachEventListener(new ushort[] { 43, 45 }, this);
         }
     }
 
@@ -38,14 +38,14 @@ public class lBuilding_TownHall : BuildingBase , IEventListener
         {
             if (BuildingManager.Instance)
             {
-                BuildingManager.Instance.DetachEventListener(new ushort[] { 47 }, (IEventListener)this);
+                BuildingManager.Instance.DetachEventListener(new ushort[] { 47 }, this);
             }
         }
         else
         {
             if (BuildingManager.Instance)
             {
-                BuildingManager.Instance.DetachEventListener(new ushort[] { 43, 45 }, (IEventListener)this);
+                BuildingManager.Instance.DetachEventListener(new ushort[] { 43, 45 }, this);
             }
         }
 
