@@ -20,7 +20,7 @@ public struct TPkgHeader
     {
         // Fields are kept in network byte order, so read them back through the getters, which
         // convert them.
-        Int_Length = IPAddress.HostToNetworkOrder((int)13);
+        Int_Length = IPAddress.HostToNetworkOrder(13);
         Char_Flag = MsgDecode.TPkgHeaderLengthFlag;
         Int_Cmd = IPAddress.HostToNetworkOrder(_cmd);
         Byte_En_Code = _en_code;

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 public class PanelFriendMainUICtrl : UGUIUIBase, IEventListener
 {
-	public const int RECOMMAND_LIST_PANEL_INDEX = (int)2;
+	public const int RECOMMAND_LIST_PANEL_INDEX = 2;
 
 	public static PanelFriendMainUICtrl instance;
 
