@@ -146,7 +146,7 @@ public static class OilWellDataModel
         if (oilWellDataDic.ContainsKey(oldGridID))
         {
             // Add throws if newGridID is already a key, so the target ID must be free before
-            // calling. The drills' pending timers are restarted with the new grid ID.
+            // calling. The drills' pending timers are given the new grid ID as their argument.
             OilWellData movedData = oilWellDataDic[oldGridID];
             oilWellDataDic.Add(newGridID, movedData);
             oilWellDataDic.Remove(oldGridID);
@@ -155,8 +155,7 @@ public static class OilWellDataModel
             {
                 if (drillData.ProductDelayTimer != null && drillData.CurrentDrillStatus == Drill_status.DRILL_STATUS_RUNNING)
                 {
-                    TimeDelay.DetachTimeDelay(drillData.ProductDelayTimer);
-                    OilWellCountDown(newGridID, drillData);
+                    drillData.ProductDelayTimer.UpdateObject(new int[] { newGridID, drillData.DrillPosIndex });
                 }
             }
         }
