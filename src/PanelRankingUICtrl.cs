@@ -423,10 +423,7 @@ public class PanelRankingUICtrl : UIBase {
     /// <param name="dict"></param>
     private void RerefshRanking(Dictionary<int, RankingItemData> dict) {
         while (rankingItemList.Count < dict.Count) {
-            RankingItem ranking = GameObject.Instantiate(itemPrefab);
-            ranking.transform.SetParent(itemPrefab.transform.parent, false);
-            ranking.Event_ItemClick += RankingItemClick;
-            rankingItemList.Add(ranking);
+            CreatRankingItem();
         }
         for (int i = 0; i < rankingItemList.Count; i++) {
             // Rank dictionaries are keyed from 1, so row i shows rank i+1. Rows with no entry for
@@ -488,13 +485,18 @@ public class PanelRankingUICtrl : UIBase {
     /// <param name="items"></param>
     private void CreatRankingItems(Dictionary<int, RankingItemData> items) {
         foreach (var item in items) {
-            RankingItem ranking = GameObject.Instantiate(itemPrefab);
-            ranking.transform.SetParent(itemPrefab.transform.parent,false);
+            RankingItem ranking = CreatRankingItem();
             ranking.gameObject.SetActive(true);
             ranking.ItemShow(item.Value);
-            ranking.Event_ItemClick += RankingItemClick;
-            rankingItemList.Add(ranking);
         }
+    }
+
+    private RankingItem CreatRankingItem() {
+        RankingItem ranking = GameObject.Instantiate(itemPrefab);
+        ranking.transform.SetParent(itemPrefab.transform.parent,false);
+        ranking.Event_ItemClick += RankingItemClick;
+        rankingItemList.Add(ranking);
+        return ranking;
     }
 
 
