@@ -62,6 +62,9 @@ public class PrimaryOrderUICtrl : UGUIUIBase, IEventListener
 
     private int nextTaskSkipCost; // 跳过等待下一个任务所需要的钻石数量
 
+    // 跳过等待的钻石数量:key = 请求信息的msgID
+    private Dictionary<int, int> requestSkipCost = new Dictionary<int, int>(6);
+
     private int consumptionOfDiamond;
 
     private bool isTaskItemCreated = false;
@@ -224,6 +227,7 @@ public class PrimaryOrderUICtrl : UGUIUIBase, IEventListener
             }
             int msgID = NetMgr.SendActImportantData(RALREREL.IMPORTANT_DATA_TYPE.IMPORTANT_DATA_TYPE_DIAMOND, (uint)nextTaskSkipCost, RALREREL.CLIENT_REQUEST_ACT_TDATA_YPE.CLIENT_REQUEST_ACT_TDATA_YPE_DEC, RALREREL.CLIENT_REQUEST_IMPROTANT_DATA_TYPE.CLIENT_SKIP_PRIMARY_TIME, RequestSkipWaitNextTaskByDiamondFinish);
             requestCachedData.Add(msgID, taskItem.TaskData);
+            requestSkipCost.Add(msgID, nextTaskSkipCost);
         }
         else
         {
@@ -342,15 +346,16 @@ public class PrimaryOrderUICtrl : UGUIUIBase, IEventListener
         if (isSucceed)
         {
             PrimaryTaskData taskData = requestCachedData[msgID];
-            GamePlayerModel.ChangePlayerData(APPlayerDaterEnum.diamond, -nextTaskSkipCost, position: currentTaskItem.nextTaskSkipButton.transform.position);
-            TDGAModel.ExpendDiamondConsume(nextTaskSkipCost, ExpendDiamondType.SkipPrimaryTime);
+            GamePlayerModel.ChangePlayerData(APPlayerDaterEnum.diamond, -requestSkipCost[msgID], position: taskItemList[taskData.Position].nextTaskSkipButton.transform.position);
+            TDGAModel.ExpendDiamondConsume(requestSkipCost[msgID], ExpendDiamondType.SkipPrimaryTime);
             TimeDelay.DetachTimeDelay(taskData.NextTaskDelay);
-            currentTaskItem.TaskData.NextTaskDelay = null;
+            taskData.NextTaskDelay = null;
             var nextTaskData = PrimaryOrderModel.GetNextNormalTaskData(taskData.Position);
             int resMsgID = NetMgr.SendCreatePrimaryOrder((uint)nextTaskData.Position, (uint)nextTaskData.TaskID, true, RequestNewTaskComeFinish);
             cachedNewTaskData.Add(resMsgID, nextTaskData);
         }
         requestCachedData.Remove(msgID);
+        requestSkipCost.Remove(msgID);
     }
 
     private void RequestNewTaskComeFinish(int msgID, object data, bool isSucceed)
@@ -562,11 +567,11 @@ public class PrimaryOrderUICtrl : UGUIUIBase, IEventListener
 
     private void PlayRemoveTaskAnimation(int taskPosition)
     {
-        isPlaying = true;
         if (currentTaskItem.TaskData.Position != taskPosition)
         {
             return;
         }
+        isPlaying = true;
         currentTaskItem.Choosed = false;
         animationTaskItem.Choosed = false;
         PrimaryTaskData animationTaskData = currentTaskItem.TaskData.Clone();
@@ -625,7 +630,7 @@ public class PrimaryOrderUICtrl : UGUIUIBase, IEventListener
         taskDetailAnimator.SetTrigger("Exit");
     }
 
-    private void AddNPCFavour(int addFavourCount)
+    private void AddNPCFavour(int addFavourCount, int npcID)
     {
         TipFlyManager.PlayTipFlyAnimation(new TipFlyMessage()
         {
@@ -636,19 +641,19 @@ public class PrimaryOrderUICtrl : UGUIUIBase, IEventListener
             endPosition = npcFavourFlyPosition.position
         });
 
-        npcIconImage.sprite = ComUtil.GetSpriteForGUI_AtlasBySpriteName(currentTaskItem.TaskData.NPCID + "_1");
+        npcIconImage.sprite = ComUtil.GetSpriteForGUI_AtlasBySpriteName(npcID + "_1");
         npcIconImage.SetNativeSize();
 
-        int npcFavourCount = PlayerDate.Instance.DramaResourcesInstance.GetNPCFavourCount(currentTaskItem.TaskData.NPCID);
-        int npcLevel = PlayerDate.Instance.DramaResourcesInstance.GetNPCLevel(currentTaskItem.TaskData.NPCID);
+        int npcFavourCount = PlayerDate.Instance.DramaResourcesInstance.GetNPCFavourCount(npcID);
+        int npcLevel = PlayerDate.Instance.DramaResourcesInstance.GetNPCLevel(npcID);
 
         int addFavourValue = npcFavourCount + addFavourCount;
-        NpcFavorability favorability = TableMgr.Instance.getNpcFavorabilityInfo(currentTaskItem.TaskData.NPCID, (npcLevel + 1));
+        NpcFavorability favorability = TableMgr.Instance.getNpcFavorabilityInfo(npcID, (npcLevel + 1));
         float favourRatio = addFavourValue * 1.0f / (float)favorability.nextleveValue;
 
         npcFavourProgressImage.rectTransform.sizeDelta = new Vector2(82 * favourRatio, 27);
 
-        PlayerDate.Instance.SendEvent((ushort)GAME_EVENTS.EVENT_NPC_FAVORITY_CHANGED, currentTaskItem.TaskData.NPCID, currentTaskItem.TaskData.RewardNPCFavourCount);
+        PlayerDate.Instance.SendEvent((ushort)GAME_EVENTS.EVENT_NPC_FAVORITY_CHANGED, npcID, addFavourCount);
     }
 
     private void TimeDelayCallback_NextTaskTimeUp(object param)
@@ -696,7 +701,7 @@ public class PrimaryOrderUICtrl : UGUIUIBase, IEventListener
     {
         TDGAModel.UserDefineEvent(SelfEvent.primaryOrder);
         GamePlayerModel.ChangePlayerData(APPlayerDaterEnum.exp, requestTaskData.RewardEXPCount, position: rewardEXPText.transform.parent.position);
-        if (currentTaskItem.TaskData.TaskType == RALREREL.TICKET_SUB_TYPE.TICKET_TYPE_NORMAL)
+        if (requestTaskData.TaskType == RALREREL.TICKET_SUB_TYPE.TICKET_TYPE_NORMAL)
         {
             GamePlayerModel.ChangePlayerData(APPlayerDaterEnum.gold, requestTaskData.RewardGoldCount, position: rewardGoldText.transform.parent.position);
         }
@@ -704,7 +709,7 @@ public class PrimaryOrderUICtrl : UGUIUIBase, IEventListener
         {
             GamePlayerModel.ChangePlayerData(APPlayerDaterEnum.activityMonetary, requestTaskData.RewardGoldCount, position: rewardGoldText.transform.parent.position);
         }
-        AddNPCFavour(requestTaskData.RewardNPCFavourCount);
+        AddNPCFavour(requestTaskData.RewardNPCFavourCount, requestTaskData.NPCID);
 
         PlayTaskDetailExitAnimation(requestTaskData.Position);
         PlayNPCFavourEnterAnimation();
@@ -735,7 +740,7 @@ public class PrimaryOrderUICtrl : UGUIUIBase, IEventListener
         else
         {
             PrimaryOrderModel.ReplaceTaskData(newTaskData);
-            currentTaskItem.TaskData = newTaskData;
+            NewTaskCreated(newTaskData);
         }
 
         TownHallModel.AddAchievement(AchievementType.CustomerService, 1);

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using RALREREL;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The order jobs: the order board (primary orders).</summary>
@@ -43,6 +44,11 @@ public class OrderTests
         Assert.True(Host.Click(Board + "taskItemParent/taskItemParent/PrimaryTaskItem_" + position + "/chooseButton/chooseButton"));
     }
 
+    static PrimaryTaskItem Item(int position)
+    {
+        return Host.FindPath(Board + "taskItemParent/taskItemParent/PrimaryTaskItem_" + position).GetComponent<PrimaryTaskItem>();
+    }
+
     static void Give(int itemId, int count)
     {
         WarehouseModel.AddItem(itemId, count);
@@ -66,15 +72,21 @@ public class OrderTests
         foreach (PrimaryTaskData slot in PrimaryOrderModel.TaskDataDict.Values)
             Assert.Equal(GameSession.Player.Tickets.primary_ticket_list.Single(t => t.position == slot.Position).number, (uint)slot.TaskID);
         PrimaryTaskData task = PrimaryOrderModel.TaskDataDict[1];
+        Choose(1);
         foreach (PrimaryTaskRequireData need in task.RequireDataList)
             Give(need.ItemID, need.RequireCount);
         MainScene.Wait(1);
         PrimaryTaskRequireData first = task.RequireDataList[0];
+        // One more of an item that is already enough still shows its new count.
+        Give(first.ItemID, 1);
+        Text shown = Host.FindPath(Board + "taskRequireItemParent/taskRequireItemParent/PrimaryTaskRequireItem_0").GetComponent<PrimaryTaskRequireItem>().requireInfoText;
+        Assert.True(MainScene.Wait(2, () => shown.text == WarehouseModel.GetItemCount(first.ItemID) + "/" + first.RequireCount));
         int stock = WarehouseModel.GetItemCount(first.ItemID), gold = GamePlayerModel.UserData.Gold, exp = GamePlayerModel.UserData.Exp;
         int favour = PlayerDate.Instance.DramaResourcesInstance.GetNPCFavourCount(task.NPCID);
 
-        Choose(1);
         Assert.True(Host.Click(Board + "completeTaskButton/completeTaskButton"));
+        // Another order is chosen before the reply comes.
+        Choose(2);
         Assert.True(MainScene.Wait(3, () => PrimaryOrderModel.TaskDataDict[1] != task));
 
         Assert.Equal(stock - first.RequireCount, WarehouseModel.GetItemCount(first.ItemID));
@@ -83,6 +95,8 @@ public class OrderTests
         Assert.Equal(favour + task.RewardNPCFavourCount, PlayerDate.Instance.DramaResourcesInstance.GetNPCFavourCount(task.NPCID));
         PrimaryTaskData next = PrimaryOrderModel.TaskDataDict[1];
         Assert.NotEqual(0, next.TaskID);
+        Assert.Same(next, Item(1).TaskData);
+        Assert.Same(PrimaryOrderModel.TaskDataDict[2], Item(2).TaskData);
         MainScene.Wait(1);
         Assert.Equal((uint)next.TaskID, GameSession.Player.Tickets.primary_ticket_list.Single(t => t.position == 1).number);
         CloseBoard();
