@@ -25,6 +25,7 @@ public class PrimaryTaskRequireItem : MonoBehaviour {
         set {
             if (requireData != null) {
                 requireData.Event_IsEnoughChanged -= RequireData_Event_IsEnoughChanged;
+                requireData.RequireItem.Event_CountChanged -= RequireItem_Event_CountChanged;
             }
 
             requireData = value;
@@ -35,6 +36,7 @@ public class PrimaryTaskRequireItem : MonoBehaviour {
 
                 RefreshRequireInfoText();
                 requireData.Event_IsEnoughChanged += RequireData_Event_IsEnoughChanged;
+                requireData.RequireItem.Event_CountChanged += RequireItem_Event_CountChanged;
             }
         }
     }
@@ -52,8 +54,10 @@ public class PrimaryTaskRequireItem : MonoBehaviour {
     }
 
     private void RequireData_Event_IsEnoughChanged(PrimaryTaskRequireData data) {
-        // The text refreshes only when IsEnough flips, so counts that change without crossing the
-        // threshold are not redrawn.
+        RefreshRequireInfoText();
+    }
+
+    private void RequireItem_Event_CountChanged(WarehouseItemData item, int changeCount) {
         RefreshRequireInfoText();
     }
 
