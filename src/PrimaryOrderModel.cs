@@ -216,9 +216,12 @@ public static class PrimaryOrderModel
             (uint)taskData.TaskID, false, (int cmd, object data, bool isSucceed) => {
                 if (isSucceed)
                 {
-                    // Throws if slot 0 has no entry when the server replies.
-                    var oldTaskData = taskDataDict[taskData.Position];
-                    oldTaskData.Event_IsCanBeDoneChanged -= TaskData_Event_IsCanBeDoneChanged;
+                    PrimaryTaskData oldTaskData;
+                    if (taskDataDict.TryGetValue(taskData.Position, out oldTaskData))
+                    {
+                        oldTaskData.Event_IsCanBeDoneChanged -= TaskData_Event_IsCanBeDoneChanged;
+                    }
+                    taskData.Event_IsCanBeDoneChanged += TaskData_Event_IsCanBeDoneChanged;
 
                     taskDataDict[taskData.Position] = taskData;
 
@@ -240,6 +243,7 @@ public static class PrimaryOrderModel
         var oldTaskData = taskDataDict[newTaskData.Position];
 
         oldTaskData.Event_IsCanBeDoneChanged -= TaskData_Event_IsCanBeDoneChanged;
+        newTaskData.Event_IsCanBeDoneChanged += TaskData_Event_IsCanBeDoneChanged;
 
         taskDataDict[newTaskData.Position] = newTaskData;
 
