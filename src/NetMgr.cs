@@ -993,12 +993,11 @@ public class NetMgr : EventNodeThreadSafety, IEventListener {
     }
     private void PingCallBack(int index, long time, string status) {
 
-        // serverTimeOut only records the lowest delay for the log. The chosen index is simply the
-        // index of whichever callback arrives last.
-        if (serverTimeOut > time) {
+        // Among equal delays (all timed out, for one) the last to report is chosen.
+        if (serverTimeOut >= time) {
             serverTimeOut = time;//记录最快的服务器
+            finalChoosedServerIndex = index;
         }
-        finalChoosedServerIndex = index;
         // Dictionary.Add throws if one index reports twice. CreatServerList clears pingReslut
         // before each round.
         pingReslut.Add(index, time);
@@ -1752,6 +1751,7 @@ public class NetMgr : EventNodeThreadSafety, IEventListener {
         request.dest_user_id = Convert.ToUInt32(FriendId);
         request.type = CLIENT_REQUEST_HELP_TYPE.CLIENT_REQUEST_HELP_TYPE_ADVANCE;
         request.id = Convert.ToUInt32(boxID);
+        request.sub_id = Convert.ToUInt32(orderID);
         return Instance.Send(1031, request, callback);
     }
 

@@ -116,7 +116,7 @@ public class PlaneTests
                 "click UIRoot/PanelFriendUI/Body/FriendScroll/FriendPanel/scrollRect/content/02/connecAndVisitBtn", "wait 5",
                 "tap " + Airport, "wait 2", "click " + Plane + "BoxObj/1", "click " + Plane + "ensureBtn", "wait 3");
 
-            Assert.Contains("ID 1031(0x407)的消息, 消息内容：{\"dest_user_id\":" + neighbour.Id + ",\"type\":2,\"id\":1,", help);
+            Assert.Contains("ID 1031(0x407)的消息, 消息内容：{\"dest_user_id\":" + neighbour.Id + ",\"type\":2,\"id\":1,\"sub_id\":" + neighbour.Tickets.high_ticket_list[0].order_id + ",", help);
             Highorder_items_info box = neighbour.Tickets.high_ticket_list[0].box_list[1];
             Assert.Equal(HIGH_ORDER_BOX_TYPE.ORDER_BOX_COMPLETE, box.type);
             Assert.Equal(helper.Id, box.helper_id);
