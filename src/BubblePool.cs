@@ -12,6 +12,12 @@ public class BubblePool : PoolTip_Scale_Base, IPool {
     /// </summary>
     bool isPlay;
 
+    /// <summary>
+    /// Counts the uses of this marker, so a timer left from an earlier use does not start a
+    /// second animation loop.
+    /// </summary>
+    int playCount;
+
     SimplePool mSimplePool;
     Transform mCacheTransfrom;
     SpriteRenderer iconSpire;
@@ -53,26 +59,27 @@ public class BubblePool : PoolTip_Scale_Base, IPool {
         iconSpire.gameObject.name = building.mBuildingInfo.buildingId.ToString();
         iconSpire.sprite = ComUtil.GetSpriteForProductIcon_AtlasBySpriteName(_iconId.ToString());
         isPlay = true;
+        int count = ++playCount;
         // The random start of up to 0.9 seconds keeps markers spawned together from animating in
         // step.
-        Timer.AddDelayFunc(Random.Range(0f, .9f), AnimationPlay, true);//开启循环计时器_动画播放
+        Timer.AddDelayFunc(Random.Range(0f, .9f), () => AnimationPlay(count), true);//开启循环计时器_动画播放
     }
 
-    void AnimationPlay()
+    void AnimationPlay(int count)
     {
         // Cleared in DesPool, which stops the loop once the marker is back in the pool.
-        if (!isPlay)
+        if (!isPlay || count != playCount)
             return;
 
-        MathUtilLite.DoRotateAnimationPlay(iconSpire.transform, iconSpire.transform.localScale, AnimationCallBack);
+        MathUtilLite.DoRotateAnimationPlay(iconSpire.transform, iconSpire.transform.localScale, () => AnimationCallBack(count));
     }
 
-    void AnimationCallBack()
+    void AnimationCallBack(int count)
     {
 
         Timer.AddDelayFunc(3f, () =>
         {
-            AnimationPlay();
+            AnimationPlay(count);
         }, true);
     }
 
