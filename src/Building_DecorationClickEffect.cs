@@ -31,7 +31,7 @@ public class Building_DecorationClickEffect : Building_Decorations
     public override void EventResponse(System.Object obj)
     {
         base.EventResponse(obj);
-        if (mSkeleton.AnimationName == "idle")
+        if ((Int32)obj == mGridId && mSkeleton.AnimationName == "idle")
         {
             // The delay is the length of the working clip, so idle is queued after it plays. The
             // clip itself also loops, and idle is queued behind it.
