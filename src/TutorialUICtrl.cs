@@ -969,11 +969,14 @@ public class TutorialUICtrl : MonoBehaviour
             {
                 TutorialIndicator indicator = indicatorDict[fillIntermediateOrder];
                 IntermediateOrderUICtrl ui = UIMgr.Instance.GetUI<IntermediateOrderUICtrl>("IntermediateOrderUI");
-                indicator.arrow.transform.position = ui.boxTip.selfFillButton.transform.position;
-                // The arrow sits 180 units to the left of the fill button. Its position is
-                // refreshed every frame so it follows the button.
-                indicator.arrow.transform.localPosition += new Vector3(-180, 0, 0);
-                if (GameData.curPlayerModel == PlayerModel.None)
+                if (ui != null)
+                {
+                    indicator.arrow.transform.position = ui.boxTip.selfFillButton.transform.position;
+                    // The arrow sits 180 units to the left of the fill button. Its position is
+                    // refreshed every frame so it follows the button.
+                    indicator.arrow.transform.localPosition += new Vector3(-180, 0, 0);
+                }
+                if (ui != null && GameData.curPlayerModel == PlayerModel.None)
                 {
                     indicator.Show();
                 }
