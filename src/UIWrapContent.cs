@@ -200,8 +200,8 @@ public class UIWrapContent : MonoBehaviour
 
     protected virtual void SetDataCount(int count, bool resetPosition = false)
     {
-        // An unchanged count skips resizing, so resetPosition has no effect in that case.
-        if (this.dataCount == count)
+        // An unchanged count skips resizing unless the position is to be reset.
+        if (this.dataCount == count && !resetPosition)
             return;
 
         // A running line snap is cancelled because its target index may no longer exist.
@@ -876,9 +876,9 @@ public class UIWrapContent : MonoBehaviour
             case Arrangement.Vertical:
                 {
                     float value = vt2.y;
-                    // Values at or beyond either end are bounce overshoot and skip recycling;
+                    // Values beyond either end are bounce overshoot and skip recycling;
                     // horizontal allows up to 1.05.
-                    if (value >= 1 || value <= 0)
+                    if (value > 1 || value < 0)
                     {
                         return;
                     }
@@ -887,7 +887,7 @@ public class UIWrapContent : MonoBehaviour
             case Arrangement.Horizontal:
                 {
                     float value = vt2.x;
-                    if (value <= 0 || value >= 1.05f)
+                    if (value < 0 || value >= 1.05f)
                     {
                         return;
                     }
