@@ -513,7 +513,7 @@ public class PanelGameEditorUICtrl : UGUIUIBase, IEventListener
         ProductShopData item = PanelTheShopModel.GetProductShopData(buildingInfo.mBuildingInfo.buildingId);
         text_Describe.text = TableMgr.GetLanguageValue(559);
         text_Describe.transform.localPosition = DESCRIBE_TEXT_INIT_POS;
-        if (buildingInfo.mBuildingInfo.specialGoodsCost > 0)//活动建筑消耗
+        if (buildingInfo.mBuildingInfo.specialGoodsCost > 0 && buildingInfo.mBuildingInfo.gold.Length == 0 && buildingInfo.mBuildingInfo.dic <= 0)//活动建筑消耗
         {
             text_Number.gameObject.SetActive(true);
             text_Describe.gameObject.SetActive(true);
@@ -890,9 +890,8 @@ public class PanelGameEditorUICtrl : UGUIUIBase, IEventListener
                             }
                             else
                             {
-                                // This check order (gold, diamond, special goods, item) differs
-                                // from the display order in BuildingModelOnShowManage, which puts
-                                // special goods first.
+                                // The check order (gold, diamond, special goods, item) is the
+                                // order TerrMap charges in, and the price shown is the same one.
                                 if (buildingInfo.mBuildingInfo.gold.Length > 0)
                                 {
                                     if (!IsCheckBuildingGold(1))
